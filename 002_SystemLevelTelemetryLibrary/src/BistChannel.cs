@@ -337,6 +337,18 @@ namespace System_Level_Telemetry_Library
             }
             return;
         }
+        public override string GetMyCurrentParameters(string strDateTime)
+        {
+            string Temp = "";
+            foreach (FieldInfo field in typeof(BistChannel.Commands).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                string cmd = (string)field.GetValue(null);
+                FieldInfo myField = typeof(BistChannel).GetField("m_" + cmd, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (myField != null)
+                    Temp += string.Format("{0},CURRENT,{1},{2},{3}\r\n", strDateTime, Designator, ParmTranslate.Cmd(cmd), myField.GetValue(this));
+            }
+            return Temp;
+        }
         public override void UpdateDynamicSettings()
         {
         }
