@@ -34,7 +34,6 @@ namespace SLTS
         private const int Count = 5000;
         int interval = 50;
         private System.Random _random = new System.Random();
-        private FFT2 _transform;
         public SpectralChannel AttachedChannel;
         public event PropertyChangedEventHandler PropertyChanged;
 
