@@ -113,7 +113,6 @@ namespace SLTS
 				return;
 			case 4:
 				this.txtASM = (NumTextBox)target;
-				this.txtASM.TextEntered += this.txtASM_TextEntered;
 				return;
 			case 5:
 				this.lblCodeRate = (Label)target;
@@ -133,14 +132,12 @@ namespace SLTS
 				return;
 			case 10:
 				this.txtMaxIteration = (NumTextBox)target;
-				this.txtMaxIteration.TextEntered += this.txtMaxIteration_TextEntered;
 				return;
 			case 11:
 				this.lblClockPerBit = (Label)target;
 				return;
 			case 12:
 				this.txtClocksPerBit = (NumTextBox)target;
-				this.txtClocksPerBit.TextEntered += this.txtClocksPerBit_TextEntered;
 				return;
 			case 13:
 				this.lblTurboRate0 = (Label)target;
