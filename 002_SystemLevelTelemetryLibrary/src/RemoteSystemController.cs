@@ -740,7 +740,7 @@ namespace System_Level_Telemetry_Library
                             }
                         }
 
-                        if (theByte == 0x02)// 0x02 is STX which signal Start
+                        if (theByte == 0x02 && !(isRawDataEye && RawDataCountEye > 0))// 0x02 is STX which signal Start, except inside the 1024 raw bytes
                         {
                             isRawDataEye = false;
                             RawDataCountEye = -2;
