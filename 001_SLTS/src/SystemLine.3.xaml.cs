@@ -23,144 +23,6 @@ namespace SLTS
     public partial class SystemLine : UserControl
     {
         /// <summary>
-        /// Source of the card inventory read by `loadCardData`, through `myCards` with each card's
-        /// part number, revision, serial number and micros.
-        /// </summary>
-        public System_Level_Telemetry_Library.RemoteSystemController RSC;
-        /// <summary>
-        /// Main window whose `Height` `lineVisiblity` changes by 40 before calling its `resize`
-        /// method.
-        /// </summary>
-        public MainWindow MainCreator;
-        /// <summary>
-        /// Setup window for this system, or null when none is open; `SetupWindow_Closed` sets it
-        /// back to null so the next `goToSetup` builds a new one.
-        /// </summary>
-        public SetupWindow setupWindow;
-
-        /// <summary>
-        /// When true, a preset Apply/Load operation is in progress for this system.
-        /// The double-click-to-setup handler is blocked to prevent conflicts.
-        /// </summary>
-        public bool IsPresetLoading = false;
-
-        /// <summary>
-        /// Loop bound for the receiver refresh; an index beyond `rxChannel` or `RD` only throws
-        /// inside a per-field try, so those fields are skipped rather than stopping the pass.
-        /// </summary>
-        public int intRcvrCount = 0;
-        public int intCmbrCount = 0;
-        public int intDemodCount = 0;
-        /// <summary>
-        /// Number of entries of `RSC.myCards` that `loadCardData` reads, appending one `CRD` entry
-        /// for each.
-        /// </summary>
-        public int intCardCount = 0;
-        /// <summary>
-        /// Passed to `goToSetup` on double-click; 1 selects the first setup tab, and 0 or less is
-        /// also treated as 1.
-        /// </summary>
-        public int intRow = 0;
-        /// <summary>
-        /// Set to true by `loadCardData` when any card's micro firmware name contains "BackPanel".
-        /// </summary>
-        bool bBackPanel = false;
-
-        // Previous-state trackers for change propagation to main telemetry grid
-        private bool _prevAnyDemodDangerTemp = false;
-
-        // Danger-temp consecutive-update debounce — prevents momentary flashes of
-        // >120 °C from triggering spurious SHUTDOWN RECOMMENDED banners.
-        // A single demod's danger-temp counter must reach this threshold before the
-        // system-wide AnyDemodDangerTemp flag is set.
-        const int DangerTempConsecutiveThreshold = 10;
-        /// <summary>
-        /// One counter per demod of consecutive passes at `FpgaTempWarnState` 2; a change in
-        /// `DD.Count` replaces the array with a new one, which restarts every count at zero.
-        /// </summary>
-        private int[] _demodDangerTempConsecutive = null; // lazily sized to DD.Count
-
-        // System-line preset FPGA overheat banner — independent of DemodData preset safety logic
-        private System.Windows.Controls.Border _sysLineTempBanner = null;
-        /// <summary>
-        /// Banner message rebuilt by `UpdateSysLineTempBanner` from the latched demod numbers.
-        /// </summary>
-        private System.Windows.Controls.TextBlock _sysLineTempBannerText = null;
-        /// <summary>
-        /// Dismiss button, shown only while some demod is latched but none is still at or above the
-        /// critical temperature.
-        /// </summary>
-        private System.Windows.Controls.Button _sysLineTempBannerOkButton = null;
-        /// <summary>
-        /// Latch flag for each of the first three demods; it is set when a demod reaches the
-        /// critical temperature and cleared only by STC or dismissal. It must hold at least three
-        /// entries, because `DismissTempBanner` clears indexes 0 to 2 regardless of
-        /// `intDemodCount`.
-        /// </summary>
-        bool[] _sysLineTempBannerActive = null;
-
-        /// <summary>
-        /// Result of the previous pass's live "any demod at or above critical" check, compared each
-        /// pass to spot a change.
-        /// </summary>
-        private bool _prevAnyAboveCritical = false;
-
-        /// <summary>
-        /// Stopped and restarted by `_timer_Elapsed` around each refresh pass.
-        /// </summary>
-        private System.Timers.Timer _timer;
-        public System_Level_Telemetry_Library.UniversalChannel univChannel = null;
-
-        #region Data Collections
-        /// <summary>
-        /// Receiver display rows, index-aligned with `rxChannel`; `loadCardData` also writes card
-        /// links into them.
-        /// </summary>
-        public List<ReceiverData> RD;
-        public List<CombinerData> CD;
-        /// <summary>
-        /// Demod display rows, index-aligned with `demodChannel` and read by the temperature and
-        /// banner logic.
-        /// </summary>
-        public List<DemodData> DD;
-        /// <summary>
-        /// Card firmware rows; entry i describes `RSC.myCards[i]`, so the list must be empty before
-        /// `loadCardData` appends to it.
-        /// </summary>
-        public List<CardData> CRD;
-        /// <summary>
-        /// Firmware sub-rows per card index, one for each populated demod address on the card.
-        /// </summary>
-        public Dictionary<int, List<CardData>> DemodSubRows = new Dictionary<int, List<CardData>>();
-        #endregion
-
-        #region Required Member Variables
-        /// <summary>
-        /// Highest row index collapsed or restored by `lineVisiblity`; rows 0 and 1 are never
-        /// touched.
-        /// </summary>
-        int iRowCount = 0;
-
-        /// <summary>
-        /// Current receiver channel data provided by
-        /// <see cref="System_Level_Telemetry_Library.RemoteSystemController"/>
-        /// </summary>
-        public List<System_Level_Telemetry_Library.ReceiverChannel> rxChannel;
-
-        /// <summary>
-        /// Current combiner channel data provided by
-        /// <see cref="System_Level_Telemetry_Library.RemoteSystemController"/>
-        /// </summary>
-        public List<System_Level_Telemetry_Library.CombinerChannel> cmbChannel;
-
-        /// <summary>
-        /// Current demod channel data provided by
-        /// <see cref="System_Level_Telemetry_Library.RemoteSystemController"/>
-        /// </summary>
-        public List<System_Level_Telemetry_Library.DemodChannel> demodChannel;
-        #endregion
-
-        /// <summary>
         /// Runs on a thread-pool thread, which is why the banner update further down goes through
         /// `Dispatcher.Invoke`.
         /// </summary>
@@ -582,6 +444,15 @@ namespace SLTS
         public void MainGoToSetup(object sender, RoutedEventArgs e)
         {
             goToSetup(0);
+        }
+
+        /// <summary>
+        /// The row's "Status Only" menu item: checked collapses the rows to the status strip,
+        /// unchecked restores them.
+        /// </summary>
+        private void mnuStatusOnly_Click(object sender, RoutedEventArgs e)
+        {
+            lineVisiblity(((MenuItem)sender).IsChecked);
         }
 
         /// <summary>

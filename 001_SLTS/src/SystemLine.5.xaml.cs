@@ -20,23 +20,6 @@ namespace SLTS
     /// </summary>
     public partial class SystemLine : System.Windows.Controls.UserControl
     {
-        
-        /// <summary>
-        /// Holds the combiner names. readCombiner appends to xstrCMBNames and the NAME case
-        /// overwrites an entry by index, so the entries have to stay in combiner order.
-        /// </summary>
-        public UniversalChannelData UCD;
-        /// <summary>
-        /// Has one entry per combiner and uses the same index as cmbChannel. Every method here
-        /// writes its parsed settings into these entries.
-        /// </summary>
-        public List<CombinerData> CD;
-        /// <summary>
-        /// These are the source channels, and index i pairs with CD[i]. Setting texts equal to
-        /// "Unknown" are skipped when they are read.
-        /// </summary>
-        public List<CombinerChannel> cmbChannel;
-
         /// <summary>
         /// Loads every setting of combiner i from cmbChannel[i] into CD[i], and needs both lists to
         /// have an entry at i. The name is appended, not set at i. Calling this for i = 0, 1, 2 in

@@ -44,6 +44,152 @@ namespace SLTS {
 
 
         /// <summary>
+        /// Applies a setting the demodulator reports as changed to its DD entry, with the same
+        /// conversions readDemod uses, queued on the UI thread like the other change handlers. The
+        /// entry is found from the sender's Designator, so "D3" gives index 2. A report of
+        /// "Unknown" and commands not listed here change nothing, and a value that fails to
+        /// convert, or an index past the end of DD, leaves the property as it was.
+        /// </summary>
+        private void DemodChannel_Changed(object sender, System_Level_Telemetry_Library.SettingChangedEventArgs e) {
+            Dispatcher.BeginInvoke((Action)(() =>
+            {
+                if (e.CurrentSetting == "Unknown") return;
+                int index = 0;
+                index = Convert.ToInt32(((DemodChannel)sender).Designator.Substring(1)) - 1;
+
+                switch (e.Cmd) {
+                    case "FOFF": try { DD[index].xstrFOFF = (e.CurrentSetting); } catch { }; break;
+                    case "PDEV": try { DD[index].xstrPDEV = (e.CurrentSetting); } catch { }; break;
+                    // Modes 17, 18 and 19 set disableAutoIF on the receiver at the same index, as in
+                    // readDemod; any other mode clears it.
+                    case "DMOD":
+                        try
+                        {
+                            DD[index].xintDemodMode = Convert.ToInt32(e.CurrentSetting);
+                            if (index < RD.Count)
+                                RD[index].disableAutoIF = DD[index].xintDemodMode == 17 || DD[index].xintDemodMode == 18 || DD[index].xintDemodMode == 19;
+                        }
+                        catch { }
+                        break;
+                    case "DSRC": try { DD[index].xstrInput = (e.CurrentSetting); } catch { }; break;
+                    case "VCFG": try { DD[index].xintOutputMode = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "BSDR": try { DD[index].xbBSDR = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "ALBW": try { DD[index].xbALBW = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "ASRG": try { DD[index].xbASRG = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "ASRT": try { DD[index].xbASRT = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "TMID": try { DD[index].xstrTMID = (e.CurrentSetting); } catch { }; break;
+                    case "AFMS": try { DD[index].xbFMautoSweep = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "DAFC": try { DD[index].xbDAFC = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "VGN1": try { DD[index].xintVGN1 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "VGN2": try { DD[index].xintVGN2 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "DVBW": try { DD[index].xdVBWA = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "RATEA": try { DD[index].xdRateA = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "RATEB": try { DD[index].xdRateB = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "VFBW": try { DD[index].xintVFBW = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "VFIR": try { DD[index].xintVFIRCoefficient = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "VFIR2": try { DD[index].xintVFIR2Coefficient = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT0": try { DD[index].xintCPT0 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT1": try { DD[index].xintCPT1 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT2": try { DD[index].xintCPT2 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT3": try { DD[index].xintCPT3 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT4": try { DD[index].xintCPT4 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT5": try { DD[index].xintCPT5 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT6": try { DD[index].xintCPT6 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPT7": try { DD[index].xintCPT7 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "VIDP": try { DD[index].xbVIDP = !Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "VITE": try { DD[index].xbVITE = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "SDDE": try { DD[index].xbSDDE = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "VITM": try { DD[index].xbVITM = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "HAVL": try { DD[index].xintHAVL = Convert.ToInt32(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "BSDP": try { DD[index].xbBSDP = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "BSCP": try { DD[index].xbBSCP = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "BSCL": try { DD[index].xintBSCL = Convert.ToInt16(e.CurrentSetting); } catch { }; break;
+                    case "BSIL": try { DD[index].xbBSIL = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "IQSW": try { DD[index].xintIQSW = Convert.ToInt32(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "VCP1": try { DD[index].xintVCP1 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "VLPF": try { DD[index].xbLPF = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "BSIC": try { DD[index].xintBSIC = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "DFAQ": try { DD[index].xbDFAQ = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "DFIR": try { DD[index].xintFIRCoefficient = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "LDPCB": try { DD[index].xintLDPCB = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "LDPCR": try { DD[index].xintLDPCR = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "LDPCD": try { DD[index].xintLDPCD = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "DDCF": try { DD[index].xuDDCFreq = decimal.Parse(e.CurrentSetting, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowExponent); } catch { }; break;
+                    case "VFFL": try { List<string> tmplist = filtListFromIFFL(e.CurrentSetting); tmplist.RemoveAt(0); DD[index].xlstVFFL = tmplist; } catch { }; break;
+                    case "VFFL2": try { List<string> tmplist = filtListFromIFFL(e.CurrentSetting); tmplist.RemoveAt(0); DD[index].xlstVFFL2 = tmplist; } catch { }; break;
+                    case "VFLS": try { DD[index].xlstVFLS = filtListFromIFFL(e.CurrentSetting); } catch { }; break;
+                    case "LBWB": try { DD[index].xstrLBWB = (e.CurrentSetting); } catch { }; break;
+                    case "LBWC": try { DD[index].xstrLBWC = (e.CurrentSetting); } catch { }; break;
+                    case "SWRG": try { DD[index].xstrSWRG = (e.CurrentSetting); } catch { }; break;
+                    case "SWRT": try { DD[index].xstrSWRT = (e.CurrentSetting); } catch { }; break;
+                    case "TRKD": try { DD[index].xintTRKD = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "VDE1": try { DD[index].xbVDE1 = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "DMLS": try { DD[index].xstrDMLS = e.CurrentSetting.Split(',').ToList(); } catch { }; break;
+                    case "DDQM": try { DD[index].xbDDQM = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "DFSZ": try { DD[index].xstrDFSZ = (e.CurrentSetting); } catch { }; break;
+                    case "DFWD": try { DD[index].xstrDFWD = (e.CurrentSetting); } catch { }; break;
+                    case "MEAN": try { DD[index].xstrMEAN = (e.CurrentSetting); } catch { }; break;
+                    case "BEPO": try { DD[index].xstrBEPO = (e.CurrentSetting); } catch { }; break;
+                    case "FGA1": try { DD[index].xstrFPGA1 = (e.CurrentSetting); } catch { }; break;
+                    case "FGA2": try { DD[index].xstrFPGA2 = (e.CurrentSetting); } catch { }; break;
+                    case "MPUV": try { DD[index].xstrMPUV = (e.CurrentSetting); } catch { }; break;
+                    case "DSDM": try { DD[index].xstrDSDM = (e.CurrentSetting); } catch { }; break;
+                    case "ADEQ": try { DD[index].xbADEQ = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "AFIR": try { DD[index].xbAutoFIR = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "AVF1": try { DD[index].xbAutoVideoFIR1 = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "AVF2": try { DD[index].xbAutoVideoFIR2 = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "AVF3": try { DD[index].xbAutoVideoFIR3 = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
+                    case "VAFL": try { DD[index].xintVAFL = Convert.ToInt16(e.CurrentSetting); } catch { }; break;
+                    case "VAF2": try { DD[index].xintVAF2 = Convert.ToInt16(e.CurrentSetting); } catch { }; break;
+                    case "CDS1": try { DD[index].xintCDS1 = Convert.ToInt16(e.CurrentSetting); } catch { }; break;
+                    case "CDS2": try { DD[index].xintCDS2 = Convert.ToInt16(e.CurrentSetting); } catch { }; break;
+                    case "HASPALZ": try { DD[index].xbHASPALZ = e.CurrentSetting == "1"; } catch { }; break;
+                    case "CVDZ": try { DD[index].xintCVDZ = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPAL_A": try { DD[index].xintCPAL_A = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CPAL_B": try { DD[index].xintCPAL_B = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CSFQ": try { DD[index].xintCSFQ = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CSDR": try { DD[index].xintCSDR = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "CSLC": try { DD[index].xstrCSLC = (e.CurrentSetting); } catch { }; break;
+                    case "CSLB": try { DD[index].xstrCSLB = (e.CurrentSetting); } catch { }; break;
+                    case "BTEN": try { DD[index].BTEN = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "BTTL": try { DD[index].BTTL = Convert.ToUInt32(e.CurrentSetting); } catch { }; break;
+                    case "REST": try { DD[index].REST = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "BTMO": try { DD[index].BTMO = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "BTER": try { DD[index].BTER = Convert.ToUInt32(e.CurrentSetting); } catch { }; break;
+                    case "BERG": try { DD[index].BERG = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "BTCB": try { DD[index].BTCB = Convert.ToUInt64(e.CurrentSetting); } catch { }; break;
+                    case "BTCE": try { DD[index].BTCE = Convert.ToUInt64(e.CurrentSetting); } catch { }; break;
+                    case "BERC": try { DD[index].BERC = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "BTLK": try { DD[index].BTLK = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "BTLS": try { DD[index].BTLS = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "BETI": try { DD[index].BETI = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "BMUX": try { DD[index].BMUX = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "FBPW": try { DD[index].FBPW = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "WPFM": try { DD[index].WPFM = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "FSPT": try { DD[index].FSPT = Convert.ToUInt32(e.CurrentSetting); } catch { }; break;
+                    case "FSLN": try { DD[index].FSLN = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "THRS": try { DD[index].THRS = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "FSLK": try { DD[index].FSLK = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "SCBE": try { DD[index].SCBE = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "SRT0": try { DD[index].SRT0 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "B0LB": try { DD[index].B0LB = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "FCS0": try { DD[index].FCS0 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "MFS0": try { DD[index].MFS0 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "DC0E": try { DD[index].DC0E = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "AG0E": try { DD[index].AG0E = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "CF0E": try { DD[index].CF0E = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "MF0E": try { DD[index].MF0E = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "SEI0": try { DD[index].SEI0 = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "HI0Z": try { DD[index].HI0Z = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "RSEN": try { DD[index].xbRSEN = Convert.ToBoolean(Convert.ToInt32(e.CurrentSetting)); } catch { }; break;
+                    case "RSKC": try { DD[index].xintRSKC = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
+                    case "RSSW": try { DD[index].xstrRSSW = (e.CurrentSetting); } catch { }; break;
+                    default: break;
+                }
+            }));
+        }
+
+        /// <summary>
         /// Restores the DD entry for the demodulator that raised the failure to the value the
         /// device reports, then flashes the row. Unlike the tape and converter handlers, the writes
         /// are not queued through the Dispatcher.

@@ -237,11 +237,11 @@ namespace SLTS
             }
             else
             {
-                if (e.SC.SystemStatus == SystemStatus.SYSTEM_CONNECTED)
+                if (e.SC.SystemStatus == SystemStatus.CONNECTED)
                 {
                     IsEnabled = true;
                 }
-                else if (e.SC.SystemStatus == SystemStatus.SYSTEM_DISCONNECTED)
+                else if (e.SC.SystemStatus == SystemStatus.NOT_CONNECTED)
                 {
                     IsEnabled = false;
 
@@ -403,6 +403,7 @@ namespace SLTS
 
                         //This connects with the code we created in that class
                         rxChannel[intRcvrCount - 1].SettingChanged += RxChannel_Changed;
+                        rxChannel[intRcvrCount - 1].SettingFailed += RxChannel_Failed;
                         // RxChannel_Changed is attached to the universal channel once per
                         // receiver, so one universal setting change calls it as many times as
                         // there are receivers.
@@ -441,6 +442,7 @@ namespace SLTS
 
                         cmbChannel.Add((CombinerChannel)RSC.myChannels[i]);
                         cmbChannel[intCmbrCount - 1].SettingChanged += CmbChannel_Changed;
+                        cmbChannel[intCmbrCount - 1].SettingFailed += CmbChannel_Failed;
                         cmbStatus.Add(new CmbStatus1(this, intCmbrCount - 1));
                         readCombiner(intCmbrCount - 1);
                         break;
@@ -469,6 +471,7 @@ namespace SLTS
 
                         //This connects with the code we created in that class
                         demodChannel[intDemodCount - 1].SettingChanged += DemodChannel_Changed;
+                        demodChannel[intDemodCount - 1].SettingFailed += DemodChannel_Failed;
 
                         // The status helper gets the same index as the DD and demodChannel entries
                         // added above.
@@ -493,6 +496,7 @@ namespace SLTS
 
                         //This connects with the code we created in that class
                         tapeChannel[intTapeCount - 1].SettingChanged += TapeChannel_Changed;
+                        tapeChannel[intTapeCount - 1].SettingFailed += TapeChannel_Failed;
 
                         //This pulls out the channel data and puts the info in the textboxes for labeling
                         readTape(intTapeCount - 1);
