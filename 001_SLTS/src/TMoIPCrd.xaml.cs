@@ -295,6 +295,7 @@ namespace SLTS
         {
             if (timer != null)
                 timer.Dispose();
+            TMCD.getTmoipCard.StopDynamicSettingUpdates();
         }
 
         /// <summary>
@@ -307,6 +308,9 @@ namespace SLTS
             timer = new System.Timers.Timer(1000);
             timer.Elapsed += GetData;
             timer.Enabled = true;
+            // The card asks the device for PHYS, TIME and IRIG on its own timer; UpdateCmds
+            // copies what came back.
+            TMCD.getTmoipCard.StartDynamicSettingUpdates(1000);
 
             startTimer();
         }

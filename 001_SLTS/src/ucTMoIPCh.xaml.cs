@@ -193,9 +193,9 @@ namespace SLTS
         }
         private void cmbHEAD_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The displayed text is mapped to a DataHeaderType, and that enum's integer value is
-            // what the instrument receives.
-            DataHeaderType sHEAD = tmd.GetDataHeaderOptionFromComboBoxSelection(cmbHEAD.SelectedItem.ToString());
+            // The displayed text is mapped to a DataHeaderOptions value, and that enum's integer
+            // value is what the instrument receives.
+            TMoIPChannelData.DataHeaderOptions sHEAD = tmd.GetDataHeaderOptionFromComboBoxSelection(cmbHEAD.SelectedItem.ToString());
             if (cmbHEAD.IsMouseOver)
             {
                 
@@ -209,7 +209,7 @@ namespace SLTS
             { 
                 // This runs for every selection, including ones not sent, so the CH10 flag always
                 // follows the displayed header.
-                tmd.xbCH10Visibility = (sHEAD == DataHeaderType.CHAPTER10);
+                tmd.xbCH10Visibility = (sHEAD == TMoIPChannelData.DataHeaderOptions.CH10);
             }
 
         }
@@ -315,7 +315,7 @@ namespace SLTS
 
         private void btnReset_Click(object sender, RoutedEventArgs e)
         {
-            tmd.getTmoipChannel.ICLR_Cmd();
+            tmd.getTmoipChannel.ICLR_set();
         }
         private void txtPORT_KeyDown(object sender, KeyEventArgs e)
         {

@@ -7,7 +7,6 @@
  * The two read-only status boxes recolour their indicator squares by exact lookup in one shared
  * text-to-colour table.
  */
-using SLTS.Utility;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -226,7 +225,12 @@ namespace SLTS
 
         private void cmbTimeSrc_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-
+            // Only a selection made with the pointer over the box is sent, as its list index; a
+            // selection set through the binding from the card only changes the display.
+            if (cmbTimeSrc.IsMouseOver)
+            {
+                tm.getTmoipCard.TSRC = cmbTimeSrc.SelectedIndex.ToString();
+            }
         }
 
         private bool validateIP(string IP)
@@ -260,12 +264,25 @@ namespace SLTS
 
         private void txtNTP_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            validateNTP();
-
+            if (e.Key == System.Windows.Input.Key.Return)
+            {
+                validateNTP();
+            }
         }
 
         private void validateNTP()
         {
+            string sNTP = txtNTP.Text.Trim();
+            if (!validateIP(sNTP))
+            {
+                MessageBox.Show("Invalid NTP Server Address", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
+            }
+            // Sent as NTPS; an unchanged address is not sent again.
+            if (sNTP != tm.getTmoipCard.NTP)
+            {
+                tm.getTmoipCard.NTP = sNTP;
+            }
         }
 
         private void txtNTP_LostFocus(object sender, System.Windows.RoutedEventArgs e)

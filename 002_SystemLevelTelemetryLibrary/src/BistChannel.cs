@@ -133,7 +133,7 @@ namespace System_Level_Telemetry_Library
         private decimal m_APNR;
         private decimal m_SCF1;
         private decimal m_SCF2;
-        private uint m_BERI;
+        private uint m_BSINT;
         private uint m_CMOD;
         private bool m_C1EN;
         private bool m_C2EN;
@@ -245,8 +245,8 @@ namespace System_Level_Telemetry_Library
         }
         public uint BERI      //Data Line (Bit Error Rate)
         {
-            get { return m_BERI; }
-            set { if (value != m_BERI) { setCmd(Commands.BERI, value.ToString()); } }
+            get { return m_BSINT; }
+            set { if (value != m_BSINT) { setCmd(Commands.BERI, value.ToString()); } }
         }
 
         public uint CMOD       // Modulation Type

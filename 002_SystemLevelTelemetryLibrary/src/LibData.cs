@@ -82,9 +82,8 @@ namespace System_Level_Telemetry_Library
     }
 
     /// <summary>
-    /// Derived channels must assign DynamicSettingsUpdateTmr before any Start or Stop call, because
-    /// those methods call Change on it directly and would throw NullReferenceException on a null
-    /// timer.
+    /// The constructor creates DynamicSettingsUpdateTmr stopped; the Start and Stop calls change
+    /// its due time and period.
     /// </summary>
     public abstract class Channel : INotifyPropertyChanged
     {
@@ -161,6 +160,8 @@ namespace System_Level_Telemetry_Library
             myChanNumber = ChanNumber;
             InstanceID = System.Guid.NewGuid();
             mySubChannel = subChan;
+            timerDelegate = new TimerCallback(DynamicSettingsUpdateTmrHandler);
+            DynamicSettingsUpdateTmr = new Timer(timerDelegate, null, Timeout.Infinite, Timeout.Infinite);
         }
 
         public abstract void UpdateDynamicSettings();

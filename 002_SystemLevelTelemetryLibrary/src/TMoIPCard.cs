@@ -14,7 +14,7 @@ namespace System_Level_Telemetry_Library
         public int intNoChannels;
 
         public struct Commands { public const string STAT = "STAT"; public const string PHYS = "PHYS"; public const string TIME = "TIME"; public const string IRIG = "IRIG"; public const string NAME = "NAME"; public const string IREV = "IREV"; public const string CHAN = "CHAN"; public const string ADDR = "ADDR"; public const string MASK = "MASK"; public const string GWAY = "GWAY"; public const string PORT = "PORT"; public const string COMT = "COMT"; public const string DESC = "DESC"; public const string WGRP = "WGRP"; public const string TSRC = "TSRC"; public const string NTP = "NTPS"; }
-        private string prevStat = "Unknown"; private string myStat = "Unknown";
+        private string prevSTAT = "Unknown"; private string mySTAT = "Unknown";
         private string prevPHYS = "Unknown"; private string myPHYS = "Unknown";
         private string prevTIME = "Unknown"; private string myTIME = "Unknown";
         private string prevCHAN = "Unknown"; private string myCHAN = "Unknown";
@@ -27,7 +27,8 @@ namespace System_Level_Telemetry_Library
         private string prevPORT = "Unknown"; private string myPORT = "Unknown";
         private string prevTSRC = "Unknown"; private string myTSRC = "Unknown";
         private string prevIRIG = "Unknown"; private string myIRIG = "Unknown";
-        private string prevNTP = "Unknown"; private string myNTP = "Unknown";
+        private string prevNTPS = "Unknown"; private string myNTPS = "Unknown";
+        private string prevIREV = "Unknown"; private string myIREV = "Unknown";
 
         private List<TMoIPChannel> myTmoipChannelsList = new List<TMoIPChannel>();
 
@@ -54,7 +55,7 @@ namespace System_Level_Telemetry_Library
 
         public RemoteCommand IREV_Cmd()
         {
-            return new RemoteCommand(myType + myChanNumber, "IREV", true);
+            return new RemoteCommand(Designator, "IREV", true);
         }
         private void setCmd(string cmd, string val)
         {
@@ -65,7 +66,7 @@ namespace System_Level_Telemetry_Library
 
         public RemoteCommand STAT_Cmd()
         {
-            return new RemoteCommand(myType + myChanNumber, "STAT", true);
+            return new RemoteCommand(Designator, "STAT", true);
         }
 
         public string PHYS
@@ -80,7 +81,7 @@ namespace System_Level_Telemetry_Library
         }
         public RemoteCommand PHYS_Cmd()
         {
-            return new RemoteCommand(myType + myChanNumber, "PHYS", true);
+            return new RemoteCommand(Designator, "PHYS", true);
         }
 
         public string TIME
@@ -95,7 +96,7 @@ namespace System_Level_Telemetry_Library
         }
         public RemoteCommand TIME_Cmd()
         {
-            return new RemoteCommand(myType + myChanNumber, "TIME", true);
+            return new RemoteCommand(Designator, "TIME", true);
         }
 
         public string IRIG
@@ -110,7 +111,7 @@ namespace System_Level_Telemetry_Library
         }
         public RemoteCommand IRIG_Cmd()
         {
-            return new RemoteCommand(myType + myChanNumber, "IRIG", true);
+            return new RemoteCommand(Designator, "IRIG", true);
         }
 
         public string CHAN
@@ -235,12 +236,12 @@ namespace System_Level_Telemetry_Library
             {
                 lock (myLock)
                 {
-                    return myNTP;
+                    return myNTPS;
                 }
             }
             set
             {
-                if (value != myNTP) setCmd("NTPS", value);
+                if (value != myNTPS) setCmd("NTPS", value);
             }
         }
 
@@ -315,6 +316,8 @@ namespace System_Level_Telemetry_Library
             myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, GWAY_Cmd()));
             myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, PORT_Cmd()));
             myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, IREV_Cmd()));
+            myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, TSRC_Cmd()));
+            myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, NTP_Cmd()));
 
 
         }

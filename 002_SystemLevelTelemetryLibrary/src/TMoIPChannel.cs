@@ -59,6 +59,7 @@ namespace System_Level_Telemetry_Library
 
         public const string DefinedType = "TM";
 
+        string prevIREV = "Unknown";
         string myIREV = "Unknown";
         string prevSTAT = "Unknown";
         string mySTAT = "Unknown";
@@ -376,6 +377,10 @@ namespace System_Level_Telemetry_Library
         public RemoteCommand ICLR_Cmd()
         {
             return new RemoteCommand(this.Designator, Commands.ICLR, true);
+        }
+        public void ICLR_set()
+        {
+            myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, ICLR_Cmd()));
         }
         public string ID10
         {

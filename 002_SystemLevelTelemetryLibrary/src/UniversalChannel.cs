@@ -40,18 +40,14 @@ namespace System_Level_Telemetry_Library
         /// </summary>
         private RemoteSystemController myRemoteSystemController;
 
-        //Defines events and creates a method to call named PropertyChange
-        public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>
         /// Used only by the CNCL, TEST and RTST setters. Replies handled in CheckForSupportedCmd
-        /// announce their changes through NotifyPropertyChanged and OnSettingChanged instead.
+        /// announce their changes through NotifyPropertyChanged and OnSettingChanged instead; both
+        /// raise the one PropertyChanged event of Channel.
         /// </summary>
         protected void OnPropertyChanged(string name)
         {
-            if (PropertyChanged != null)
-            {
-                PropertyChanged(this, new PropertyChangedEventArgs(name));
-            }
+            NotifyPropertyChanged(name);
         }
 
         //Defines each Channel specific member variable.
@@ -93,8 +89,8 @@ namespace System_Level_Telemetry_Library
         #endregion
         #region "Specific Only Channel Commands"
         /// <summary>
-        /// Local state for CNCL, RTST and TEST. Each is set directly by its setter rather than by a
-        /// device reply.
+        /// Local state for CNCL, RTST and TEST. Each is set directly by its setter, or by the
+        /// device when it sends the command unasked (a remotely requested test).
         /// </summary>
         private bool Cancel;
         private bool startTest;
@@ -1391,10 +1387,12 @@ namespace System_Level_Telemetry_Library
                     }
                     break;
                 case "TEST":
-                    // For TEST, CNCL and RTST only a RECEIVED status is logged and announced;
-                    // every other status is dropped without a log line or event.
+                    // For TEST, CNCL and RTST only a RECEIVED status (sent by the device unasked)
+                    // is stored, logged and announced; every other status is dropped without a
+                    // log line or event.
                     if (Status == RemoteCommand.CommandStatus.RECEIVED)
                     {
+                        Test = Data;
                         SaveValue = true;
                         UsePrevious = false;
                     }
@@ -1406,6 +1404,7 @@ namespace System_Level_Telemetry_Library
                 case "CNCL":
                     if (Status == RemoteCommand.CommandStatus.RECEIVED)
                     {
+                        Cancel = Data == "1";
                         SaveValue = true;
                         UsePrevious = false;
                     }
@@ -1417,6 +1416,7 @@ namespace System_Level_Telemetry_Library
                 case "RTST":
                     if (Status == RemoteCommand.CommandStatus.RECEIVED)
                     {
+                        startTest = Data == "1";
                         SaveValue = true;
                         UsePrevious = false;
                     }
