@@ -106,13 +106,13 @@ namespace System_Level_Telemetry_Library
 
                 IPAddress myIP = IPAddress.Parse(Address);
                 ipAddress = Address;
-                int myPort = Convert.ToInt16(Port);
+                int myPort = Convert.ToInt32(Port);
                 ipPort = Port;
                 ipEndPt = new IPEndPoint(myIP, myPort);
-                myPort = Convert.ToInt16(EyePort);
+                myPort = Convert.ToInt32(EyePort);
                 ipEyePort = EyePort;
                 ipEndPtEye = new IPEndPoint(myIP, myPort);
-                myPort = Convert.ToInt16(SpecPort);
+                myPort = Convert.ToInt32(SpecPort);
                 ipSpecPort = SpecPort;
                 ipEndPtSpec = new IPEndPoint(myIP, myPort);
 
