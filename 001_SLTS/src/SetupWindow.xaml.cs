@@ -3,10 +3,11 @@
  * so tab index = row - 1 (goToSetup selects intRow - 1). A row's tab carries the panels of what
  * the line shows on that row: a receiver (Receiver, its AM filter and its AGC strip chart), a
  * combiner (Combiner, its AM filter and a Combiner Zero button) and the demodulators placed there
- * (Demodulation, kept in Demod). Demodulators that no row shows go to a "Demodulators" tab (kept
- * in Demod1). Tape, BIST, TMoIP and bit sync tabs follow the rows. The signal map rxMap sits at
- * the right; the panels flash its blocks while the mouse is over their controls. The tool buttons
- * open the converter, demod debug, demod temperature, STC meter and calibration windows.
+ * (Demodulation, kept in Demod). Receivers, combiners and demodulators that no row shows go to a
+ * "Channels" tab (demodulators kept in Demod1). Tape, BIST, TMoIP and bit sync tabs follow. The
+ * signal map rxMap sits at the right; the panels flash its blocks while the mouse is over their
+ * controls. The tool buttons open the converter, demod debug, demod temperature, STC meter and
+ * calibration windows.
  */
 using System;
 using System.Collections.Generic;
@@ -47,12 +48,18 @@ namespace SLTS
         /// </summary>
         public List<Demodulation> Demod = new List<Demodulation>();
         /// <summary>
-        /// Demodulation panels on the Demodulators tab, indexed like SystemCreator.DD; an entry is
-        /// null when a row tab already shows that demodulator.
+        /// Demodulation panels on the Channels tab, indexed like SystemCreator.DD; an entry is null
+        /// when a row tab already shows that demodulator.
         /// </summary>
         public List<Demodulation> Demod1 = new List<Demodulation>();
 
         BIST bist;
+
+        /// <summary>
+        /// Receivers and combiners whose panels a row tab holds.
+        /// </summary>
+        HashSet<int> rxPlaced = new HashSet<int>();
+        HashSet<int> cmbPlaced = new HashSet<int>();
 
         /// <summary>
         /// AGC strip charts by receiver index, and the handlers that feed them from RD, kept so
@@ -92,7 +99,7 @@ namespace SLTS
             }
 
             loadRowTabs();
-            loadDemodTab();
+            loadChannelsTab();
             loadTapeTab();
             loadBistTab();
             loadTMoIPTabs();
@@ -143,6 +150,7 @@ namespace SLTS
                     {
                         header = SystemCreator.RD[k].xstrRXName;
                         addReceiver(stkRow, k);
+                        rxPlaced.Add(k);
                     }
                 }
                 for (int k = 0; k < SystemCreator.cmbLine.Count; k++)
@@ -151,6 +159,7 @@ namespace SLTS
                     {
                         header = SystemCreator.CD[k].xstrCMBName;
                         addCombiner(stkRow, k);
+                        cmbPlaced.Add(k);
                     }
                 }
                 if (header == "")
@@ -181,23 +190,34 @@ namespace SLTS
         }
 
         /// <summary>
-        /// Demodulators that no row shows, such as those beyond the receiver count, get their
-        /// panels here.
+        /// Receivers, combiners and demodulators that no row shows get their panels here: a
+        /// combiner is placed on a row only when there is one per receiver pair, and demodulators
+        /// only as far as the line's layout rules reach.
         /// </summary>
-        private void loadDemodTab()
+        private void loadChannelsTab()
         {
-            StackPanel stkDemod = new StackPanel();
-            stkDemod.Orientation = Orientation.Horizontal;
+            StackPanel stkChannels = new StackPanel();
+            stkChannels.Orientation = Orientation.Horizontal;
+            for (int k = 0; k < SystemCreator.RD.Count; k++)
+            {
+                if (!rxPlaced.Contains(k))
+                    addReceiver(stkChannels, k);
+            }
+            for (int k = 0; k < SystemCreator.CD.Count; k++)
+            {
+                if (!cmbPlaced.Contains(k))
+                    addCombiner(stkChannels, k);
+            }
             for (int i = 0; i < SystemCreator.DD.Count; i++)
             {
                 if (Demod[i] == null)
                 {
                     Demod1[i] = new Demodulation(SystemCreator, i);
-                    stkDemod.Children.Add(wrap("Demod " + SystemCreator.DD[i].Chan, Demod1[i]));
+                    stkChannels.Children.Add(wrap("Demod " + SystemCreator.DD[i].Chan, Demod1[i]));
                 }
             }
-            if (stkDemod.Children.Count > 0)
-                addTab("Demodulators", stkDemod);
+            if (stkChannels.Children.Count > 0)
+                addTab("Channels", stkChannels);
         }
 
         private void loadTapeTab()
