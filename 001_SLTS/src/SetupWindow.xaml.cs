@@ -62,10 +62,9 @@ namespace SLTS
         HashSet<int> cmbPlaced = new HashSet<int>();
 
         /// <summary>
-        /// AGC strip charts by receiver index, and the handlers that feed them from RD, kept so
-        /// closing can detach the same delegates.
+        /// The handlers that feed the AGC strip charts from RD, by receiver index, kept so closing
+        /// can detach the same delegates.
         /// </summary>
-        Dictionary<int, ucAGC> agcChart = new Dictionary<int, ucAGC>();
         Dictionary<int, PropertyChangedEventHandler> agcFeed = new Dictionary<int, PropertyChangedEventHandler>();
         /// <summary>
         /// Charts whose Start was clicked and not yet paused; while any runs, the AGC stream stays
@@ -371,7 +370,6 @@ namespace SLTS
                 }
             };
             rd.PropertyChanged += feed;
-            agcChart[k] = chart;
             agcFeed[k] = feed;
 
             chart.ucAGCAuto_Clicked += (s, e) =>
