@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using RemoteSystemStub;
 using SLTS;
+using System_Level_Telemetry_Library;
 using Xunit;
 
 namespace SLTS.Tests
@@ -11,12 +14,132 @@ namespace SLTS.Tests
     // The program's start (GeneralInfo.txt -> controllers -> the values a SystemLine reads) and the
     // data rules the system line's rows and status panels bind to. SystemLine and MainWindow are WPF
     // and cannot load under Mono; these run the code they call.
-    public class ProgramStartTests
+    public class ProgramStartTests : IClassFixture<RemoteSystemStubFixture>
     {
-        public ProgramStartTests()
+        const string LibraryNamespace = "System_Level_Telemetry_Library.";
+
+        readonly RemoteSystemStubFixture fx;
+
+        public ProgramStartTests(RemoteSystemStubFixture fixture)
         {
+            fx = fixture;
             // The data classes format with the current culture; the expected texts are invariant.
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        // MainWindow: GeneralInfo.txt -> client name -> a controller per entry, connected through
+        // SystemLevelTelemetry -> InitialSystemConnection; then what SystemLine's constructor and
+        // timer take from it: the channel kinds loadData switches on (universal channel first) and
+        // the values it converts into the row data.
+        [Fact]
+        public void ShippedGeneralInfo_ReachesTheStandIn_WithTheChannelsAndValuesSystemLineReads()
+        {
+            GeneralInfoFile shipped = GeneralInfoFile.Read(GeneralInfoFile.DefaultPath);
+            Assert.NotEqual("", shipped.ClientName);
+            string[] entry = Assert.Single(shipped.ServerAddresses).Split(':');
+            Assert.Equal(new[] { "127.0.0.1", RemoteSystem.DefaultCommandPort.ToString(), RemoteSystem.DefaultEyePort.ToString(),
+                RemoteSystem.DefaultSpectrumPort.ToString() }, entry.Skip(1));
+
+            // The same entry on the ports a fresh stand-in took (its default ports may be in use).
+            using (RemoteSystem stub = new RemoteSystem(0, 0, 0) { PushInterval = 100 })
+            {
+                stub.Start();
+                string path = Path.Combine(fx.TempFolder, FileNames.GeneralInfo);
+                File.WriteAllLines(path, new[] { GeneralInfoFileFields.ClientName + "=" + shipped.ClientName,
+                    GeneralInfoFileFields.ServerAddressesStart,
+                    string.Join(":", entry[0], entry[1], stub.CommandPort, stub.EyePort, stub.SpectrumPort),
+                    GeneralInfoFileFields.ServerAddressesEnd });
+
+                GeneralInfoFile info = GeneralInfoFile.Read(path);
+                SystemLevelTelemetry.myClientName = info.ClientName;
+                RemoteSystemController rsc;
+                lock (SystemLevelTelemetry.mySystemControllers)
+                    rsc = SystemLevelTelemetry.CreateRemoteSystemController(info.ServerAddresses[0]);
+                try
+                {
+                    ManualResetEventSlim connected = new ManualResetEventSlim();
+                    rsc.InitialSystemConnection += (sender, e) => connected.Set();
+                    rsc.ConnectToSystem();
+                    Assert.True(connected.Wait(RemoteSystemStubFixture.ConnectTimeout));
+
+                    Assert.Equal(SystemStatus.CONNECTED, rsc.SystemStatus);
+                    string[] kinds = rsc.myChannels.Select(c => c.ToString()).ToArray();
+                    Assert.Equal(LibraryNamespace + "UniversalChannel", kinds[0]);
+                    foreach (string kind in new[] { "ReceiverChannel", "CombinerChannel", "DemodChannel", "TapeChannel",
+                        "TricChannel", "TMoIPCard", "BitSyncChannel", "BistChannel", "SpectralChannel" })
+                        Assert.Contains(LibraryNamespace + kind, kinds);
+                    Assert.Equal("Stub System", ((UniversalChannel)rsc.myChannels[0]).NAME);
+
+                    ReceiverChannel rx = rsc.myChannels.OfType<ReceiverChannel>().First();
+                    Assert.True(RemoteSystemStubFixture.WaitFor(() => rx.SYNL != "Unknown" && rx.SSLV != "Unknown" && rx.AGCA != "Unknown"));
+                    ReceiverData rd = new ReceiverData();
+                    rd.xstrFreq = rx.FREQ;
+                    rd.xbSynthLock = Convert.ToBoolean(Convert.ToInt16(rx.SYNL));
+                    rd.xdRSSI = Convert.ToDouble(rx.SSLV);
+                    rd.xdAGCA = Convert.ToDouble(rx.AGCA) / 1000;
+                    Assert.Equal("2250.5", rd.xstrFreq);
+                    Assert.True(rd.xbSynthLock);
+                    Assert.InRange(rd.xdRSSI, -70.0, -50.0);
+
+                    DemodChannel demod = rsc.myChannels.OfType<DemodChannel>().First();
+                    DemodData dd = new DemodData(demod.Chan);
+                    dd.xintDemodMode = Convert.ToInt32(demod.DMOD);
+                    dd.xdRateA = Convert.ToDouble(demod.RATEA);
+                    Assert.Equal("PCM-FM", dd.xstrDemodMode);
+                    Assert.Equal("1.0 Mbps", dd.xstrRateA);
+                }
+                finally
+                {
+                    rsc.Shutdown();
+                    lock (SystemLevelTelemetry.mySystemControllers)
+                        SystemLevelTelemetry.mySystemControllers.Remove(rsc);
+                }
+            }
+        }
+
+        // SystemLine's DemodChannel_Changed: a setting the demodulator takes is reported with its
+        // command and value, which the handler converts into the row's DemodData.
+        [Fact]
+        public void DemodSettingChange_IsReportedWithCommandAndValue_ForDemodChannelChanged()
+        {
+            DemodChannel demod = fx.Channel<DemodChannel>("D2");
+            List<SettingChangedEventArgs> changed = new List<SettingChangedEventArgs>();
+            demod.SettingChanged += (sender, e) => { lock (changed) changed.Add(e); };
+
+            demod.DMOD = "6";
+            Assert.True(RemoteSystemStubFixture.WaitFor(() => { lock (changed) return changed.Any(e => e.Cmd == "DMOD" && e.CurrentSetting == "6"); }));
+
+            DemodData dd = new DemodData(demod.Chan);
+            dd.xintDemodMode = Convert.ToInt32(changed.First(e => e.Cmd == "DMOD").CurrentSetting);
+            Assert.Equal("AQPSK", dd.xstrDemodMode);
+            Assert.Equal("6", fx.Stub.Get("D2", "DMOD"));
+        }
+
+        // MainWindow's Logging menu: the AGC log (file, then the AGC stream that toggleAGCstream
+        // turns on) and the parameter log with its time setting, each stopped again.
+        [Fact]
+        public void AgcAndParameterLogs_StartAndStopAsTheMainWindowRunsThem()
+        {
+            UniversalChannel universal = fx.Universal;
+            string path = Path.Combine(fx.TempFolder, "log.txt");
+
+            Assert.True(universal.StartAGCLogging(path));
+            universal.LOGC = "1";
+            string agcLog = null;
+            Assert.True(RemoteSystemStubFixture.WaitFor(() =>
+            {
+                agcLog = Directory.GetFiles(fx.TempFolder, "log_*_AGClog.txt").FirstOrDefault();
+                return agcLog != null && universal.LAGC != "Unknown";
+            }));
+            universal.StopAGCLogging();
+            universal.LOGC = "0";
+            Assert.True(RemoteSystemStubFixture.WaitFor(() => fx.Stub.Get("U0", "LOGC") == "0"));
+            Assert.True(File.ReadAllLines(agcLog).Length >= 2);     // header and AGC lines
+
+            Assert.True(universal.StartSYSLogging(path, false, false));
+            universal.StopSYSLogging();
+            string sysLog = Assert.Single(Directory.GetFiles(fx.TempFolder, "log_*_SYSPARAMSlog.txt"));
+            Assert.Contains("SYSTEM PARAMETERS LOG [Local Time]", File.ReadAllText(sysLog));
         }
 
         [Fact]
