@@ -299,7 +299,7 @@ namespace SLTS.Discovery
                         port = m_portListen;
                     }
 
-                    IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), port);
+                    IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(Properties.Settings.Default.DiscoveryBroadcastAddress), port);
 
                     udpClient.Send(dataOut, dataOut.Length, endPoint);
                     // HandleInterfaceForSearch calls this once per address, so this pause spaces

@@ -36,5 +36,17 @@ namespace SLTS.Properties {
                 this["ParmLogFilterStats"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("255.255.255.255")]
+        public string DiscoveryBroadcastAddress {
+            get {
+                return ((string)(this["DiscoveryBroadcastAddress"]));
+            }
+            set {
+                this["DiscoveryBroadcastAddress"] = value;
+            }
+        }
     }
 }
