@@ -1,9 +1,9 @@
 /*
  * Stand-in of the remote system's discovery answer, for runs and tests on this machine only. It
  * binds a UDP socket to 127.0.0.1 and answers the program's discovery requests: 0x0F 0x01 gets
- * the device record, 0x0F 0xA7 one firmware status record per board. Each record goes to the
- * requester's address as a UDP datagram on the reply port and, when a TCP reply port is given, as
- * a TCP record on that port, both in the layouts DiscoveryHandler parses.
+ * the device record, 0x0F 0xA7 one firmware status record per board. Each record goes to 127.0.0.1,
+ * whatever address the request came from, as a UDP datagram on the reply port and, when a TCP
+ * reply port is given, as a TCP record on that port, both in the layouts DiscoveryHandler parses.
  */
 using System;
 using System.Collections.Generic;
@@ -59,7 +59,7 @@ namespace RemoteSystemStub
         {
             while (true)
             {
-                IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                IPEndPoint from = new IPEndPoint(IPAddress.Loopback, 0);
                 byte[] request;
                 try
                 {
@@ -74,26 +74,26 @@ namespace RemoteSystemStub
                     continue;
                 if (request[1] == 0x01)
                 {
-                    Reply(from.Address, DeviceDatagram(), DeviceRecord());
+                    Reply(DeviceDatagram(), DeviceRecord());
                 }
                 else if (request[1] == 0xA7)
                 {
                     for (int board = 0; board < boardStatus.Count; board++)
-                        Reply(from.Address, FirmwareDatagram(board), FirmwareRecord(board));
+                        Reply(FirmwareDatagram(board), FirmwareRecord(board));
                 }
             }
         }
 
-        void Reply(IPAddress to, byte[] datagram, byte[] record)
+        void Reply(byte[] datagram, byte[] record)
         {
-            udp.Send(datagram, datagram.Length, new IPEndPoint(to, replyPort));
+            udp.Send(datagram, datagram.Length, new IPEndPoint(IPAddress.Loopback, replyPort));
             if (tcpReplyPort == 0)
                 return;
             try
             {
                 using (TcpClient tcp = new TcpClient())
                 {
-                    tcp.Connect(to, tcpReplyPort);
+                    tcp.Connect(IPAddress.Loopback, tcpReplyPort);
                     tcp.GetStream().Write(record, 0, record.Length);
                 }
             }
