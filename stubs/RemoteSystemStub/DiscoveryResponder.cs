@@ -4,6 +4,7 @@
  * the device record, 0x0F 0xA7 one firmware status record per board. Each record goes to 127.0.0.1,
  * whatever address the request came from, as a UDP datagram on the reply port and, when a TCP
  * reply port is given, as a TCP record on that port, both in the layouts DiscoveryHandler parses.
+ * Program starts one on the program's own discovery ports.
  */
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,35 @@ using System.Threading;
 
 namespace RemoteSystemStub
 {
+    internal static partial class Program
+    {
+        // The program's discovery ports (DiscoveryHandler's defaults): requests come to the first,
+        // replies go to the other two.
+        const int DiscoveryRequestPort = 45454, DiscoveryReplyPort = 45455, DiscoveryTcpReplyPort = 45456;
+
+        static DiscoveryResponder discoveryResponder;
+
+        /// <summary>
+        /// Answers with the system's NAME and its three ports, and one board per channel of its
+        /// CHANS list, each with no update in progress (message type and status bytes 0). A second
+        /// stand-in on this machine finds the request port taken and answers no discovery.
+        /// </summary>
+        static partial void StartDiscoveryResponder(RemoteSystem system)
+        {
+            try
+            {
+                discoveryResponder = new DiscoveryResponder(DiscoveryRequestPort, DiscoveryReplyPort, DiscoveryTcpReplyPort,
+                    system.Get("U0", "NAME"), new[] { system.CommandPort, system.EyePort, system.SpectrumPort },
+                    system.Channels.Split(',').Select(c => new byte[3]).ToList());
+                Console.WriteLine("Discovery responder on 127.0.0.1: request port {0}", DiscoveryRequestPort);
+            }
+            catch (SocketException e)
+            {
+                Console.WriteLine("Discovery responder not started: {0}", e.Message);
+            }
+        }
+    }
+
     public class DiscoveryResponder : IDisposable
     {
         // What the stand-in reports about itself; the MAC is a locally administered one.
