@@ -1,9 +1,11 @@
 /*
  * Edits the server entries of GeneralInfo.txt, each "ID:IP:Port:EyePort:SpecPort" on its own line
- * between the ServerAddressesStart and ServerAddressesEnd lines. Opening it loads the entries and
- * starts a DiscoveryHandler; every system discovery reports is added once, keyed by its IP. Remove
- * drops the selected entry, and Save writes the list back between the two markers, keeping every
- * other line of the file, and closes with a true DialogResult. Closing disposes the handler.
+ * between the ServerAddressesStart and ServerAddressesEnd lines; the caller gives the path of the
+ * file the main window reads. Opening it loads the entries and starts a DiscoveryHandler; every
+ * system discovery reports is added once, keyed by its IP. Remove drops the selected entry, and
+ * Save writes the list back between the two markers, keeping every other line of the file, and
+ * closes with a true DialogResult, so the window is shown with ShowDialog. Closing disposes the
+ * handler.
  */
 using System;
 using System.Collections.Generic;
@@ -39,15 +41,15 @@ namespace SLTS
             }
         }
 
-        public static string GeneralInfoPath = Path.Combine(FileLocations.SystemLevelTelemetrySoftware_FolderPath, FileNames.GeneralInfo);
-
+        private string generalInfoPath;
         private ObservableCollection<ServerAddress> servers = new ObservableCollection<ServerAddress>();
         private DiscoveryHandler discoveryHandler;
         private Thread discoveryThread;
 
-        public ServerAddressListEditWindow()
+        public ServerAddressListEditWindow(string generalInfoPath)
         {
             InitializeComponent();
+            this.generalInfoPath = generalInfoPath;
             LoadServerAddresses();
             lvServers.ItemsSource = servers;
             StartDiscovery();
@@ -58,11 +60,11 @@ namespace SLTS
         /// </summary>
         private void LoadServerAddresses()
         {
-            if (!File.Exists(GeneralInfoPath))
+            if (!File.Exists(generalInfoPath))
                 return;
 
             bool inServerList = false;
-            foreach (string line in File.ReadAllLines(GeneralInfoPath).Select(l => l.Trim()))
+            foreach (string line in File.ReadAllLines(generalInfoPath).Select(l => l.Trim()))
             {
                 if (line == GeneralInfoFileFields.ServerAddressesStart)
                 {
@@ -151,9 +153,9 @@ namespace SLTS
         {
             List<string> before = new List<string>();
             List<string> after = new List<string>();
-            if (File.Exists(GeneralInfoPath))
+            if (File.Exists(generalInfoPath))
             {
-                List<string> lines = File.ReadAllLines(GeneralInfoPath).ToList();
+                List<string> lines = File.ReadAllLines(generalInfoPath).ToList();
                 int start = lines.FindIndex(l => l.Trim() == GeneralInfoFileFields.ServerAddressesStart);
                 int end = lines.FindIndex(l => l.Trim() == GeneralInfoFileFields.ServerAddressesEnd);
                 if (start >= 0 && end > start)
@@ -173,8 +175,7 @@ namespace SLTS
             output.Add(GeneralInfoFileFields.ServerAddressesEnd);
             output.AddRange(after);
 
-            Directory.CreateDirectory(Path.GetDirectoryName(GeneralInfoPath));
-            File.WriteAllLines(GeneralInfoPath, output);
+            File.WriteAllLines(generalInfoPath, output);
 
             DialogResult = true;
         }
