@@ -4,8 +4,9 @@
  * SystemLevelTelemetry and connects them all. Each system shows a ConnectingToLine until its
  * controller raises InitialSystemConnection (its channels are then known); a SystemLine for it
  * takes that place, in the file's order. The Logging menu starts and stops the AGC log and the
- * system parameter log of every connected system; the View menu sets the receivers' frequency
- * step. Closing the window stops the logs and shuts the controllers down.
+ * system parameter log of every connected system; the File menu opens the system list editor and
+ * the firmware update status window, and the View menu sets the receivers' frequency step. Closing
+ * the window stops the logs and shuts the controllers down.
  */
 using System;
 using System.Collections.Generic;
@@ -319,6 +320,25 @@ namespace SLTS
             mnuStep0.IsChecked = intDefaultIncrement == 0;
             mnuStep1.IsChecked = intDefaultIncrement == 1;
             mnuStep2.IsChecked = intDefaultIncrement == 2;
+        }
+
+        /// <summary>
+        /// Edits the system list of GeneralInfo.txt (with discovery of systems on the network); the
+        /// list is read again at the next start. Both discovery windows listen on the same ports, so
+        /// each is shown as a dialog, never both at once.
+        /// </summary>
+        private void mnuServerAddresses_Click(object sender, RoutedEventArgs e)
+        {
+            ServerAddressListEditWindow window = new ServerAddressListEditWindow(GeneralInfoFile.DefaultPath);
+            window.Owner = this;
+            window.ShowDialog();
+        }
+
+        private void mnuFirmwareUpdateStatus_Click(object sender, RoutedEventArgs e)
+        {
+            FirmwareUpdateStatusWindow window = new FirmwareUpdateStatusWindow();
+            window.Owner = this;
+            window.ShowDialog();
         }
 
         private void mnuExit_Click(object sender, RoutedEventArgs e)
