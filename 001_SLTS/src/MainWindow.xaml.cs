@@ -121,6 +121,8 @@ namespace SLTS
 
             SystemLine systemLine = new SystemLine(this, rsc, systemTags[rsc]);
             systemLines.Add(systemLine);
+            // The line called HideForDemodType while it was built, before it was in the list.
+            HideForDemodType();
 
             int index = stkSystems.Children.Count;
             ConnectingToLine connectingLine;
