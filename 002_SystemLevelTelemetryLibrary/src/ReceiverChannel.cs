@@ -651,7 +651,11 @@ namespace System_Level_Telemetry_Library
                 FieldInfo fiprev = myReceiverChannelType.GetField(fvPrevName, BindingFlags.Instance | BindingFlags.NonPublic);
                 if (fiprev == null) return;
 
-                if (nackCmd) Data = (string)fval;
+                if (nackCmd)
+                {
+                    OnSettingFailed(new SettingFailedEventArgs(Cmd, Data, (string)fval));
+                    Data = (string)fval;
+                }
                 else if (ackCmd) 
                 {
                     if ((string)fval == Data)

@@ -487,6 +487,10 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
+                if (iRx == 0 && KillInputThread) // Shutdown closed the connection
+                    return;
+                if (iRx == 0) // the remote system closed the connection
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
@@ -728,6 +732,10 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
+                if (iRx == 0 && KillInputThreadEye) // Shutdown closed the connection
+                    return;
+                if (iRx == 0) // the remote system closed the connection
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
@@ -992,6 +1000,10 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
+                if (iRx == 0 && KillInputThreadSpec) // Shutdown closed the connection
+                    return;
+                if (iRx == 0) // the remote system closed the connection
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
@@ -1632,6 +1644,12 @@ namespace System_Level_Telemetry_Library
                         continue;
                     }
                 }
+                else if (myTransmitCmdQueue.Peek() == null)
+                {
+                    // Waits here, not blocked in Dequeue, so a hold set while the queue is empty holds the next command too.
+                    Thread.Sleep(50);
+                    continue;
+                }
                 else
                 {
                     deq = myTransmitCmdQueue.Dequeue();
@@ -1651,8 +1669,8 @@ namespace System_Level_Telemetry_Library
                             {
                                 if (cr.CmdType != RemoteCommand.CommandType.INTERNAL)
                                 {
+                                    cr.CmdStatus = RemoteCommand.CommandStatus.SENT; // before Send: the reply can come back before Send returns
                                     mySocket.Send(cr.GetFormattedCommand());
-                                    cr.CmdStatus = RemoteCommand.CommandStatus.SENT;
                                     if (cr.CmdType != RemoteCommand.CommandType.RESPONSE)
                                     {
                                         TimeOutTmr.Change(cr.TimeOut, Timeout.Infinite);
@@ -1776,6 +1794,7 @@ namespace System_Level_Telemetry_Library
                         CurrentChannelCmdSpec.CmdTx_Time = DateTime.Now;
                         try
                         {
+                            cr.CmdStatus = RemoteCommand.CommandStatus.SENT; // before Send: the reply can come back before Send returns
                             if (cr.CmdType != RemoteCommand.CommandType.INTERNAL)
                             {
                                 if (mySocketSpec != null)
@@ -1783,7 +1802,6 @@ namespace System_Level_Telemetry_Library
                                     mySocketSpec.Send(cr.GetFormattedCommand());
                                 }
                             }
-                            cr.CmdStatus = RemoteCommand.CommandStatus.SENT;
                             OutputThreadSignalSpec.WaitOne(); // Soft Handshake Used for Communications
                         }
                         catch (ObjectDisposedException)

@@ -11,7 +11,8 @@ namespace SLTS.Tests
     /// <summary>
     /// A connected remote system for tests: starts the remote system stand-in in-process on free
     /// loopback ports, creates the RemoteSystemController through SystemLevelTelemetry as the program
-    /// does, connects it and waits for InitialSystemConnection and for the eye and spectrum sockets.
+    /// does, connects it and waits for InitialSystemConnection and for the eye and spectrum sockets (and the
+    /// spectrum socket's threads).
     /// Use it as an xunit class fixture (IClassFixture&lt;RemoteSystemStubFixture&gt;) to share one
     /// system per test class, or create one in a test with using. Dispose shuts everything down.
     /// </summary>
@@ -49,10 +50,14 @@ namespace SLTS.Tests
             Controller.ConnectToSystem();
 
             if (!connected.Wait(ConnectTimeout)
-                || !WaitFor(() => Controller.mySystemStatusEye == SystemStatus.CONNECTED && Controller.mySystemStatusSpec == SystemStatus.CONNECTED))
+                || !WaitFor(() => Controller.mySystemStatusEye == SystemStatus.CONNECTED && Controller.mySystemStatusSpec == SystemStatus.CONNECTED
+                    && Controller.CommandOutputThreadSpec != null && Controller.CommandInputThreadSpec != null))
             {
+                string[] received = Stub.Received;
+                string message = string.Format("The controller did not connect to the remote system stand-in: {0} channels, {1} frames received, the last: {2}",
+                    Controller.myChannels.Count, received.Length, string.Join(" ", received.Skip(Math.Max(0, received.Length - 5))));
                 Dispose();
-                throw new TimeoutException("The controller did not connect to the remote system stand-in.");
+                throw new TimeoutException(message);
             }
         }
 
