@@ -150,17 +150,21 @@ namespace SLTS
         }
 
         /// <summary>
-        /// Keeps the window on the screen after its height changed: at most the height of the
-        /// work area, and moved up when its bottom edge would leave it.
+        /// Keeps the window on the screen after its lines or their heights changed. The window
+        /// sizes itself to its lines until they outgrow the work area; it then keeps the work
+        /// area's height (the lines scroll) and SystemLine.lineVisiblity moves that height by 40
+        /// per collapsed or restored line. A window reaching below the work area moves up.
         /// </summary>
         public void resize()
         {
+            UpdateLayout();
             Rect workArea = SystemParameters.WorkArea;
-            if (ActualHeight > workArea.Height || Height > workArea.Height)
+            if (ActualHeight > workArea.Height)
             {
+                SizeToContent = SizeToContent.Manual;
                 Height = workArea.Height;
             }
-            double height = double.IsNaN(Height) ? ActualHeight : Height;
+            double height = SizeToContent == SizeToContent.Manual && !double.IsNaN(Height) ? Height : ActualHeight;
             if (Top + height > workArea.Bottom)
             {
                 Top = Math.Max(workArea.Top, workArea.Bottom - height);
