@@ -487,8 +487,6 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
-                if (iRx == 0 && KillInputThread) // Shutdown closed the connection
-                    return;
                 if (iRx == 0) // the remote system closed the connection
                     throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
@@ -732,8 +730,6 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
-                if (iRx == 0 && KillInputThreadEye) // Shutdown closed the connection
-                    return;
                 if (iRx == 0) // the remote system closed the connection
                     throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
@@ -1000,8 +996,6 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
-                if (iRx == 0 && KillInputThreadSpec) // Shutdown closed the connection
-                    return;
                 if (iRx == 0) // the remote system closed the connection
                     throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
@@ -1309,15 +1303,18 @@ namespace System_Level_Telemetry_Library
 
         private void ReConnectTmrHandler(object stateInfo)
         {
-            ConnectToSystem();
+            if (!KillInputThread) // not after Shutdown
+                ConnectToSystem();
         }
         private void ReConnectTmrHandlerEye(object stateInfo)
         {
-            ConnectToSystemEye();
+            if (!KillInputThreadEye) // not after Shutdown
+                ConnectToSystemEye();
         }
         private void ReConnectTmrHandlerSpec(object stateInfo)
         {
-            ConnectToSystemSpec();
+            if (!KillInputThreadSpec) // not after Shutdown
+                ConnectToSystemSpec();
         }
 
         private void TimeOutTmrHandler(object stateInfo)

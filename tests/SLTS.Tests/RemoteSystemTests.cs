@@ -277,8 +277,11 @@ namespace SLTS.Tests
 
                 controller.Shutdown();
 
-                Assert.True(RemoteSystemStubFixture.WaitFor(() => threads.All(t => !t.IsAlive)));
-                Assert.True(RemoteSystemStubFixture.WaitFor(() => system.Stub.ConnectionCount("command") + system.Stub.ConnectionCount("eye") + system.Stub.ConnectionCount("spectrum") == 0));
+                // A thread waiting for a reply ends when the reply's timeout (3 s at most) signals it.
+                Assert.True(RemoteSystemStubFixture.WaitFor(() => threads.All(t => !t.IsAlive), 10000),
+                    "still running: " + string.Join(", ", threads.Where(t => t.IsAlive).Select(t => t.Name)));
+                Assert.True(RemoteSystemStubFixture.WaitFor(() => system.Stub.ConnectionCount("command") + system.Stub.ConnectionCount("eye") + system.Stub.ConnectionCount("spectrum") == 0),
+                    "still connected");
                 // Nothing connects again after the reconnect delay.
                 Thread.Sleep(1500);
                 Assert.Equal(0, system.Stub.ConnectionCount("command"));
