@@ -213,6 +213,7 @@ namespace SLTS.Tests
         {
             RemoteSystemController controller = system.Controller;
             var r1 = system.Channel<ReceiverChannel>("R1");
+            string folder = FileLocations.SystemLevelTelemetrySoftware_FolderPath;
             FileLocations.SystemLevelTelemetrySoftware_FolderPath = system.TempFolder;
 
             controller.HoldOutputQueue = true;
@@ -234,6 +235,7 @@ namespace SLTS.Tests
             finally
             {
                 controller.HoldOutputQueue = false;
+                FileLocations.SystemLevelTelemetrySoftware_FolderPath = folder;
             }
             Assert.True(WaitFor(() => r1.CAMF == "2.5" && r1.AFCM == "1"));
         }
