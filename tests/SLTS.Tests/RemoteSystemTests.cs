@@ -213,6 +213,7 @@ namespace SLTS.Tests
         {
             RemoteSystemController controller = system.Controller;
             var r1 = system.Channel<ReceiverChannel>("R1");
+            string folder = FileLocations.SystemLevelTelemetrySoftware_FolderPath;
             FileLocations.SystemLevelTelemetrySoftware_FolderPath = system.TempFolder;
 
             controller.HoldOutputQueue = true;
@@ -234,6 +235,7 @@ namespace SLTS.Tests
             finally
             {
                 controller.HoldOutputQueue = false;
+                FileLocations.SystemLevelTelemetrySoftware_FolderPath = folder;
             }
             Assert.True(WaitFor(() => r1.CAMF == "2.5" && r1.AFCM == "1"));
         }
@@ -277,8 +279,11 @@ namespace SLTS.Tests
 
                 controller.Shutdown();
 
-                Assert.True(RemoteSystemStubFixture.WaitFor(() => threads.All(t => !t.IsAlive)));
-                Assert.True(RemoteSystemStubFixture.WaitFor(() => system.Stub.ConnectionCount("command") + system.Stub.ConnectionCount("eye") + system.Stub.ConnectionCount("spectrum") == 0));
+                // A thread waiting for a reply ends when the reply's timeout (3 s at most) signals it.
+                Assert.True(RemoteSystemStubFixture.WaitFor(() => threads.All(t => !t.IsAlive), 10000),
+                    "still running: " + string.Join(", ", threads.Where(t => t.IsAlive).Select(t => t.Name)));
+                Assert.True(RemoteSystemStubFixture.WaitFor(() => system.Stub.ConnectionCount("command") + system.Stub.ConnectionCount("eye") + system.Stub.ConnectionCount("spectrum") == 0),
+                    "still connected");
                 // Nothing connects again after the reconnect delay.
                 Thread.Sleep(1500);
                 Assert.Equal(0, system.Stub.ConnectionCount("command"));
