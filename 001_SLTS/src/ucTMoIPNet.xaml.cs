@@ -1,5 +1,6 @@
 /*
- * Edits the address, mask and gateway of one TMoIPCardData and shows its time and link status.
+ * Edits the address, mask and gateway of one TMoIPCardData, sets its time source and NTP server,
+ * and shows its time and link status.
  * Pressing Return in an edit box runs a check that accepts only dotted IPv4 text, writes a changed
  * value to the card object and turns the commit border red. The Commit button raises
  * eventProgramIP, then re-runs all three checks, calls COMT_set on the card and sets the border
