@@ -398,7 +398,7 @@ namespace System_Level_Telemetry_Library
         public RemoteCommand MANG_Cmd() { return new RemoteCommand(myType + myChanNumber, Commands.MANG, true); }
         public RemoteCommand MANG_Cmd(string value) { return new RemoteCommand(myType + myChanNumber, Commands.MANG, value, true); }
 
-        private string myCINP = "Unknow";
+        private string prevCINP = "Unknown", myCINP = "Unknown";
         public string CINP { get { return myCINP; }
             set
             { if (value != myCINP) myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, CINP_Cmd(value))); } }
@@ -670,7 +670,7 @@ namespace System_Level_Telemetry_Library
                 }
                 else return;
 
-            bool isStatistic = new System.Collections.Generic.List<string>() { "SYNL", "SSLV", "AGCA", "AGCB", "MAFL", "RLST", "CARL", "RSSI" }.Contains(Cmd);
+            bool isStatistic = new System.Collections.Generic.List<string>() { "SYNL", "SSLV", "AGCA", "AGCB", "MAFL", "RLST", "CARL", "RRSSI" }.Contains(Cmd);
 
             if (changed)
             {

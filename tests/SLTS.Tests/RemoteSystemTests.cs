@@ -66,10 +66,13 @@ namespace SLTS.Tests
             var changes = Collect<SettingChangedEventArgs>(add => r2.SettingChanged += (sender, e) => add(e));
 
             r2.FREQ = "2301.5";
+            r2.CINP = "1";
 
-            Assert.True(WaitFor(() => Any(changes, e => e.Cmd == "FREQ")));
+            Assert.True(WaitFor(() => Any(changes, e => e.Cmd == "FREQ") && Any(changes, e => e.Cmd == "CINP")));
             Assert.Equal("2301.5", changes.First(e => e.Cmd == "FREQ").CurrentSetting);
             Assert.Equal("2301.5", r2.FREQ);
+            Assert.Equal("1", changes.First(e => e.Cmd == "CINP").CurrentSetting);
+            Assert.Equal("1", r2.CINP);
             Assert.Contains("R2:FREQ:2301.5", system.Stub.Received);
         }
 
@@ -143,6 +146,9 @@ namespace SLTS.Tests
 
             Assert.True(u0.StartSYSLogging(path, false, false));
             Assert.True(WaitFor(() => system.Stub.Get("U0", "SYSC") == "1"));
+            var r1 = system.Channel<ReceiverChannel>("R1");
+            var pushed = Collect<string>(add => r1.SettingChanged += (sender, e) => { if (e.Cmd == "RRSSI") add(e.CurrentSetting); });
+            Assert.True(WaitFor(() => { lock (pushed) return pushed.Count >= 1; }));
             u0.StopSYSLogging();
 
             string[] log = File.ReadAllLines(Path.Combine(system.TempFolder, "params_24244-26725-35435_Stub System_SYSPARAMSlog.txt"));
@@ -151,6 +157,9 @@ namespace SLTS.Tests
                 Assert.Contains(log, l => l.Contains(",CURRENT," + channel.Designator + ","));
             Assert.Contains(log, l => l.EndsWith(",CURRENT,R1," + ParmTranslate.Cmd("NAME") + ",Receiver 1"));
             Assert.Contains(log, l => l.EndsWith(",CURRENT,TM1-1," + ParmTranslate.Cmd("MTUS") + ",1500"));
+            // While logging, the status the device pushes is written as STATUS.
+            Assert.Contains(log, l => l.Contains(",STATUS,R1," + ParmTranslate.Cmd("RRSSI") + ","));
+            Assert.DoesNotContain(log, l => l.Contains(",CONTROL,R1," + ParmTranslate.Cmd("RRSSI") + ","));
         }
 
         [Fact]
