@@ -135,6 +135,16 @@ namespace RemoteSystemStub
             lock (state) state[designator][command] = value;
         }
 
+        /// <summary>
+        /// Pushes "DES:CMD:value" unasked (no ACK) on the command socket, as the device does with
+        /// status, and keeps the value as the command's state.
+        /// </summary>
+        public void Push(string designator, string command, string value)
+        {
+            Set(designator, command, value);
+            SendAll(Command, Encode(designator + ":" + command + ":" + value));
+        }
+
         /// <summary>Makes the system NAK (or, with false, accept again) SETs of this command.</summary>
         public void RefuseSet(string designator, string command, bool refuse = true)
         {
@@ -279,13 +289,11 @@ namespace RemoteSystemStub
                     if (!CommandTable.Status.TryGetValue(CommandTable.KindOf(designator), out status)) continue;
                     foreach (KeyValuePair<string, Func<double, int, string>> item in status)
                     {
-                        string value = item.Value(t, CommandTable.NumberOf(designator));
-                        Set(designator, item.Key, value);
-                        SendAll(Command, Encode(designator + ":" + item.Key + ":" + value));
+                        Push(designator, item.Key, item.Value(t, CommandTable.NumberOf(designator)));
                     }
                 }
                 if (Get("U0", "LOGC") == "1")
-                    SendAll(Command, Encode("U0:LAGC:" + AgcLine()));
+                    Push("U0", "LAGC", AgcLine());
 
                 foreach (string designator in designators)
                 {
