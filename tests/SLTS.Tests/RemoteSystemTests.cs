@@ -110,7 +110,7 @@ namespace SLTS.Tests
 
             // The level the device pushes changes over time; each new value reaches the channel.
             Assert.True(WaitFor(() => { lock (levels) return levels.Distinct().Count() >= 2; }));
-            lock (levels) Assert.Contains(r1.SSLV, levels);
+            Assert.True(WaitFor(() => { string level = r1.SSLV; lock (levels) return levels.Contains(level); }));
             Assert.Equal("1", r1.SYNL);
             Assert.Equal("1", system.Channel<CombinerChannel>("C1").CLCK);
             Assert.Equal("1", system.Channel<DemodChannel>("D1").DLCK);
