@@ -8,9 +8,6 @@
  * repeats IF gain calibration. Button back colors act as status: each step resets them to the
  * system control color, and its outcome may then set them green or red.
  */
-using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Model.ModelProperty;
-using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using SLTS.Properties;
 using System;
 using System.Drawing;
@@ -918,12 +915,15 @@ namespace SLTS
         }
         private void sldrCval(object sender, KeyEventArgs e)
         {
+            sldrCval(sender, (EventArgs)e);
         }
         private void sldrCval(object sender, MouseEventArgs e)
         {
+            sldrCval(sender, (EventArgs)e);
         }
         private void sldrIFBW(object sender, KeyEventArgs e)
         {
+            sldrIFBW(sender, (EventArgs)e);
         }
     }
 }
