@@ -362,16 +362,16 @@ namespace SLTS
                                         // The low button's handler is detached while the buttons
                                         // are set from the device, so this update does not run
                                         // rBtnLOW_CH1_CheckedChanged as a user click would. It is
-                                        // reattached afterwards even when the setting starts with
-                                        // neither "0" nor "1".
+                                        // reattached afterwards even when the setting is empty or
+                                        // starts with neither "0" nor "1".
                                         rBtnLOW_CH1.CheckedChanged -= new System.EventHandler(rBtnLOW_CH1_CheckedChanged);
                                         // which radio button to select?
-                                        if (e.CurrentSetting.Substring(0, 1) == "0")
+                                        if (e.CurrentSetting.StartsWith("0"))
                                         {
                                             rBtnLOW_CH1.Checked = true;
                                             rBtnHIGH_CH1.Checked = false;
                                         }
-                                        else if (e.CurrentSetting.Substring(0, 1) == "1")
+                                        else if (e.CurrentSetting.StartsWith("1"))
                                         {
                                             rBtnLOW_CH1.Checked = false;
                                             rBtnHIGH_CH1.Checked = true;
@@ -386,12 +386,12 @@ namespace SLTS
                                         // high.
                                         rBtnLOW_CH2.CheckedChanged -= new System.EventHandler(rBtnLOW_CH2_CheckedChanged);
                                         // which radio button to select?
-                                        if (e.CurrentSetting.Substring(0, 1) == "0")
+                                        if (e.CurrentSetting.StartsWith("0"))
                                         {
                                             rBtnLOW_CH2.Checked = true;
                                             rBtnHIGH_CH2.Checked = false;
                                         }
-                                        else if (e.CurrentSetting.Substring(0, 1) == "1")
+                                        else if (e.CurrentSetting.StartsWith("1"))
                                         {
                                             rBtnLOW_CH2.Checked = false;
                                             rBtnHIGH_CH2.Checked = true;

@@ -90,7 +90,7 @@ namespace RemoteSystemStub
                 "IMPA IMPB=0", "POLA POLB=0", "AGCF=0", "AGCZ AGCZB=0", "AFC=0", "AFCM=0", "ATTN=0", "MANG=0",
                 "CATN=0", "IFLS=70,140", "AIFB=0", "IFBW=10",
                 "IFC1 CIF1 IFGC IFGCM MVAL CVAL CRSI LSCL LSCI AFCC=0",
-                "SYNL CALK CARL=1", "SSLV=-60.0", "AGCA AGCB=-55.0", "MAFL RLST=0", "RRSSI=40.0"),
+                "SYNL CALK CARL=1", "SSLV=-60.0", "AGCA AGCB=-55.0", "MAFL RLST=0", "RRSSI=520"),
             [Combiner] = Values(
                 "NAME=Combiner {n}", "SLTSM=0", "CMBV=1.0", "CVMD=0", "CMOD=0", "CHZ1 CHZ2=0", "CWSR=0",
                 "RCHS=0", "SRAV=0", "RAV1 RAV2=0", "RDB1 RDB2=0", "CAMF CAMP AMIP=0", "GCZV=0", "CHZC=0",
@@ -145,7 +145,8 @@ namespace RemoteSystemStub
                 ["MAFL"] = (t, n) => "0",
                 ["RLST"] = (t, n) => "0",
                 ["CARL"] = (t, n) => "1",
-                ["RRSSI"] = (t, n) => Number(40 + 5 * Math.Sin(t + n)),
+                // A raw count, as from a calibration source stepping between -60 and -70 dBm each second.
+                ["RRSSI"] = (t, n) => (int)t % 2 == 0 ? "520" : "480",
             },
             [Combiner] = new Dictionary<string, Func<double, int, string>>
             {

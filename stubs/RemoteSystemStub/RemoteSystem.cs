@@ -3,9 +3,11 @@
  * on three TCP ports (command, eye, spectrum) and speaks the library's framing: STX, text, CR.
  * A GET "DES:CMD?" is answered "DES:CMD:value" + ACK from the state table (CommandTable.Defaults
  * until a SET changes it); a SET "DES:CMD:data" is stored and echoed + ACK; anything it does not
- * know, or a SET it was told to refuse, is NAKed. Unasked, it pushes each channel's status values
- * (CommandTable.Status) and, while U0 LOGC is 1, LAGC lines on the command socket; EYEP frames on
- * the eye socket; and RFFT frames on the spectrum socket while that channel's DATA is 1.
+ * know, or a SET it was told to refuse, is NAKed. CVAL "address,value" keeps a value per
+ * calibration address, which MVAL "address" sends back as "address,value" after its echo.
+ * Unasked, it pushes each channel's status values (CommandTable.Status) and, while U0 LOGC is 1,
+ * LAGC lines on the command socket; EYEP frames on the eye socket; and RFFT frames on the spectrum
+ * socket while that channel's DATA is 1.
  */
 using System;
 using System.Collections.Generic;
@@ -229,7 +231,13 @@ namespace RemoteSystemStub
                 bool known = command == "CDRG" ? WriteRegister(designator, data) : Get(designator, command) != null;
                 if (known && !refused && command != "CDRG")
                     Set(designator, command, data);
+                // CVAL:address,value keeps a value per calibration address.
+                if (known && !refused && command == "CVAL" && data.Contains(","))
+                    Set(designator, "CVAL " + data.Split(',')[0], data.Split(',')[1]);
                 connection.Send(designator + ":" + command + ":" + data, known && !refused ? ACK : NAK);
+                // MVAL:address is echoed like any SET, then the value follows as "address,value".
+                if (known && !refused && command == "MVAL")
+                    connection.Send(Encode(designator + ":MVAL:" + data + "," + (Get(designator, "CVAL " + data) ?? "0")));
             }
         }
 
