@@ -77,9 +77,7 @@ namespace SLTS
         DemodTempStatusWindow tempWindow;
         STCMeter stcWindow;
         Dictionary<int, frmCombinerZero> cmbZeroWindow = new Dictionary<int, frmCombinerZero>();
-#if CALIBRATION
         Calibration cal;
-#endif
 
         public SetupWindow(SystemLine myCreator)
         {
@@ -458,11 +456,10 @@ namespace SLTS
 
         /// <summary>
         /// The Calibration form hides itself when closed, so one instance serves every click;
-        /// closing this window destroys it. Built only with CALIBRATION defined.
+        /// closing this window destroys it.
         /// </summary>
         private void btnCalibration_Click(object sender, RoutedEventArgs e)
         {
-#if CALIBRATION
             if (cal == null)
             {
                 cal = new Calibration();
@@ -470,7 +467,6 @@ namespace SLTS
                     cal.AddChan(receiverChannel);
             }
             cal.Show();
-#endif
         }
 
         private void showCombinerZero(int k)
@@ -513,10 +509,8 @@ namespace SLTS
                 stcWindow.Close();
             foreach (frmCombinerZero frm in new List<frmCombinerZero>(cmbZeroWindow.Values))
                 frm.Close();
-#if CALIBRATION
             if (cal != null)
                 cal.HardClose();
-#endif
         }
     }
 }
