@@ -918,12 +918,15 @@ namespace SLTS
         }
         private void sldrCval(object sender, KeyEventArgs e)
         {
+            sldrCval(sender, (EventArgs)e);
         }
         private void sldrCval(object sender, MouseEventArgs e)
         {
+            sldrCval(sender, (EventArgs)e);
         }
         private void sldrIFBW(object sender, KeyEventArgs e)
         {
+            sldrIFBW(sender, (EventArgs)e);
         }
     }
 }

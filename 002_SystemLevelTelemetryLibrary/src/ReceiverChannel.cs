@@ -398,7 +398,7 @@ namespace System_Level_Telemetry_Library
         public RemoteCommand MANG_Cmd() { return new RemoteCommand(myType + myChanNumber, Commands.MANG, true); }
         public RemoteCommand MANG_Cmd(string value) { return new RemoteCommand(myType + myChanNumber, Commands.MANG, value, true); }
 
-        private string myCINP = "Unknow";
+        private string prevCINP = "Unknown", myCINP = "Unknown";
         public string CINP { get { return myCINP; }
             set
             { if (value != myCINP) myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, CINP_Cmd(value))); } }
@@ -651,7 +651,11 @@ namespace System_Level_Telemetry_Library
                 FieldInfo fiprev = myReceiverChannelType.GetField(fvPrevName, BindingFlags.Instance | BindingFlags.NonPublic);
                 if (fiprev == null) return;
 
-                if (nackCmd) Data = (string)fval;
+                if (nackCmd)
+                {
+                    OnSettingFailed(new SettingFailedEventArgs(Cmd, Data, (string)fval));
+                    Data = (string)fval;
+                }
                 else if (ackCmd) 
                 {
                     if ((string)fval == Data)
@@ -666,7 +670,7 @@ namespace System_Level_Telemetry_Library
                 }
                 else return;
 
-            bool isStatistic = new System.Collections.Generic.List<string>() { "SYNL", "SSLV", "AGCA", "AGCB", "MAFL", "RLST", "CARL", "RSSI" }.Contains(Cmd);
+            bool isStatistic = new System.Collections.Generic.List<string>() { "SYNL", "SSLV", "AGCA", "AGCB", "MAFL", "RLST", "CARL", "RRSSI" }.Contains(Cmd);
 
             if (changed)
             {

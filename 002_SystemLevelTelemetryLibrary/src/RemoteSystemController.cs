@@ -106,13 +106,13 @@ namespace System_Level_Telemetry_Library
 
                 IPAddress myIP = IPAddress.Parse(Address);
                 ipAddress = Address;
-                int myPort = Convert.ToInt16(Port);
+                int myPort = Convert.ToInt32(Port);
                 ipPort = Port;
                 ipEndPt = new IPEndPoint(myIP, myPort);
-                myPort = Convert.ToInt16(EyePort);
+                myPort = Convert.ToInt32(EyePort);
                 ipEyePort = EyePort;
                 ipEndPtEye = new IPEndPoint(myIP, myPort);
-                myPort = Convert.ToInt16(SpecPort);
+                myPort = Convert.ToInt32(SpecPort);
                 ipSpecPort = SpecPort;
                 ipEndPtSpec = new IPEndPoint(myIP, myPort);
 
@@ -487,6 +487,8 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
+                if (iRx == 0) // the remote system closed the connection
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
@@ -728,6 +730,8 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
+                if (iRx == 0) // the remote system closed the connection
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
@@ -740,7 +744,7 @@ namespace System_Level_Telemetry_Library
                             }
                         }
 
-                        if (theByte == 0x02)// 0x02 is STX which signal Start
+                        if (theByte == 0x02 && !(isRawDataEye && RawDataCountEye > 0))// 0x02 is STX which signal Start, except inside the 1024 raw bytes
                         {
                             isRawDataEye = false;
                             RawDataCountEye = -2;
@@ -992,6 +996,8 @@ namespace System_Level_Telemetry_Library
             try
             {
                 int iRx = theSockId.workingSocket.EndReceive(asyn);
+                if (iRx == 0) // the remote system closed the connection
+                    throw new SocketException((int)SocketError.ConnectionReset);
                 if (iRx > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
@@ -1297,15 +1303,18 @@ namespace System_Level_Telemetry_Library
 
         private void ReConnectTmrHandler(object stateInfo)
         {
-            ConnectToSystem();
+            if (!KillInputThread) // not after Shutdown
+                ConnectToSystem();
         }
         private void ReConnectTmrHandlerEye(object stateInfo)
         {
-            ConnectToSystemEye();
+            if (!KillInputThreadEye) // not after Shutdown
+                ConnectToSystemEye();
         }
         private void ReConnectTmrHandlerSpec(object stateInfo)
         {
-            ConnectToSystemSpec();
+            if (!KillInputThreadSpec) // not after Shutdown
+                ConnectToSystemSpec();
         }
 
         private void TimeOutTmrHandler(object stateInfo)
@@ -1632,6 +1641,12 @@ namespace System_Level_Telemetry_Library
                         continue;
                     }
                 }
+                else if (myTransmitCmdQueue.Peek() == null)
+                {
+                    // Waits here, not blocked in Dequeue, so a hold set while the queue is empty holds the next command too.
+                    Thread.Sleep(50);
+                    continue;
+                }
                 else
                 {
                     deq = myTransmitCmdQueue.Dequeue();
@@ -1651,8 +1666,8 @@ namespace System_Level_Telemetry_Library
                             {
                                 if (cr.CmdType != RemoteCommand.CommandType.INTERNAL)
                                 {
+                                    cr.CmdStatus = RemoteCommand.CommandStatus.SENT; // before Send: the reply can come back before Send returns
                                     mySocket.Send(cr.GetFormattedCommand());
-                                    cr.CmdStatus = RemoteCommand.CommandStatus.SENT;
                                     if (cr.CmdType != RemoteCommand.CommandType.RESPONSE)
                                     {
                                         TimeOutTmr.Change(cr.TimeOut, Timeout.Infinite);
@@ -1776,6 +1791,7 @@ namespace System_Level_Telemetry_Library
                         CurrentChannelCmdSpec.CmdTx_Time = DateTime.Now;
                         try
                         {
+                            cr.CmdStatus = RemoteCommand.CommandStatus.SENT; // before Send: the reply can come back before Send returns
                             if (cr.CmdType != RemoteCommand.CommandType.INTERNAL)
                             {
                                 if (mySocketSpec != null)
@@ -1783,7 +1799,6 @@ namespace System_Level_Telemetry_Library
                                     mySocketSpec.Send(cr.GetFormattedCommand());
                                 }
                             }
-                            cr.CmdStatus = RemoteCommand.CommandStatus.SENT;
                             OutputThreadSignalSpec.WaitOne(); // Soft Handshake Used for Communications
                         }
                         catch (ObjectDisposedException)
