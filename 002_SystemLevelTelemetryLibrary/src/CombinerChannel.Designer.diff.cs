@@ -831,6 +831,7 @@ namespace System_Level_Telemetry_Library
 
                     if (bSetFailure)
                     {
+                        OnSettingFailed(new SettingFailedEventArgs(Cmd, Data, (string)CurDataValue));
                         Data = (string)CurDataValue;
                     }
                     else if (aGets || bSetSuccess)

@@ -638,7 +638,11 @@ namespace System_Level_Telemetry_Library
             if (fiprev == null) return;
             string fval = (string)fi.GetValue(this);
 
-            if (nackCmd) Data = fval;
+            if (nackCmd)
+            {
+                OnSettingFailed(new SettingFailedEventArgs(Cmd, Data, fval));
+                Data = fval;
+            }
             else if (fval == Data) changed = false;
             else
             {

@@ -193,6 +193,7 @@ namespace System_Level_Telemetry_Library
 
             if (MyCmdTOd)
             {
+                OnSettingFailed(new SettingFailedEventArgs(Cmd, Data, cv.ToString()));
                 Data = cv.ToString();
             }
             else if (MyCmdGot || MyCmdSet)

@@ -103,6 +103,40 @@ namespace SLTS.Tests
         }
 
         [Fact]
+        public void RefusedSets_OnCombinerDemodAndTape_RaiseSettingFailed()
+        {
+            var c1 = system.Channel<CombinerChannel>("C1");
+            var d1 = system.Channel<DemodChannel>("D1");
+            var t1 = system.Channel<TapeChannel>("T1");
+            var failures = Collect<SettingFailedEventArgs>(add =>
+            {
+                c1.SettingFailed += (sender, e) => add(e);
+                d1.SettingFailed += (sender, e) => add(e);
+                t1.SettingFailed += (sender, e) => add(e);
+            });
+            system.Stub.RefuseSet("C1", "CMBV");
+            system.Stub.RefuseSet("D1", "DMOD");
+            system.Stub.RefuseSet("T1", "TFREQ");
+            try
+            {
+                c1.CMBV = "2.0";
+                d1.DMOD = "3";
+                t1.TFREQ = 71;
+
+                Assert.True(WaitFor(() => Any(failures, e => e.FailedCmd == "CMBV") && Any(failures, e => e.FailedCmd == "DMOD") && Any(failures, e => e.FailedCmd == "TFREQ")));
+                Assert.Equal("2.0", failures.First(e => e.FailedCmd == "CMBV").FailedSetting);
+                Assert.Equal("3", failures.First(e => e.FailedCmd == "DMOD").FailedSetting);
+                Assert.Equal("71", failures.First(e => e.FailedCmd == "TFREQ").FailedSetting);
+            }
+            finally
+            {
+                system.Stub.RefuseSet("C1", "CMBV", false);
+                system.Stub.RefuseSet("D1", "DMOD", false);
+                system.Stub.RefuseSet("T1", "TFREQ", false);
+            }
+        }
+
+        [Fact]
         public void PushedStatus_UpdatesTheChannels()
         {
             var r1 = system.Channel<ReceiverChannel>("R1");
