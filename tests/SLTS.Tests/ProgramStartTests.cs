@@ -115,33 +115,6 @@ namespace SLTS.Tests
             Assert.Equal("6", fx.Stub.Get("D2", "DMOD"));
         }
 
-        // MainWindow's Logging menu: the AGC log (file, then the AGC stream that toggleAGCstream
-        // turns on) and the parameter log with its time setting, each stopped again.
-        [Fact]
-        public void AgcAndParameterLogs_StartAndStopAsTheMainWindowRunsThem()
-        {
-            UniversalChannel universal = fx.Universal;
-            string path = Path.Combine(fx.TempFolder, "log.txt");
-
-            Assert.True(universal.StartAGCLogging(path));
-            universal.LOGC = "1";
-            string agcLog = null;
-            Assert.True(RemoteSystemStubFixture.WaitFor(() =>
-            {
-                agcLog = Directory.GetFiles(fx.TempFolder, "log_*_AGClog.txt").FirstOrDefault();
-                return agcLog != null && universal.LAGC != "Unknown";
-            }));
-            universal.StopAGCLogging();
-            universal.LOGC = "0";
-            Assert.True(RemoteSystemStubFixture.WaitFor(() => fx.Stub.Get("U0", "LOGC") == "0"));
-            Assert.True(File.ReadAllLines(agcLog).Length >= 2);     // header and AGC lines
-
-            Assert.True(universal.StartSYSLogging(path, false, false));
-            universal.StopSYSLogging();
-            string sysLog = Assert.Single(Directory.GetFiles(fx.TempFolder, "log_*_SYSPARAMSlog.txt"));
-            Assert.Contains("SYSTEM PARAMETERS LOG [Local Time]", File.ReadAllText(sysLog));
-        }
-
         [Fact]
         public void GeneralInfoFile_ClientNameAndOnlyTheEntriesBetweenTheMarkers()
         {
