@@ -7,7 +7,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading;
 using System.Windows;
 using SLTS.Discovery;
 
@@ -32,7 +31,6 @@ namespace SLTS
 
         private ObservableCollection<BoardStatus> boards = new ObservableCollection<BoardStatus>();
         private DiscoveryHandler discoveryHandler;
-        private Thread discoveryThread;
 
         public FirmwareUpdateStatusWindow()
         {
@@ -41,19 +39,10 @@ namespace SLTS
             StartDiscovery();
         }
 
-        /// <summary>
-        /// Same order as the server list window: UDP listener, then the Start loop on its own
-        /// thread, then the TCP listener, whose accept loop runs only while Start's run flag is set.
-        /// </summary>
         private void StartDiscovery()
         {
             discoveryHandler = new DiscoveryHandler(this);
-            discoveryHandler.StartUdpListener();
-            discoveryThread = new Thread(discoveryHandler.Start);
-            discoveryThread.Name = "DiscoveryThread";
-            discoveryThread.IsBackground = true;
-            discoveryThread.Start();
-            discoveryHandler.StartTcpListener();
+            discoveryHandler.StartSearch();
         }
 
         /// <summary>

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows;
 using SLTS.Discovery;
 using System_Level_Telemetry_Library;
@@ -44,7 +43,6 @@ namespace SLTS
         private string generalInfoPath;
         private ObservableCollection<ServerAddress> servers = new ObservableCollection<ServerAddress>();
         private DiscoveryHandler discoveryHandler;
-        private Thread discoveryThread;
 
         public ServerAddressListEditWindow(string generalInfoPath)
         {
@@ -89,20 +87,10 @@ namespace SLTS
             }
         }
 
-        /// <summary>
-        /// The UDP listener is bound before the first request goes out. Start loops until Dispose
-        /// stops it, so it gets a thread of its own, and it is started before the TCP listener
-        /// because the accept loop runs only while Start's run flag is set.
-        /// </summary>
         private void StartDiscovery()
         {
             discoveryHandler = new DiscoveryHandler(this);
-            discoveryHandler.StartUdpListener();
-            discoveryThread = new Thread(discoveryHandler.Start);
-            discoveryThread.Name = "DiscoveryThread";
-            discoveryThread.IsBackground = true;
-            discoveryThread.Start();
-            discoveryHandler.StartTcpListener();
+            discoveryHandler.StartSearch();
         }
 
         /// <summary>

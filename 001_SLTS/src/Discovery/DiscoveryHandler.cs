@@ -193,6 +193,21 @@ namespace SLTS.Discovery
             }
         }
 
+        /// <summary>
+        /// Starts a search as the windows run it: the UDP listener first, so it is bound before the
+        /// first request goes out, then Start on a background thread of its own, then the TCP
+        /// listener, whose accept loop runs only while Start's run flag is set.
+        /// </summary>
+        public void StartSearch()
+        {
+            StartUdpListener();
+            Thread discoveryThread = new Thread(Start);
+            discoveryThread.Name = "DiscoveryThread";
+            discoveryThread.IsBackground = true;
+            discoveryThread.Start();
+            StartTcpListener();
+        }
+
         public void StartTCPListening()
         {
             runTCPListenerTask();
