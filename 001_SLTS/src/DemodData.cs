@@ -1313,7 +1313,7 @@ namespace SLTS
             set
             {
                 intIQSW = value;
-                OnPropertyChanged("xbIQSW");
+                OnPropertyChanged("xintIQSW");
             }
         }
 

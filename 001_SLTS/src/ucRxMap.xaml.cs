@@ -1,8 +1,9 @@
 /*
- * The setup window's signal map: the two receiver maps of a receiver pair, the combiner map and
- * the demodulator map, stacked top to bottom in signal order. The panels reach the parts by name:
- * Receiver and ucAMFilter flash rcvrMap[0] for an even receiver index and rcvrMap[1] for an odd
- * one, Combiner and ucAMcomb flash cmbMap and Demodulation flashes demodMap.
+ * The setup window's signal map: one receiver map per receiver, the combiner map and the
+ * demodulator map, stacked top to bottom in signal order. The panels reach the parts by name:
+ * Receiver flashes rcvrMap[0] for an even receiver index and rcvrMap[1] for an odd one,
+ * ucAMFilter flashes rcvrMap[its receiver number], Combiner and ucAMcomb flash cmbMap and
+ * Demodulation flashes demodMap.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -12,11 +13,8 @@ namespace SLTS
 {
     public partial class ucRxMap : UserControl
     {
-        /// <summary>
-        /// Always two maps, so both parities have one; the second is collapsed when the system has
-        /// a single receiver, and both when it has none.
-        /// </summary>
-        public ucReceiverMap[] rcvrMap = new ucReceiverMap[2];
+        /// <summary>One map per receiver, indexed by receiver number.</summary>
+        public ucReceiverMap[] rcvrMap;
         public ucCombinerMap cmbMap;
         public ucDemodMap demodMap;
 
@@ -24,11 +22,11 @@ namespace SLTS
         {
             InitializeComponent();
 
+            rcvrMap = new ucReceiverMap[numRcvrs];
             for (int i = 0; i < rcvrMap.Length; i++)
             {
                 rcvrMap[i] = new ucReceiverMap();
                 rcvrMap[i].strTitle = "Receiver " + (i + 1);
-                rcvrMap[i].Visibility = numRcvrs > i ? Visibility.Visible : Visibility.Collapsed;
                 stkMap.Children.Add(rcvrMap[i]);
             }
 

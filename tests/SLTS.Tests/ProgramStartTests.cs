@@ -214,10 +214,10 @@ namespace SLTS.Tests
             Assert.Equal("SOQPSK/LDPC", dd.xstrDemodMode);
         }
 
-        // The texts of the demodulator row and status panel, and the SDI "Reset" button
-        // (SDI_Click sets xdSDIMax to 0).
+        // The texts of the demodulator row and status panel, the SDI "Reset" button (SDI_Click sets
+        // xdSDIMax to 0), and the IQ order that AdvancedDemodSettings binds by its own name.
         [Fact]
-        public void DemodData_RateTemperatureOffsetAndSdiTexts()
+        public void DemodData_RateTemperatureOffsetSdiAndIqOrderTexts()
         {
             DemodData dd = new DemodData("1");
 
@@ -243,6 +243,11 @@ namespace SLTS.Tests
             Assert.Equal(5.0, dd.xdblSDIMaxWidth, 6);
             dd.xdSDI = 20;
             Assert.Equal("Max: 20", dd.xstrSDIMax);
+
+            var raised = new List<string>();
+            dd.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+            dd.xintIQSW = 1;
+            Assert.Contains("xintIQSW", raised);
         }
     }
 }
