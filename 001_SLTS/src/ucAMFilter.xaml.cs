@@ -153,8 +153,7 @@ namespace SLTS
         }
 
         /// <summary>
-        /// Checked maps to "1" and unchecked to "0"; the toggle is not read back from the receiver
-        /// data.
+        /// Checked maps to "1" and unchecked to "0"; the toggle follows the receiver data's xbAMIP.
         /// </summary>
         void btnImpedance_Click(object sender, RoutedEventArgs e)
         {
