@@ -586,7 +586,7 @@ namespace SLTS
         public string xstrMTUS
         {
             get { return strMTUS; }
-            set { strMTUS = value; OnPropertyChanged("xstrIMTU"); }
+            set { strMTUS = value; OnPropertyChanged("xstrMTUS"); }
         }
 
         /// <summary>

@@ -151,10 +151,26 @@ namespace SLTS.Tests
             }
         }
 
+        // ucTMoIPCh binds txtMTUS to TMoIPChannelData.xstrMTUS: the data, joined to the channel as
+        // SystemLine joins it, raises that name when the MTU comes back. Reset queues ICLR.
         [Fact]
-        public void TMoIPChannel_CounterReset_QueuesICLR()
+        public void TMoIPChannel_MtuReadBackRaisesItsName_AndCounterResetQueuesICLR()
         {
             var channel = system.Channel<TMoIPCard>("TM1-0").TmoipChannelList[1];
+            var data = new TMoIPChannelData(channel);
+            var heard = new List<string>();
+            data.PropertyChanged += (sender, e) => { lock (heard) heard.Add(e.PropertyName); };
+            channel.SettingChanged += data.TMoIPChannel_Changed;
+            try
+            {
+                channel.MTUS = "1400";
+                Assert.True(RemoteSystemStubFixture.WaitFor(() => { lock (heard) return heard.Contains("xstrMTUS"); }));
+                Assert.Equal("1400", data.xstrMTUS);
+            }
+            finally
+            {
+                channel.SettingChanged -= data.TMoIPChannel_Changed;
+            }
 
             channel.ICLR_set();
 
