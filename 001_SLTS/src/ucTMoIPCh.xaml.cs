@@ -568,7 +568,7 @@ namespace SLTS
             txtMTUS.Style = (Style)FindResource("TextBoxRaised");
             txtRMIP.Style = (Style)FindResource("TextBoxRaised");
             txtPORT.Style = (Style)FindResource("TextBoxRaised");
-            this.txtFrameSynce.Style = this.txtFsBitsPerWordt.Style = this.txtFsWordsPerFrame.Style = this.txtFrameSynceBits.Style = this.txtFrameSynceMask.Style = (Style)FindResource("TextBoxRaised");
+            this.txtFrameSynce.Style = this.txtFsBitsPerWordt.Style = this.txtFsWordsPerFrame.Style = this.txtFrameSynceBits.Style = this.txtFrameSynceMask.Style = this.txtBytesPerPacket.Style = (Style)FindResource("TextBoxRaised");
 
 
             txtRMIP.TextChanged += new TextChangedEventHandler(txtRMIP_TextChanged);
