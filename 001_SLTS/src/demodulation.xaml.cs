@@ -259,8 +259,9 @@ namespace SLTS
             // strong reference to this control.
             WeakEventManager<DemodData, PropertyChangedEventArgs>.AddHandler(dd, "PropertyChanged", PropertyChanged);
 
-            // When the xlstVFFL binding refreshes the FIR lists, these handlers reselect the
-            // stored coefficient, because replacing ItemsSource can drop the old selection.
+            // When the xlstVFFL and xlstVFFL2 bindings refresh the FIR lists, these handlers
+            // reselect the stored coefficient, because replacing ItemsSource can drop the old
+            // selection.
             cmbVFIR.TargetUpdated += new EventHandler<DataTransferEventArgs>(CmbVFIR_TargetUpdated);
             cmbVFIR2.TargetUpdated += new EventHandler<DataTransferEventArgs>(CmbVFIR2_TargetUpdated);
 
@@ -283,7 +284,7 @@ namespace SLTS
         /// </summary>
         void CmbVFIR2_TargetUpdated(object sender, DataTransferEventArgs e)
         {
-            if (dd.xintVFIR2Coefficient >= 0 && dd.xintVFIR2Coefficient < dd.xlstVFFL.Count)
+            if (dd.xintVFIR2Coefficient >= 0 && dd.xintVFIR2Coefficient < dd.xlstVFFL2.Count)
             {
                 cmbVFIR2.SelectedIndex = this.dd.xintVFIR2Coefficient;
             }

@@ -122,8 +122,9 @@ namespace SLTS
         }
 
         /// <summary>
-        /// For a demodulator, the channel list is I-Data/Q-Data with no initial selection. Sequence
-        /// lists are filled only for R6070 units; other demodulators get no sequence items here.
+        /// For a demodulator, the channel list is I-Data/Q-Data, selected by the XAML binding to
+        /// BMUX. Sequence lists are filled only for R6070 units; other demodulators get no sequence
+        /// items here.
         /// </summary>
         private void loadBoxes()
         {
