@@ -143,6 +143,9 @@ namespace System_Level_Telemetry_Library
             public const string BETI = "BETI";
             public const string BTLK = "BTLK";
             public const string BTLS = "BTLS";
+            public const string SCM0 = "SCM0";
+            public const string SCM1 = "SCM1";
+            public const string SCPS = "SCPS";
             public const string RDRG = "RDRG";
             public const string CDRG = "CDRG";
             public const string EYEP = "EYEP";
@@ -184,7 +187,8 @@ namespace System_Level_Telemetry_Library
         {
             Commands.DLCK, Commands.BLCK, Commands.FLCK, Commands.FOFF, Commands.PDEV, Commands.VLV1, Commands.FTMP,
             Commands.FTWS, Commands.FSLK, Commands.BS0L, Commands.MSE0, Commands.BTER, Commands.BTCB, Commands.BTCE,
-            Commands.BERG, Commands.BERC, Commands.BETI, Commands.BTLK, Commands.BTLS
+            Commands.BERG, Commands.BERC, Commands.BETI, Commands.BTLK, Commands.BTLS, Commands.SCM0, Commands.SCM1,
+            Commands.SCPS
         };
 
 
@@ -317,7 +321,7 @@ namespace System_Level_Telemetry_Library
         private string prevDFAQ = "Unknown", myDFAQ = "Unknown";
         public string DFAQ { get { return myDFAQ; } }
         private string prevDFIR = "Unknown", myDFIR = "Unknown";
-        public string DFIR { get { return myDFIR; } }
+        public string DFIR { get { return myDFIR; } set { setCmd(Commands.DFIR, value, myDFIR); } }
         private string prevDDCF = "Unknown", myDDCF = "Unknown";
         public string DDCF { get { return myDDCF; } }
         private string prevVFFL = "Unknown", myVFFL = "Unknown";
@@ -327,9 +331,9 @@ namespace System_Level_Telemetry_Library
         private string prevVFLS = "Unknown", myVFLS = "Unknown";
         public string VFLS { get { return myVFLS; } }
         private string prevLBWB = "Unknown", myLBWB = "Unknown";
-        public string LBWB { get { return myLBWB; } }
+        public string LBWB { get { return myLBWB; } set { setCmd(Commands.LBWB, value, myLBWB); } }
         private string prevLBWC = "Unknown", myLBWC = "Unknown";
-        public string LBWC { get { return myLBWC; } }
+        public string LBWC { get { return myLBWC; } set { setCmd(Commands.LBWC, value, myLBWC); } }
         private string prevSWRG = "Unknown", mySWRG = "Unknown";
         public string SWRG { get { return mySWRG; } }
         private string prevSWRT = "Unknown", mySWRT = "Unknown";
@@ -353,7 +357,7 @@ namespace System_Level_Telemetry_Library
         private string prevMPUV = "Unknown", myMPUV = "Unknown";
         public string MPUV { get { return myMPUV; } }
         private string prevAFIR = "Unknown", myAFIR = "Unknown";
-        public string AFIR { get { return myAFIR; } }
+        public string AFIR { get { return myAFIR; } set { setCmd(Commands.AFIR, value, myAFIR); } }
         private string prevAVF3 = "Unknown", myAVF3 = "Unknown";
         public string AVF3 { get { return myAVF3; } }
         private string prevVAFL = "Unknown", myVAFL = "Unknown";
@@ -443,6 +447,12 @@ namespace System_Level_Telemetry_Library
         public string BTLK { get { lock (myLock) { return myBTLK; } } }
         private string prevBTLS = "Unknown", myBTLS = "Unknown";
         public string BTLS { get { lock (myLock) { return myBTLS; } } }
+        private string prevSCM0 = "Unknown", mySCM0 = "Unknown";
+        public string SCM0 { get { lock (myLock) { return mySCM0; } } }
+        private string prevSCM1 = "Unknown", mySCM1 = "Unknown";
+        public string SCM1 { get { lock (myLock) { return mySCM1; } } }
+        private string prevSCPS = "Unknown", mySCPS = "Unknown";
+        public string SCPS { get { lock (myLock) { return mySCPS; } } }
         #endregion
 
 

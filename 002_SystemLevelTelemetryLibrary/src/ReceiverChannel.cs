@@ -555,6 +555,7 @@ namespace System_Level_Telemetry_Library
             myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, IFLS_Cmd()));
             myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, AIFB_Cmd()));
             myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, IFBW_Cmd()));
+            getCMD(Commands.CIF1);
         }
         #endregion
 

@@ -60,9 +60,9 @@ namespace System_Level_Telemetry_Library
         }
         public string NAME
         {
-            get { return myNAME; }
+            get { return m_NAME; }
             set {
-                if (value != myNAME)
+                if (value != m_NAME)
                 {
                     myRemoteSystemController.AddCmdToOutputQueue(new ChannelCommand(this, NAME_Cmd(value)));
                 }
@@ -86,7 +86,7 @@ namespace System_Level_Telemetry_Library
         }
 
         string prevNAME = "Unknown";
-        string myNAME = "Unknown";
+        string m_NAME = "Unknown";
 
         private int m_TGAINCH1;
         private int m_TGAINCH2;

@@ -295,7 +295,7 @@ namespace System_Level_Telemetry_Library
                 set
                 {
                     if(value!=m_C1WB) {
-                        setCmd(Commands.C1WB, value.ToString());
+                        setCmd(Commands.C1WB, value ? "1" : "0");
                     }
                 }
         }
@@ -317,7 +317,7 @@ namespace System_Level_Telemetry_Library
                 set
                 {
                     if(value!=m_C2WB) {
-                        setCmd(Commands.C2WB, value.ToString());
+                        setCmd(Commands.C2WB, value ? "1" : "0");
                     }
                 }
         }
@@ -339,7 +339,7 @@ namespace System_Level_Telemetry_Library
                 set
                 {
                     if(value!=m_C3WB) {
-                        setCmd(Commands.C3WB, value.ToString());
+                        setCmd(Commands.C3WB, value ? "1" : "0");
                     }
                 }
         }
@@ -361,7 +361,7 @@ namespace System_Level_Telemetry_Library
                 set
                 {
                     if(value!=m_C4WB) {
-                        setCmd(Commands.C4WB, value.ToString());
+                        setCmd(Commands.C4WB, value ? "1" : "0");
                     }
                 }
         }
@@ -383,7 +383,7 @@ namespace System_Level_Telemetry_Library
                 set
                 {
                     if(value!=m_C5WB) {
-                        setCmd(Commands.C5WB, value.ToString());
+                        setCmd(Commands.C5WB, value ? "1" : "0");
                     }
                 }
         }

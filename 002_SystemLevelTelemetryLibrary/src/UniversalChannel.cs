@@ -1172,9 +1172,8 @@ namespace System_Level_Telemetry_Library
                                         newChannel.GetSettings();
                                         break;
                                     case "TR1":
-                                        // Unlike the other cases, the TricChannel is added without
-                                        // a GetSettings call.
                                         myRemoteSystemController.myChannels.Add(newChannel = new TricChannel(myRemoteSystemController, "1"));
+                                        newChannel.GetSettings();
                                         break;
                                     default:
                                         // Any other token starting with "B" becomes a

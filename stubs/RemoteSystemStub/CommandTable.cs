@@ -85,7 +85,7 @@ namespace RemoteSystemStub
                 "LOGC SYSC=0", "LAGC AGC8=", "SDM1 SDM2 SDM3 SDM4 SDM5 SDM6=0", "IPV4=127.0.0.1",
                 "TEST=", "RTST CNCL=0", "VERTSMAIN=1.0.0", "VERTSKB=1.0", "CCOMS=1", "UPDT PDONE=1"),
             [Receiver] = Values(
-                "NAME=Receiver {n}", "SLTSM=0", "FLST=2200-2300, 2360-2395", "CIFS=0", "FREQ=2250.5", "PLYB=0",
+                "NAME=Receiver {n}", "SLTSM=0", "FLST=2200-2300,2360-2395", "CIFS=0", "FREQ=2250.5", "PLYB=0",
                 "ACFE=0", "ANCF=0", "CINP=0", "CAMF=0", "CAMP=0", "AMIP=0", "SLPA SLPB=0", "AGCT=1",
                 "IMPA IMPB=0", "POLA POLB=0", "AGCF=0", "AGCZ AGCZB=0", "AFC=0", "AFCM=0", "ATTN=0", "MANG=0",
                 "CATN=0", "IFLS=70,140", "AIFB=0", "IFBW=10",
@@ -104,9 +104,9 @@ namespace RemoteSystemStub
                 "MEAN BEPO FGA1 FGA2 MPUV AFIR AVF3 VAFL VAF2 CDS1 CDS2 HASPALZ CVDZ CPAL_A CPAL_B CSLC CSLB=0",
                 "SRT0 B0LB FCS0 MFS0 DC0E AG0E CF0E MF0E SEI0 HI0Z RSEN RSKC RSSW REST PSER=0",
                 "RATEA RATEB=1000000",
-                "DLCK BLCK FLCK FSLK BS0L BTLK BTLS=1", "FOFF PDEV VLV1 FTMP FTWS MSE0 BTER BTCB BTCE BERG BERC BETI=0"),
+                "DLCK BLCK FLCK FSLK BS0L BTLK BTLS=1", "FOFF PDEV VLV1 FTMP FTWS MSE0 BTER BTCB BTCE BERG BERC BETI SCM0 SCM1 SCPS=0"),
             [Tape] = Values(
-                "NAME=Tape {n}", "TFREQ=70", "TGAINCH1 TGAINCH2 TGAINCMB=0"),
+                "NAME=Tape {n}", "TFREQ=70000000", "TGAINCH1 TGAINCH2 TGAINCMB=0"),
             [TMoIPCard] = Values(
                 "NAME=TMoIP {n}", "STAT PHYS TIME IRIG=0", "CHAN=3", "ADDR GWAY NTPS=127.0.0.1", "MASK=255.0.0.0",
                 "PORT=65000", "COMT WGRP TSRC=0", "DESC=", "IREV=1.0"),
@@ -169,6 +169,10 @@ namespace RemoteSystemStub
                 ["FOFF"] = (t, n) => Number(1.5 * Math.Sin(t + n)),
                 ["MSE0"] = (t, n) => Number(20 + Math.Sin(t)),
                 ["BTCB"] = (t, n) => Whole(t * 1000000),
+                // The STC meter's two bars (0-100) and its clock offset (-31..32).
+                ["SCM0"] = (t, n) => Whole(50 + 30 * Math.Sin(t + n)),
+                ["SCM1"] = (t, n) => Whole(50 + 30 * Math.Cos(t + n)),
+                ["SCPS"] = (t, n) => Whole(12 * Math.Sin(t / 2 + n)),
             },
             [TMoIPChannel] = new Dictionary<string, Func<double, int, string>>
             {

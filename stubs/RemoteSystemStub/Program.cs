@@ -7,7 +7,8 @@
  *   mono RemoteSystemStub.exe [commandPort eyePort spectrumPort] [--channels R1,R2,C1,...]
  *
  * It listens on 127.0.0.1 only; the ports default to 8080, 8081 and 8082, and the channel list
- * to one channel of every kind the library creates. Ctrl+C stops it.
+ * to one channel of every kind the library creates, with two receivers and demodulators and the
+ * three tape channels the converter window needs. Ctrl+C stops it.
  */
 using System;
 using System.Threading;

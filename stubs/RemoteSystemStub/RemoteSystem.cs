@@ -26,7 +26,7 @@ namespace RemoteSystemStub
         public const int DefaultCommandPort = 8080;
         public const int DefaultEyePort = 8081;
         public const int DefaultSpectrumPort = 8082;
-        public const string DefaultChannels = "R1,R2,C1,D1,D2,T1,TM1,S1,SP1,TR1,B1";
+        public const string DefaultChannels = "R1,R2,C1,D1,D2,T1,T2,T3,TM1,S1,SP1,TR1,B1";
 
         private const byte STX = 0x02, CR = 0x0D, ACK = 0x06, NAK = 0x15;
         private const string Command = "command", Eye = "eye", Spectrum = "spectrum";

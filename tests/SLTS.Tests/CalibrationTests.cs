@@ -211,12 +211,13 @@ namespace SLTS.Tests
         {
             Ctl<TabControl>("tabControl1").SelectedTab = Ctl<TabPage>("tab2ndLOFilter");
 
-            Ctl<RadioButton>("rBtnLOW_CH2").Checked = true;
-            Assert.True(Pump(() => Received("R2:CIF1:0") && r2.CIF1 == "0"));
+            // The page opens with the receiver's CIF1 ("0", Low) set, so High sends first.
             Ctl<RadioButton>("rBtnHIGH_CH2").Checked = true;
-
             Assert.True(Pump(() => Received("R2:CIF1:1") && r2.CIF1 == "1"));
-            Assert.DoesNotContain(system.Stub.Received, f => f.StartsWith("R1:CIF1"));
+            Ctl<RadioButton>("rBtnLOW_CH2").Checked = true;
+
+            Assert.True(Pump(() => Received("R2:CIF1:0") && r2.CIF1 == "0"));
+            Assert.DoesNotContain(system.Stub.Received, f => f.StartsWith("R1:CIF1:"));
         }
 
         [Fact]

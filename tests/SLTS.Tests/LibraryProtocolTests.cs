@@ -75,16 +75,20 @@ namespace SLTS.Tests
             d.PNMO = 2;
             d.SendRDRG(5);
             d.SendCDRG(5, 0x1234);
+            // BIST writes these by reflection, as setObjField does.
+            foreach (string[] set in new[] { new[] { "AFIR", "0" }, new[] { "LBWB", "0.5" }, new[] { "LBWC", "1" }, new[] { "DFIR", "4" } })
+                typeof(DemodChannel).GetProperty(set[0]).SetValue(d, set[1]);
 
             Assert.Equal(new[] { STX + "D2:DMOD:3" + CR, STX + "D2:PNEN:1" + CR, STX + "D2:PNMO:2" + CR,
-                STX + "D2:RDRG?5" + CR, STX + "D2:CDRG:5,4660" + CR }, QueuedFrames());
+                STX + "D2:RDRG?5" + CR, STX + "D2:CDRG:5,4660" + CR, STX + "D2:AFIR:0" + CR, STX + "D2:LBWB:0.5" + CR,
+                STX + "D2:LBWC:1" + CR, STX + "D2:DFIR:4" + CR }, QueuedFrames());
 
             // Once the device has confirmed a value, setting it again sends nothing; REST always sends.
             d.ProcessCommand(SetAnswered("D2", "DMOD", "3", RemoteCommand.CommandStatus.ACKED));
             d.DMOD = "3";
             d.REST = "1";
             d.REST = "1";
-            Assert.Equal(new[] { STX + "D2:REST:1" + CR, STX + "D2:REST:1" + CR }, QueuedFrames().Skip(5));
+            Assert.Equal(new[] { STX + "D2:REST:1" + CR, STX + "D2:REST:1" + CR }, QueuedFrames().Skip(9));
         }
 
         [Fact]

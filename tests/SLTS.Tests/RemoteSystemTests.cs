@@ -46,7 +46,7 @@ namespace SLTS.Tests
             Assert.Equal(new[]
             {
                 "UniversalChannel U0", "ReceiverChannel R1", "ReceiverChannel R2", "CombinerChannel C1", "DemodChannel D1",
-                "DemodChannel D2", "TapeChannel T1", "TMoIPCard TM1-0", "TMoIPChannel TM1-1", "TMoIPChannel TM1-2",
+                "DemodChannel D2", "TapeChannel T1", "TapeChannel T2", "TapeChannel T3", "TMoIPCard TM1-0", "TMoIPChannel TM1-1", "TMoIPChannel TM1-2",
                 "TMoIPChannel TM1-3", "BistChannel S1", "SpectralChannel SP1", "TricChannel TR1", "BitSyncChannel B1",
             }, controller.myChannels.Select(c => c.GetType().Name + " " + c.Designator));
 
@@ -54,7 +54,12 @@ namespace SLTS.Tests
             Assert.Equal("24244-26725-35435", controller.mySystemIdentifier);
             Assert.Equal("Stub System", system.Universal.NAME);
             Assert.Equal("Receiver 2", system.Channel<ReceiverChannel>("R2").NAME);
-            Assert.Equal("2200-2300, 2360-2395", system.Channel<ReceiverChannel>("R2").FLST);
+            Assert.Equal("2200-2300,2360-2395", system.Channel<ReceiverChannel>("R2").FLST);
+            // The Calibration form sets its 2nd LO filter buttons from CIF1 when it opens.
+            Assert.Equal("0", system.Channel<ReceiverChannel>("R2").CIF1);
+            // The setup window's Tape group header and the converter's name.
+            Assert.Equal("Tape 3", system.Channel<TapeChannel>("T3").NAME);
+            Assert.Equal("Converter 1", system.Channel<TricChannel>("TR1").NAME);
             // Four cards from CARDS, then the TMoIP card from TLST.
             Assert.Equal(new[] { "RCV-2000", "CMB-2000", "DMD-2000", "BIT-2000", "MST-100" }, controller.myCards.Select(c => c.PartNumber));
         }
@@ -74,6 +79,17 @@ namespace SLTS.Tests
             Assert.Equal("1", changes.First(e => e.Cmd == "CINP").CurrentSetting);
             Assert.Equal("1", r2.CINP);
             Assert.Contains("R2:FREQ:2301.5", system.Stub.Received);
+        }
+
+        [Fact]
+        public void SetConverterSwitches_ReadBackOn()
+        {
+            var tr1 = system.Channel<TricChannel>("TR1");
+
+            tr1.C1WB = tr1.C2WB = tr1.C3WB = tr1.C4WB = tr1.C5WB = true;
+
+            Assert.True(WaitFor(() => tr1.C1WB && tr1.C2WB && tr1.C3WB && tr1.C4WB && tr1.C5WB));
+            Assert.Contains("TR1:C5WB:1", system.Stub.Received);
         }
 
         [Fact]
@@ -141,6 +157,8 @@ namespace SLTS.Tests
         {
             var r1 = system.Channel<ReceiverChannel>("R1");
             var levels = Collect<string>(add => r1.SettingChanged += (sender, e) => { if (e.Cmd == "SSLV") add(e.CurrentSetting); });
+            // ucSTCMeter listens for these on its demodulator.
+            var meter = Collect<string>(add => system.Channel<DemodChannel>("D1").SettingChanged += (sender, e) => add(e.Cmd));
 
             // The level the device pushes changes over time; each new value reaches the channel.
             Assert.True(WaitFor(() => { lock (levels) return levels.Distinct().Count() >= 2; }));
@@ -148,6 +166,7 @@ namespace SLTS.Tests
             Assert.Equal("1", r1.SYNL);
             Assert.Equal("1", system.Channel<CombinerChannel>("C1").CLCK);
             Assert.Equal("1", system.Channel<DemodChannel>("D1").DLCK);
+            Assert.True(WaitFor(() => Any(meter, c => c == "SCM0") && Any(meter, c => c == "SCM1") && Any(meter, c => c == "SCPS")));
         }
 
         [Fact]
