@@ -452,9 +452,15 @@ namespace SLTS {
         /// <summary>
         /// Animates the current background brush's colour to red over one second and back over
         /// another. The animation has no From, so it starts from whatever colour is showing. With
-        /// AutoReverse it ends on that starting colour.
+        /// AutoReverse it ends on that starting colour. The *_Failed handlers call it on the
+        /// library's input thread, so it re-posts itself to the dispatcher.
         /// </summary>
         private void Failed_Animation() {
+            if (!this.Dispatcher.CheckAccess())
+            {
+                this.Dispatcher.BeginInvoke(new Action(Failed_Animation));
+                return;
+            }
             ColorAnimation failAnim = new ColorAnimation();
             failAnim.To = System.Windows.Media.Colors.Red;
             failAnim.Duration = new System.Windows.Duration(TimeSpan.FromSeconds(1));
