@@ -1,8 +1,9 @@
 /*
  * The setup window of one system line. It holds one tab per row of the SystemLine, in row order,
  * so tab index = row - 1 (goToSetup selects intRow - 1). A row's tab carries the panels of what
- * the line shows on that row: a receiver (Receiver, its AM filter and its AGC strip chart), a
- * combiner (Combiner, its AM filter and a Combiner Zero button) and the demodulators placed there
+ * the line shows on that row: a receiver (Receiver, its status panel, its AM filter and its AGC
+ * strip chart), a combiner (Combiner, its status panel, its AM filter and a Combiner Zero button)
+ * and the demodulators placed there
  * (Demodulation, kept in Demod). Receivers, combiners and demodulators that no row shows go to a
  * "Channels" tab (demodulators kept in Demod1). Tape, BIST, TMoIP and bit sync tabs follow. The
  * signal map rxMap sits at the right; the panels flash its blocks while the mouse is over their
@@ -282,13 +283,15 @@ namespace SLTS
         }
 
         /// <summary>
-        /// A receiver's panels: its settings, its AM filter when the card has one, and its AGC
-        /// strip chart.
+        /// A receiver's panels: its settings, the SystemLine's status panel for it (with the
+        /// DemodStatus the SystemLine lays over it), its AM filter when the card has one, and its
+        /// AGC strip chart.
         /// </summary>
         private void addReceiver(StackPanel stkRow, int k)
         {
             StackPanel stkRx = new StackPanel();
             stkRx.Children.Add(new Receiver(SystemCreator, k));
+            stkRx.Children.Add(SystemCreator.rxStatus[k]);
             if (SystemCreator.RD[k].xbHasAMFilter)
                 stkRx.Children.Add(new ucAMFilter(SystemCreator, k));
             stkRx.Children.Add(addAGCChart(k));
@@ -299,6 +302,7 @@ namespace SLTS
         {
             StackPanel stkCmb = new StackPanel();
             stkCmb.Children.Add(new Combiner(SystemCreator, k));
+            stkCmb.Children.Add(SystemCreator.cmbStatus[k]);
             if (SystemCreator.CD[k].xbHasAMFilter)
                 stkCmb.Children.Add(new ucAMcomb(SystemCreator, k));
 
@@ -486,12 +490,18 @@ namespace SLTS
         #endregion
 
         /// <summary>
-        /// Marks the window invalid, stops the strip charts' AGC stream, detaches their feeds and
-        /// closes the tool windows this window opened.
+        /// Marks the window invalid, gives the SystemLine's status panels back (an element has one
+        /// parent, and the next setup window shows them again), stops the strip charts' AGC
+        /// stream, detaches their feeds and closes the tool windows this window opened.
         /// </summary>
         private void Window_Closed(object sender, EventArgs e)
         {
             IsValid = false;
+
+            foreach (RxStatus1 status in SystemCreator.rxStatus)
+                (status.Parent as Panel)?.Children.Remove(status);
+            foreach (CmbStatus1 status in SystemCreator.cmbStatus)
+                (status.Parent as Panel)?.Children.Remove(status);
 
             agcRunning.Clear();
             setStripChart();
