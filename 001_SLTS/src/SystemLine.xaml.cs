@@ -313,7 +313,7 @@ namespace SLTS
                 this.Dispatcher.BeginInvoke(new RemoteSystemController.LocalPresetLoadingEventHandler(RSC_LocalPresetLoadingUpdate), sender, e);
                 return;
             }
-            bool isLoading = e.boolLoading;
+            IsPresetLoading = e.boolLoading;
         }
 
 
