@@ -704,6 +704,7 @@ namespace SLTS
             try
             {
                 this.demodLine.Add(new DemodLine(this, intDmd));
+                demodLine[demodLine.Count - 1].xiTag = iRow;   //sets which row this line is in
 
                 for (int i = 0; i < offsetLEDS; i++) //inserts empty led slots for rx with auxes
                 {
