@@ -50,8 +50,8 @@ namespace SLTS.Discovery
         private System.Timers.Timer timer1;
         private bool foundChassis = false;
         /// <summary>
-        /// Keeps both the Start loop and the TCP accept loop running; set by Start and cleared by
-        /// Stop or by the last round after Stop.
+        /// Keeps both the Start loop and the TCP accept loop running; set by StartSearch and Start
+        /// and cleared by Stop or by the last round after Stop.
         /// </summary>
         private bool runFlag = false;
         /// <summary>
@@ -172,8 +172,8 @@ namespace SLTS.Discovery
 
         /// <summary>
         /// Starting the listener and the accept loop both happen on the new thread. The loop tests
-        /// runFlag, so Start must already have set it; otherwise the thread starts listening and
-        /// returns at once.
+        /// runFlag, so it must already be set (StartSearch sets it); otherwise the thread starts
+        /// listening and returns at once.
         /// </summary>
         public void StartTcpListener()
         {
@@ -196,10 +196,12 @@ namespace SLTS.Discovery
         /// <summary>
         /// Starts a search as the windows run it: the UDP listener first, so it is bound before the
         /// first request goes out, then Start on a background thread of its own, then the TCP
-        /// listener, whose accept loop runs only while Start's run flag is set.
+        /// listener, whose accept loop runs only while the run flag is set. The flag is set here,
+        /// before either thread starts, so the accept loop does not end before Start sets it.
         /// </summary>
         public void StartSearch()
         {
+            runFlag = true;
             StartUdpListener();
             Thread discoveryThread = new Thread(Start);
             discoveryThread.Name = "DiscoveryThread";
