@@ -344,10 +344,11 @@ namespace SLTS
                                 placeDemod(iCount, jCount, DD_indexToDmdNum.Count > iCount ? DD_indexToDmdNum[iCount] : iCount + 1);
                                 iCount++;
 
-                                // The combiner line and its CmbrStatusDemod are tagged with ii,
-                                // the index of the demodulator just placed on the combiner row,
-                                // which is 2 in the first pass.
+                                // The combiner line, its status panel and its CmbrStatusDemod are
+                                // tagged with ii, the index of the demodulator just placed on the
+                                // combiner row, which is 2 in the first pass.
                                 cmbLine[kCount].xiDemodTag = ii;
+                                cmbStatus[kCount].xiDemodTag = ii;
                                 cmbrStatusDemod.Add(new CmbrStatusDemod(this, ii));
                                 kCount++;
 
