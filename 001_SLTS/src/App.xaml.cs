@@ -22,6 +22,7 @@ namespace SLTS
         protected override void OnStartup(StartupEventArgs e)
         {
             SplashScreen splashScreen = new SplashScreen("splash.png");
+            splashScreen.Show(false);
             Stopwatch timer = new Stopwatch();
             timer.Start();
 
