@@ -814,7 +814,6 @@ namespace SLTS
                 if (TestInputCode && !worker.CancellationPending)
                 {
                     testInputCode();
-                    return;
                 }
             }
             catch (Exception err)
@@ -843,7 +842,8 @@ namespace SLTS
                 if (TestAFC) // Restore system frequency
                 {
                     // Writes DDSF 70000000 only when the AFC test was selected for this run.
-                    setObjField(m_bist, "DDSF", 70000000, wait: 5000);
+                    if (m_bist != null)
+                        m_bist.DDSF = 70000000;
                 }
 
                 if (File.Exists(RecordPath))
@@ -1076,9 +1076,9 @@ namespace SLTS
         bool setObjField(object DataObj, string Property, object newValue, uint wait, uint retry = 3)
         {
             // Writes a public instance property by reflection, then optionally blocks until the
-            // channel signals that the same command came back. It returns true for a null target,
-            // an unknown property or a caught exception. It returns false when cancelled, when the
-            // echo times out, or when no wait was requested.
+            // channel signals that the same command came back. It returns true for a null target
+            // or an unknown property. It returns false when cancelled, on a caught exception, when
+            // the echo times out, or when no wait was requested.
             if (m_backGroundWorker.CancellationPending)
                 return false;
 
@@ -1092,8 +1092,8 @@ namespace SLTS
                     return true;
 
                 // SetValue does no conversion, so the value's runtime type must equal the
-                // property's type. A boxed int sent to a uint property throws, the catch swallows
-                // it, and the call still reports true.
+                // property's type. A boxed int sent to a uint property throws, the catch logs it,
+                // and the call reports false.
                 prop.SetValue(DataObj, newValue);
                 bool passed = false;
                 // Waiting needs a positive wait and a strict subclass of Channel. In every other
@@ -1123,13 +1123,14 @@ namespace SLTS
 
                 return passed;
             }
-            catch (Exception)
+            catch (Exception err)
             {
+                Console.WriteLine("setObjField " + Property + " error: " + err.Message);
             }
 
             // Exceptions from reflection or the channel land here, and the write is reported as
-            // successful.
-            return true;
+            // failed.
+            return false;
         }
         /// <summary>
         /// Reads a public instance property by reflection. It returns null for a null object or an
@@ -1659,6 +1660,7 @@ namespace SLTS
                         for (int i = start; i < 8; i++)
                         {
                             if (m_backGroundWorker.CancellationPending) return false;
+                            if (i >= IFsHzs.Count) break;
 
                             // The IF label comes from the IFLS list at the same index. The index
                             // text is used when the list is shorter.
@@ -2033,9 +2035,9 @@ namespace SLTS
                 pdbm = last;
 
                 if (m_backGroundWorker.CancellationPending) return false;
-                // A reference below 70 is recorded as a failure to reach the 3 dB point. The
+                // A reference of 70 or lower is recorded as a failure to reach the 3 dB point. The
                 // attenuator is then closed and the receiver abandoned.
-                if (n < 70)
+                if (n <= 70)
                 {
                     rec.pass = false;
                     rec.results = "Failed to Get 3dB C/N";
@@ -2377,9 +2379,9 @@ namespace SLTS
 
                 if (m_backGroundWorker.CancellationPending) return;
                 SubStatusText = "Zero Cmb AGC";
-                if ((string)getObjField(m_combiner, "AGCZ") == "1")
+                if ((string)getObjField(m_combiner, "CHZC") == "1")
                 {
-                    setObjField(m_receiver1, "AGCZ", "0", wait: 3000);
+                    setObjField(m_combiner, "CHZC", "0", wait: 3000);
                     wait(4000);
                 }
                 zeroAGC(m_combiner);
@@ -3353,7 +3355,7 @@ namespace SLTS
                 {
                     return false;
                 }
-                if (m_receiver2 != null && m_demod2 != null && !t(m_receiver2, m_demod2, m_bsync2))
+                if (m_receiver2 != null && m_demod2 != null && !t(m_receiver2, m_demod2, m_bsync1))
                 {
                     return false;
                 }
@@ -3552,10 +3554,12 @@ namespace SLTS
                 {
                     // The newest file is chosen by last write time. A chosen test file outside
                     // this folder is found only through RecordPath.
-                    FileInfo fInfo = info.GetFiles().OrderByDescending(f => f.LastWriteTime).First();
-                    RecordPath = fInfo.FullName;
+                    FileInfo fInfo = info.GetFiles().OrderByDescending(f => f.LastWriteTime).FirstOrDefault();
+                    if (fInfo != null)
+                        RecordPath = fInfo.FullName;
                 }
             }
+            if (RecordPath == String.Empty) return;
 
             PrintDialog print = new PrintDialog();
             print.PageRangeSelection = PageRangeSelection.AllPages;
