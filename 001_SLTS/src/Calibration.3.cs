@@ -143,14 +143,15 @@ namespace SLTS
             btnSetReference.BackColor = SystemColors.Control;
             try
             {
-                // If the conversion throws, the empty catch leaves btn60 at the control color and
-                // intRaw60dB at its previous value. Green therefore means this click stored a
+                // If the conversion throws, the catch turns btn60 red and leaves intRaw60dB at its
+                // previous value. Green therefore means this click stored a
                 // fresh reading.
                 intRaw60dB = Convert.ToInt32(receiverChannel.RRSSI);
                 btn60.BackColor = Color.LawnGreen;
             }
             catch (Exception exception)
             {
+                btn60.BackColor = Color.Red;
             }
         }
         /// <summary>
@@ -173,6 +174,7 @@ namespace SLTS
             }
             catch (Exception exception)
             {
+                btn70.BackColor = Color.Red;
             }
         }
         /// <summary>
@@ -189,6 +191,11 @@ namespace SLTS
             ReceiverChannel receiverChannel = SLTS.Calibration.ComboItemRx.itemAs<ReceiverChannel>(cboRSSI_Ref_ChanSelect.SelectedItem);
             if (receiverChannel == null)
             {
+                return;
+            }
+            if (btn60.BackColor == Color.Red || btn70.BackColor == Color.Red)
+            {
+                btnSetReference.BackColor = Color.Red;
                 return;
             }
             // The reference is the raw drop across the 10 dB step between the two captures. It
@@ -342,6 +349,10 @@ namespace SLTS
         }
         private void btnVoltageAdjust_Click(object sender, EventArgs e)
         {
+            if (cboCmbr_Cal_ChanSelect.SelectedItem == null)
+            {
+                return;
+            }
             string str = cboCmbr_Cal_ChanSelect.SelectedItem.ToString();
             if (!(str == "Combiner 1"))
             {
@@ -356,6 +367,10 @@ namespace SLTS
         }
         private void btnResetVoltageAdjust_Click(object sender, EventArgs e)
         {
+            if (cboCmbr_Cal_ChanSelect.SelectedItem == null)
+            {
+                return;
+            }
             string str = cboCmbr_Cal_ChanSelect.SelectedItem.ToString();
             if (!(str == "Combiner 1"))
             {

@@ -173,6 +173,30 @@ namespace SLTS.Tests
         }
 
         [Fact]
+        public void SetReference_AfterAnUnreadable60dBCapture_TurnsRedAndSendsNothing()
+        {
+            Choose("tabRSSI_Reference", "cboRSSI_Ref_ChanSelect", r1);
+            var setReference = Ctl<Button>("btnSetReference");
+
+            // A good pair first, so the stored captures alone would give a reference.
+            Assert.True(Pump(() => r1.RRSSI == "520"));
+            Ctl<Button>("btn60").PerformClick();
+            Assert.True(Pump(() => r1.RRSSI == "480"));
+            Ctl<Button>("btn70").PerformClick();
+
+            Assert.True(Pump(() => r1.RRSSI == "520"));
+            system.Stub.Push("R1", "RRSSI", "Unknown");
+            Assert.True(Pump(() => r1.RRSSI == "Unknown"));
+            Ctl<Button>("btn60").PerformClick();
+            setReference.PerformClick();
+
+            Assert.Equal(Color.Red, Ctl<Button>("btn60").BackColor);
+            Assert.Equal(Color.Red, setReference.BackColor);
+            Idle(300);
+            Assert.DoesNotContain(system.Stub.Received, f => f.Contains(":CRSI:"));
+        }
+
+        [Fact]
         public void AfcLoopStressButtons_SendLSCI_LSCL_AndAFCC()
         {
             Choose("tabAFC_Loop_Stress", "cboAFC_LoopStress_ChanSelect", r1);
