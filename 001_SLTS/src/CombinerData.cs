@@ -1084,11 +1084,12 @@ namespace SLTS
             {
                 bWaiting = value;
                 OnPropertyChanged("xbWaiting");
-                // Every true assignment starts a new worker. An earlier worker is not cancelled,
-                // and bw keeps only the latest one, so each started worker still clears the flag
-                // when its sleep ends.
+                // Every true assignment cancels the earlier worker and starts a new one, so only
+                // the latest worker clears the flag when its sleep ends.
                 if (value)
                 {
+                    if (bw != null)
+                        bw.CancelAsync();
                     bw = new BackgroundWorker();
                     bw.WorkerSupportsCancellation = true;
                     bw.DoWork += new DoWorkEventHandler(bw_DoWork);
@@ -1096,8 +1097,8 @@ namespace SLTS
                 }
                 else
                 {
-                    // CancelAsync only sets CancellationPending. bw_DoWork never checks it, so the
-                    // sleep still finishes and sets false again.
+                    // CancelAsync only sets CancellationPending. bw_DoWork checks it after the
+                    // sleep, so a cancelled worker does not set false again.
                     if (bw != null)
                         bw.CancelAsync();
                 }
@@ -1112,6 +1113,8 @@ namespace SLTS
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             Thread.Sleep(3000);
+            if (((BackgroundWorker)sender).CancellationPending)
+                return;
             xbWaiting = false;
         }
 
