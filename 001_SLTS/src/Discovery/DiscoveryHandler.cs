@@ -469,17 +469,17 @@ namespace SLTS.Discovery
                 {
                     string macAddress = string.Format("{0:X2}:{1:X2}:{2:X2}:{3:X2}:{4:X2}:{5:X2}", e.Data[16], e.Data[17], e.Data[18], e.Data[19], e.Data[20], e.Data[21]);
                 }
-                if (e.Data.Length > 22)
+                if (e.Data.Length > 26)
                 {
                     // Each of the five bytes is written as its decimal value and the texts are
                     // joined, so bytes 4,5,4,5,6 give "45456".
                     portA = string.Format("{0}{1}{2}{3}{4}", e.Data[22], e.Data[23], e.Data[24], e.Data[25], e.Data[26]);
                 }
-                if (e.Data.Length > 27)
+                if (e.Data.Length > 31)
                 {
                     portB = string.Format("{0}{1}{2}{3}{4}", e.Data[27], e.Data[28], e.Data[29], e.Data[30], e.Data[31]);
                 }
-                if (e.Data.Length > 32)
+                if (e.Data.Length > 36)
                 {
                     portC = string.Format("{0}{1}{2}{3}{4}", e.Data[32], e.Data[33], e.Data[34], e.Data[35], e.Data[36]);
 
