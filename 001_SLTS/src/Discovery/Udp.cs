@@ -223,6 +223,8 @@ namespace SLTS.Discovery
 
             tokenSource2 = new CancellationTokenSource();
             ct = tokenSource2.Token;
+            Socket sock = udpListenSock;
+            CancellationToken token = ct;
             taskListen = Task.Run(() =>
             {
                 do
@@ -235,7 +237,7 @@ namespace SLTS.Discovery
                         // event always carries all 22 bytes, and positions past the datagram's end
                         // stay zero.
                         byte[] buffer = new byte[22]; 
-                        udpListenSock.Receive(buffer, 0, 22, SocketFlags.None);
+                        sock.Receive(buffer, 0, 22, SocketFlags.None);
                         if (buffer.Length > 0)
                         {
                             // The source here is the bound any-address, not the sender, so a
@@ -246,8 +248,8 @@ namespace SLTS.Discovery
                     catch(SocketException )
                     {
                     }
-                } while (!ct.IsCancellationRequested);
-            }, ct);
+                } while (!token.IsCancellationRequested);
+            }, token);
         }
 
         private void runTaskOldVersion()
