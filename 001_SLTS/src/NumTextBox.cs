@@ -26,8 +26,8 @@ namespace SLTS
 
         public bool isMKAllowed { get; set; }
         /// <summary>
-        /// Set by any accepted key and cleared on Return; LostFocus raises TextEntered only while
-        /// it is set.
+        /// Set by any accepted key and cleared on Return or focus loss; LostFocus raises
+        /// TextEntered only while it is set.
         /// </summary>
         private bool curEditing {get;set;}
         /// <summary>
@@ -63,6 +63,7 @@ namespace SLTS
 
                 if (TextEntered != null)
                     TextEntered(this, tea);
+                curEditing = false;
             }
 
             this.Style = Application.Current.Resources["TextBoxRaised"] as Style;
@@ -84,15 +85,18 @@ namespace SLTS
                 {
                     tmpStr = tmpStr.Substring(0, c);
                     // "2.5M" becomes 2.5 × 1E6 and is returned as "2500000".
-                    double d = Convert.ToDouble(tmpStr) * 1E6;
-                    tmpStr = d.ToString();
+                    double d;
+                    if (double.TryParse(tmpStr, out d))
+                        tmpStr = (d * 1E6).ToString();
                 }
 
                 if ((c = tmpStr.IndexOf("K")) > 0)
                 {
                     tmpStr = tmpStr.Substring(0, c);
                     // "4K" becomes "4000".
-                    tmpStr = (Convert.ToDouble(tmpStr) * 1000.0).ToString();
+                    double k;
+                    if (double.TryParse(tmpStr, out k))
+                        tmpStr = (k * 1000.0).ToString();
                 }
             }
 
@@ -131,8 +135,8 @@ namespace SLTS
 
 
 
-            // Arrow keys pass through without marking the box as edited.
-            if (e.Key == Key.Left || e.Key == Key.Right)
+            // Arrow, Tab, Home and End keys pass through without marking the box as edited.
+            if (e.Key == Key.Left || e.Key == Key.Right || e.Key == Key.Up || e.Key == Key.Down || e.Key == Key.Tab || e.Key == Key.Home || e.Key == Key.End)
             { e.Handled = false; return; }
 
             if (e.Key == Key.Return)
