@@ -613,7 +613,7 @@ namespace SLTS
         /// <summary>
         /// Splits xstrFreqList on commas, spaces, hyphens and newlines and reads each number and
         /// the token after it as one band, swapping reversed ends. Example: "2200-2300, 2360-2395"
-        /// yields "2200","2300","","2360","2395"; the empty token is skipped, giving bands
+        /// yields "2200","2300","2360","2395" once empty tokens are dropped, giving bands
         /// 2200–2300 and 2360–2395.
         /// </summary>
         private bool validateFreq(string strFreq)
@@ -626,7 +626,7 @@ namespace SLTS
                 string aString = rd.xstrFreqList;
                 char[] ch = { ',', ' ', '-', '\n' };
 
-                string[] range = aString.Split(ch);
+                string[] range = aString.Split(ch, StringSplitOptions.RemoveEmptyEntries);
 
 
                 double lower;
@@ -635,7 +635,7 @@ namespace SLTS
                 for (int i = 0; i <= range.Length - 1; i++)
                 {
                     if (double.TryParse(range[i], out lower))
-                        if (double.TryParse(range[++i], out upper))
+                        if (i + 1 < range.Length && double.TryParse(range[++i], out upper))
                         {
                             if (lower > upper)
                             {
@@ -1113,7 +1113,8 @@ namespace SLTS
                 if (MessageBox.Show("Standard practice is to leave attenuators on. Are you sure you would like to turn attenuators off?",
                     "Attenuator Confirmation", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.Yes)
                 {
-                    SystemCreator.rxChannel[intTag].CATN = "0";
+                    if (SystemCreator.rxChannel[intTag] != null)
+                        SystemCreator.rxChannel[intTag].CATN = "0";
                 }
                 else
                 {
@@ -1123,7 +1124,8 @@ namespace SLTS
             }
             else
             {
-                SystemCreator.rxChannel[intTag].CATN = "1";
+                if (SystemCreator.rxChannel[intTag] != null)
+                    SystemCreator.rxChannel[intTag].CATN = "1";
             }
         }
 
