@@ -58,7 +58,7 @@ namespace SLTS
         public string xstrVers { get { return strVers; } set { strVers = value; } } // serial number
 
         private bool bIsPCT602 = false;
-        public bool xbIsPCT602 { get { return !bIsPCT602; } set { bIsPCT602 = value; OnPropertyChanged("xbIsPCT602"); } }
+        public bool xbIsPCT602 { get { return bIsPCT602; } set { bIsPCT602 = value; OnPropertyChanged("xbIsPCT602"); } }
 
         private bool bIsTRK1000 = false;
         /// <summary>
