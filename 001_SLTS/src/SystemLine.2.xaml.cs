@@ -54,11 +54,11 @@ namespace SLTS
                     if (j == 0)
                     {
                         pnlLED.Children.Add(ledBrd);
-                        // The binding is appended and then read back at index i, so the list must
-                        // already hold exactly i entries. Demodulators therefore have to reach
-                        // this method in index order 0, 1, 2 and so on; for i = 2 the list must
-                        // hold two bindings beforehand.
-                        this.dmdBsLEDBinding.Add(new Binding());
+                        // The list is padded with bindings up to index i and the binding at index
+                        // i is then set, so the list must hold no more than i entries beforehand.
+                        // Demodulators therefore have to reach this method in index order 0, 1, 2
+                        // and so on.
+                        while (this.dmdBsLEDBinding.Count <= i) this.dmdBsLEDBinding.Add(new Binding());
                         this.dmdBsLEDBinding[i].Source = systemData.demoddat[i];
                         this.dmdBsLEDBinding[i].Path = new PropertyPath("xbBSLock");
                         this.dmdBsLEDBinding[i].Mode = BindingMode.OneWay;
@@ -78,7 +78,7 @@ namespace SLTS
                         // stkLED[k] sits in grid row k + 1, so stkLED[iRow - 1] is the LED strip
                         // of grid row iRow.
                         stkLED[iRow - 1].Children.Add(ledBrd);
-                        this.dmdBsLED2Binding.Add(new Binding());
+                        while (this.dmdBsLED2Binding.Count <= i) this.dmdBsLED2Binding.Add(new Binding());
                         this.dmdBsLED2Binding[i].Source = systemData.demoddat[i];
                         this.dmdBsLED2Binding[i].Path = new PropertyPath("xbBSLock");
                         this.dmdBsLED2Binding[i].Mode = BindingMode.OneWay;
@@ -114,8 +114,8 @@ namespace SLTS
                     {
                         pnlLED.Children.Add(ledBrd);
                         // This uses the same indexing rule as the bit-sync list: the list must
-                        // hold exactly i entries before the new binding is added.
-                        this.dmdFsLEDBinding.Add(new Binding());
+                        // hold no more than i entries before it is padded up to index i.
+                        while (this.dmdFsLEDBinding.Count <= i) this.dmdFsLEDBinding.Add(new Binding());
                         this.dmdFsLEDBinding[i].Source = systemData.demoddat[i];
                         this.dmdFsLEDBinding[i].Path = new PropertyPath("FSLK");
                         this.dmdFsLEDBinding[i].Mode = BindingMode.OneWay;
@@ -129,7 +129,7 @@ namespace SLTS
                         tk.Left = 2;
                         ledBrd.Margin = tk;
                         stkLED[iRow - 1].Children.Add(ledBrd);
-                        this.dmdFsLED2Binding.Add(new Binding());
+                        while (this.dmdFsLED2Binding.Count <= i) this.dmdFsLED2Binding.Add(new Binding());
                         this.dmdFsLED2Binding[i].Source = systemData.demoddat[i];
                         this.dmdFsLED2Binding[i].Path = new PropertyPath("FSLK");
                         this.dmdFsLED2Binding[i].Mode = BindingMode.OneWay;
@@ -144,8 +144,8 @@ namespace SLTS
         /// <summary>
         /// Builds the layout in three phases: receiver and combiner rows with any blank rows, then
         /// demodulator rows, then the hidden recording LEDs and the alert banner. Any exception
-        /// stops the build where it is, without a message, and HideForDemodType still runs
-        /// afterwards.
+        /// stops the build where it is and is written to the console, and HideForDemodType still
+        /// runs afterwards.
         /// </summary>
         private void loadLines2()
         {
@@ -270,8 +270,8 @@ namespace SLTS
                 {
                     if (!DD[0].xbHasIFSwitch)
                     {
-                        // One demodulator per receiver: every index whose row is not flagged as a
-                        // combiner row puts the next demodulator on row jCount, starting at row 1.
+                        // One demodulator per receiver: every receiver puts the next demodulator
+                        // on the row recorded for that receiver in iWhichRow.
                         // It also tags receiver ii's line and status with ii.
                         if (intDemodCount == intRcvrCount)
                         {
@@ -282,13 +282,13 @@ namespace SLTS
                             {
                                 for (int ii = 0; ii < intDemodCount; ii++)
                                 {
-                                    if (!bCombInRow[ii])
+                                    if (!bCombInRow[iWhichRow[ii]])
                                     {
                                         // The display number comes from DD_indexToDmdNum when the
                                         // map has an entry for this index; otherwise it is index +
                                         // 1. For example, with an empty map, demodulator 0 shows
                                         // as 1.
-                                        placeDemod(iCount, jCount, DD_indexToDmdNum.Count > iCount ? DD_indexToDmdNum[iCount] : iCount + 1);
+                                        placeDemod(iCount, iWhichRow[ii], DD_indexToDmdNum.Count > iCount ? DD_indexToDmdNum[iCount] : iCount + 1);
                                         iCount++;
                                         jCount++;
                                         rxLine[ii].xiDemodTag = ii;
@@ -304,7 +304,7 @@ namespace SLTS
                             // gets the next demodulator. Its CmbrStatusDemod is built after the
                             // increment, so it receives a count that starts at 1.
                             int iCount = 0;
-                            for (int jj = 0; jj < iRowCount; jj++)
+                            for (int jj = 0; jj <= iRowCount; jj++)
                             {
                                 if (bCombInRow[jj])
                                 {
@@ -320,24 +320,24 @@ namespace SLTS
                             // two demodulators on consecutive receiver rows and a third on the row
                             // below, which is the combiner row in the receiver, receiver, combiner
                             // layout. For 2 receivers, 1 combiner and 3 demodulators,
-                            // intDemodCount / 3 is 1, so one pass runs: ii ends at 2, steps to 5,
+                            // one pass runs: ii ends at 2, steps to 3,
                             // and the loop stops.
                             int jCount = 1;
                             int iCount = 0;
                             int kCount = 0;
-                            for (int ii = 0; ii <= intDemodCount / 3; ii = ii + 3)
+                            for (int ii = 0; ii < intDemodCount; ii = ii + 1)
                             {
                                 placeDemod(iCount, jCount, DD_indexToDmdNum.Count > iCount ? DD_indexToDmdNum[iCount] : iCount + 1);
                                 iCount++;
                                 jCount++;
                                 
 
-                                rxLine[ii].xiDemodTag = ii;
-                                rxStatus[ii].xiDemodTag = ii;
+                                rxLine[ii - kCount].xiDemodTag = ii;
+                                rxStatus[ii - kCount].xiDemodTag = ii;
                                 ii++;
                                 placeDemod(iCount, jCount, DD_indexToDmdNum.Count > iCount ? DD_indexToDmdNum[iCount] : iCount + 1);
-                                rxLine[ii].xiDemodTag = ii;
-                                rxStatus[ii].xiDemodTag = ii;
+                                rxLine[ii - kCount].xiDemodTag = ii;
+                                rxStatus[ii - kCount].xiDemodTag = ii;
                                 iCount++;
                                 jCount++;
                                 ii++;
@@ -473,6 +473,15 @@ namespace SLTS
                 // The two recording LEDs are added only when intTag is 0 and there are more than
                 // two receivers and combiners combined. Both start collapsed and are registered by
                 // name in SystemGrid's name scope, so FindName on the grid can locate them.
+                foreach (string ledName in new[] { "AGCRecordingStatus", "SysRecordingStatus" })
+                {
+                    UIElement oldLED = SystemGrid.FindName(ledName) as UIElement;
+                    if (oldLED != null)
+                    {
+                        SystemGrid.Children.Remove(oldLED);
+                        SystemGrid.UnregisterName(ledName);
+                    }
+                }
                 if ((intRcvrCount + intCmbrCount > 2) && (intTag == 0))
                 {
                     ToggleButton agcLED = new ToggleButton();
@@ -560,8 +569,9 @@ namespace SLTS
                     SystemGrid.Children.Add(_sysLineTempBanner);
                 }
             }
-            catch (Exception)
+            catch (Exception error)
             {
+                Console.WriteLine(string.Format("Error building system line layout, {0}", error.Message));
             }
 
             // This runs even after a failed build, because the catch above lets execution
@@ -652,7 +662,10 @@ namespace SLTS
            
             // The rebuild runs on the UI thread because it creates and attaches WPF elements.
             this.Dispatcher.Invoke(() => loadLines2());
-            _timer.Start();
+            if (_timer != null)
+            {
+                _timer.Start();
+            }
 
         }
 
