@@ -479,6 +479,8 @@ namespace SLTS
             {
                 // An invalid window is replaced; the Closed subscription lets `SetupWindow_Closed`
                 // clear the field when the new window closes.
+                setupWindow.Closed -= SetupWindow_Closed;
+                setupWindow.Close();
                 setupWindow = new SetupWindow(this);
                 setupWindow.Show();
                 setupWindow.Closed += SetupWindow_Closed;
