@@ -212,7 +212,8 @@ namespace SLTS
                     // gives revision 9.
                     Regex regex = new Regex("[^\\d]");
                     rev = regex.Replace(rev, "");
-                    int revision = Convert.ToInt32(rev);
+                    int revision;
+                    int.TryParse(rev, out revision);
                     double fwVersion = 0.0;
                     // Only the two lowest firmware slots are examined, and only one whose address
                     // parses to 101 through 119 supplies a version; if both qualify the second
