@@ -174,10 +174,13 @@ namespace SLTS
 
             try
             {
-                // The IFLS text is split on commas with no "Unknown" check. "a,b" gives a two-item
-                // list, and any text without a comma gives a one-item list. Only a null text
+                // The IFLS text is split on commas unless it is "Unknown". "a,b" gives a two-item
+                // list, and any other text without a comma gives a one-item list. Only a null text
                 // throws, which leaves the old list in place.
-                CD[i].xstrIFLS = (cmbChannel[i].IFLS.Split(',')).ToList();
+                if (cmbChannel[i].IFLS != "Unknown")
+                {
+                    CD[i].xstrIFLS = (cmbChannel[i].IFLS.Split(',')).ToList();
+                }
             }
             catch { }
 
@@ -510,32 +513,31 @@ namespace SLTS
                 case "ABAL":
                     try
                     {
-                        // Flags here go through Convert.ToBoolean on the text itself. That accepts
-                        // "True" or "False" in any letter case, with surrounding spaces allowed,
-                        // and a null text gives false. "1" and "0" are rejected, which leaves the
-                        // field as it was.
-                        CD[i].xbBAL = Convert.ToBoolean(e.CurrentSetting);
+                        // Flags are converted as in readCombiner: "0" gives false and any other
+                        // integer gives true. Text that does not convert leaves the field as it
+                        // was.
+                        CD[i].xbBAL = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting));
                     }
                     catch { }
                     break;
                 case "GCZV":
                     try
                     {
-                        CD[i].xbDisplayAGCzero = Convert.ToBoolean(e.CurrentSetting);
+                        CD[i].xbDisplayAGCzero = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting));
                     }
                     catch { }
                     break;
                 case "CHZC":
                     try
                     {
-                        CD[i].xbAGCzero = Convert.ToBoolean(e.CurrentSetting);
+                        CD[i].xbAGCzero = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting));
                     }
                     catch { }
                     break;
                 case "CVMD":
                     try
                     {
-                        CD[i].xbBSS = Convert.ToBoolean(e.CurrentSetting);
+                        CD[i].xbBSS = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting));
                     }
                     catch { }
                     break;
@@ -544,14 +546,14 @@ namespace SLTS
                     {
                         // Unlike the CHZ1 case in CmbChannel_Changed, xbWaiting is not touched
                         // when the value is restored.
-                        CD[i].xbRx1zero = Convert.ToBoolean(e.CurrentSetting);
+                        CD[i].xbRx1zero = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting));
                     }
                     catch { }
                     break;
                 case "CHZ2":
                     try
                     {
-                        CD[i].xbRx2zero = Convert.ToBoolean(e.CurrentSetting);
+                        CD[i].xbRx2zero = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting));
                     }
                     catch { }
                     break;
