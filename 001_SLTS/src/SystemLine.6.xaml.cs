@@ -185,7 +185,7 @@ namespace SLTS
             {
                 if (demodChannel[i].DVBW != "Unknown")
                 {
-                    DD[i].xdVBWA = Convert.ToDouble(demodChannel[i].DVBW);
+                    DD[i].xdVBWA = Convert.ToDouble(demodChannel[i].DVBW, CultureInfo.InvariantCulture);
                 }
             }
             catch { }
@@ -194,7 +194,7 @@ namespace SLTS
             {
                 if (demodChannel[i].RATEA != "Unknown")
                 {
-                    DD[i].xdRateA = Convert.ToDouble(demodChannel[i].RATEA);
+                    DD[i].xdRateA = Convert.ToDouble(demodChannel[i].RATEA, CultureInfo.InvariantCulture);
                 }
             }
             catch { }
@@ -203,7 +203,7 @@ namespace SLTS
             {
                 if (demodChannel[i].RATEB != "Unknown")
                 {
-                    DD[i].xdRateB = Convert.ToDouble(demodChannel[i].RATEB);
+                    DD[i].xdRateB = Convert.ToDouble(demodChannel[i].RATEB, CultureInfo.InvariantCulture);
                 }
             }
             catch { }
