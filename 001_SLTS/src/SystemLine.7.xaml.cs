@@ -82,9 +82,9 @@ namespace SLTS {
                     case "DAFC": try { DD[index].xbDAFC = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
                     case "VGN1": try { DD[index].xintVGN1 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
                     case "VGN2": try { DD[index].xintVGN2 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
-                    case "DVBW": try { DD[index].xdVBWA = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
-                    case "RATEA": try { DD[index].xdRateA = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
-                    case "RATEB": try { DD[index].xdRateB = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                    case "DVBW": try { DD[index].xdVBWA = Convert.ToDouble(e.CurrentSetting, System.Globalization.CultureInfo.InvariantCulture); } catch { }; break;
+                    case "RATEA": try { DD[index].xdRateA = Convert.ToDouble(e.CurrentSetting, System.Globalization.CultureInfo.InvariantCulture); } catch { }; break;
+                    case "RATEB": try { DD[index].xdRateB = Convert.ToDouble(e.CurrentSetting, System.Globalization.CultureInfo.InvariantCulture); } catch { }; break;
                     case "VFBW": try { DD[index].xintVFBW = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
                     case "VFIR": try { DD[index].xintVFIRCoefficient = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
                     case "VFIR2": try { DD[index].xintVFIR2Coefficient = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
@@ -221,11 +221,10 @@ namespace SLTS {
                 case "DAFC": try { DD[index].xbDAFC = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
                 case "VGN1": try { DD[index].xintVGN1 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
                 case "VGN2": try { DD[index].xintVGN2 = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
-                // The value is parsed as an integer, so a fractional reply such as "1.5" throws
-                // and the property keeps its value.
-                case "DVBW": try { DD[index].xdVBWA = Convert.ToInt32(e.CurrentSetting); } catch { }; break;
-                case "RATEA": try { DD[index].xdRateA = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
-                case "RATEB": try { DD[index].xdRateB = Convert.ToDouble(e.CurrentSetting); } catch { }; break;
+                // The value is parsed as a double, so a fractional reply such as "1.5" is kept.
+                case "DVBW": try { DD[index].xdVBWA = Convert.ToDouble(e.CurrentSetting, System.Globalization.CultureInfo.InvariantCulture); } catch { }; break;
+                case "RATEA": try { DD[index].xdRateA = Convert.ToDouble(e.CurrentSetting, System.Globalization.CultureInfo.InvariantCulture); } catch { }; break;
+                case "RATEB": try { DD[index].xdRateB = Convert.ToDouble(e.CurrentSetting, System.Globalization.CultureInfo.InvariantCulture); } catch { }; break;
                 // VIDP is stored inverted: a reported "1" sets xbVIDP to false.
                 case "VIDP": try { DD[index].xbVIDP = !Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
                 case "VITE": try { DD[index].xbVITE = Convert.ToBoolean(Convert.ToInt16(e.CurrentSetting)); } catch { }; break;
