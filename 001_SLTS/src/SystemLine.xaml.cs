@@ -570,7 +570,7 @@ namespace SLTS
                         for (int a = 0; a < chans.Count; a++)
                         {
                             //This pulls out the channel data and puts the info in the textboxes for labeling
-                            readTMoIPChannel(0, a);
+                            readTMoIPChannel(intTMoIPCount - 1, a);
                         }
                         break;
 
@@ -784,7 +784,7 @@ namespace SLTS
                     if (iButton == 0)
                     {
                         pnlLED.Children.Add(customToggleButton);
-                        dmdLEDBinding.Add(new Binding());
+                        while (dmdLEDBinding.Count <= i) dmdLEDBinding.Add(new Binding());
                         // The lamp follows xbLock on the DemodData shared with DD[i].
                         dmdLEDBinding[i].Source = systemData.demoddat[i];
                         dmdLEDBinding[i].Path = new PropertyPath("xbLock");
@@ -801,7 +801,7 @@ namespace SLTS
                         // The second copy goes to the row panel at index iRow - 1, as with the
                         // receiver and combiner lamps.
                         stkLED[(iRow - 1)].Children.Add(customToggleButton);
-                        dmdLED2Binding.Add(new Binding());
+                        while (dmdLED2Binding.Count <= i) dmdLED2Binding.Add(new Binding());
                         dmdLED2Binding[i].Source = systemData.demoddat[i];
                         dmdLED2Binding[i].Path = new PropertyPath("xbLock");
                         dmdLED2Binding[i].Mode = BindingMode.OneWay;
