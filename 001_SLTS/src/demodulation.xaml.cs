@@ -1842,7 +1842,7 @@ namespace SLTS
             {
                 // These controls are shown/hidden in demodDependent
                 stkAnalogGainA.Visibility = Visibility.Visible;
-                if ((SystemCreator.demodChannel[intTag].DMOD == "19") || (SystemCreator.demodChannel[intTag].DMOD == "9"))
+                if ((SystemCreator.demodChannel[intTag]?.DMOD == "19") || (SystemCreator.demodChannel[intTag]?.DMOD == "9"))
                 {
                     stkGainB.Visibility = Visibility.Collapsed;
                 }
