@@ -94,6 +94,12 @@ namespace SLTS.forms
                     btnRead3.IsEnabled = false;
                     btnWrite3.IsEnabled = false;
                 }
+                Closed += (s, e) =>
+                {
+                    if (demod1 != null) demod1.RegRead -= Demod1_RegRead;
+                    if (demod2 != null) demod2.RegRead -= Demod2_RegRead;
+                    if (demod3 != null) demod3.RegRead -= Demod3_RegRead;
+                };
             }
             txtHighThreshold.Text = DemodData.HighTempThreshold.ToString("0.0");
             txtCriticalThreshold.Text = DemodData.CriticalTempThreshold.ToString("0.0");
