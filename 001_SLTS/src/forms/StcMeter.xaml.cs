@@ -33,6 +33,10 @@ namespace SLTS.forms
         {
             InitializeComponent();
 
+            // Unsubscribe from the channels when the window closes so it is not kept alive by them.
+            List<DemodChannel> subscribedChannels = Channels.ToList();
+            Closed += (s, args) => { foreach (DemodChannel dc in subscribedChannels) dc.SettingChanged -= DC_SettingChanged; };
+
             foreach (DemodChannel demodChan in Channels)
             {
                 // A value that fails to parse leaves 0, which always gives the light shade.
