@@ -275,17 +275,17 @@ namespace SLTS.forms
         {
             double Gain;
             // Only indices 0 and 1 have playback controls. The text comes from the model's
-            // TGAINCH2, clamped and shown as "N%". The slider is moved to the stored
-            // ch1playbackGain or ch2playbackGain field instead of the reported value.
+            // TGAINCH2, clamped and shown as "N%". The slider is moved to the same clamped,
+            // rounded value.
             switch (i)
             {
                 case 0:
                     formatGain(txtCh1PlaybackOutGain, tapeCh1.TGAINCH2 < 0 ? 0 : (tapeCh1.TGAINCH2 > 100 ? 100 : tapeCh1.TGAINCH2), out Gain);
-                    dispatchSafeUpdateSlider(sldrCh1PlaybackOutGain, ch1playbackGain);
+                    dispatchSafeUpdateSlider(sldrCh1PlaybackOutGain, (int)Math.Round(Gain));
                     break;
                 case 1:
                     formatGain(txtCh2PlaybackOutGain, tapeCh2.TGAINCH2 < 0 ? 0 : (tapeCh2.TGAINCH2 > 100 ? 100 : tapeCh2.TGAINCH2), out Gain);
-                    dispatchSafeUpdateSlider(sldrCh2PlaybackOutGain, ch2playbackGain);
+                    dispatchSafeUpdateSlider(sldrCh2PlaybackOutGain, (int)Math.Round(Gain));
                     break;
             }
         }
@@ -382,9 +382,10 @@ namespace SLTS.forms
             Slider sldr = chIdx == 0 ? sldrCh1PlaybackOutGain : (chIdx == 1 ? sldrCh2PlaybackOutGain : null);
             if (tbox != null && sldr != null)
             {
-                // This moves only the slider and enables or disables both controls. Unlike
-                // SetupPlaybackGainBasedOnPlaybackStatus, it leaves the text box, the stored
-                // playback gain and the model unchanged.
+                // Like SetupPlaybackGainBasedOnPlaybackStatus, this fills and commits the text,
+                // moves the slider and enables or disables both controls.
+                tbox.Text = plybOn ? tric.savedPlybGains[chIdx] + "%" : "0%";
+                validateGain(chIdx, true);
                 dispatchSafeUpdateSlider(sldr, plybOn ? tric.savedPlybGains[chIdx] : 0);
                 
                 tbox.IsEnabled = sldr.IsEnabled = plybOn;
