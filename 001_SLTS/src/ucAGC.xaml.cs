@@ -270,7 +270,7 @@ namespace SLTS
         {
             // dataset is read on every pass, so after a slider rebuild the loop appends into the
             // new series without restarting.
-            while (!bw.CancellationPending)
+            while (!((BackgroundWorker)sender).CancellationPending)
             {
                 ((IXyDataSeries<double, double>)dataset[0]).Append(t, dblmyData);
                 t += dt;
