@@ -153,6 +153,7 @@ namespace SLTS
             if (!DMD.extBitSync_Avail && !DMD.framer_Avail)
             {
                 UnifGrid.Children.RemoveAt(0);
+                UnifGrid.Columns = 0;
                 tabFS.Visibility = Visibility.Hidden;
                 tabSetup1.Visibility = Visibility.Hidden;
             }
@@ -198,11 +199,17 @@ namespace SLTS
 
             addBERTStatus();
 
-            // Runs once now so the F-Sync tab matches the current framer state, then again on each
-            // matching property change. It replaces the Hidden set in the branches above with
-            // Visible or Collapsed.
+            // Runs once now so the F-Sync tab matches the current framer state, then again on load
+            // and on each matching property change while loaded. It replaces the Hidden set in the
+            // branches above with Visible or Collapsed.
             UpdateFsyncTabState(DMD.xstrDemodMode);
-            DMD.PropertyChanged += DMD_FsyncTab_PropertyChanged;
+            Loaded += (s, e) =>
+            {
+                DMD.PropertyChanged -= DMD_FsyncTab_PropertyChanged;
+                DMD.PropertyChanged += DMD_FsyncTab_PropertyChanged;
+                UpdateFsyncTabState(DMD.xstrDemodMode);
+            };
+            Unloaded += (s, e) => DMD.PropertyChanged -= DMD_FsyncTab_PropertyChanged;
 
             // Index 5 is the BERT tab, the sixth TabItem in the XAML and the one tab this path
             // always fills.
