@@ -134,7 +134,7 @@ namespace SLTS
             // directly to store it.
             if ((dmdCh != null ? Convert.ToInt32(dmdCh.THRS) : bitSync.THRS) > iLen - 1) // clamp threshold to new length - 1
             {
-                txtFSThresh.Text = (iLen - 1).ToString();
+                txtFSThresh.Text = Math.Max(iLen - 1, 0).ToString();
                 txtFSThresh_TextEntered(null, new NumTextBox.TextEnteredArg(txtFSThresh.Text));
             }
         }
@@ -208,7 +208,7 @@ namespace SLTS
                 // The limit is the pattern length minus one: with FSLN 32 the threshold may be 0
                 // to 31.
                 maxTHRS = dmdCh != null ? Convert.ToInt32(dmdCh.FSLN) : bitSync.FSLN;
-                maxTHRS--;
+                maxTHRS = Math.Max(maxTHRS - 1, 0);
             }
             catch { }
 
