@@ -354,7 +354,10 @@ namespace SLTS
                             // is cleared before it is written. Each row's first 29 values then go
                             // to the x positions in imCopy.
                             if (i == 0 && rows[0][0] > -0.002 && rows[0][0] < 0.002 && rows[0][1] > -0.002 && rows[0][1] < 0.002 && rows[0][2] > -0.002 && rows[0][2] < 0.002)
+                            {
                                 _series[0].Clear();
+                                _series[0].Append(imCopy, new double[imCopy.Length]);
+                            }
                             for (int n = 0; n < imCopy.Length; n++)
                                 _series[i].Update(imCopy[n], rows[i][n]);
                         }
@@ -371,6 +374,8 @@ namespace SLTS
         /// </summary>
         private void sciSurface_Loaded(object sender, RoutedEventArgs re)
         {
+            _unloaded = false;
+            _series.Clear();
             sciSurface.DataSet = new DataSeriesSet<double, double>();
             for (int i = 0; i < im.Length; i++)
             {
