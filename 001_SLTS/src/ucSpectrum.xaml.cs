@@ -158,8 +158,8 @@ namespace SLTS
 
         int prevLen = 0;
         /// <summary>
-        /// Tick spacing follows the bin count, so 2047 bins give a major delta of 204.7 and a minor
-        /// delta of 1023.5. The change goes through the chart's dispatcher whatever thread calls
+        /// Tick spacing follows the bin count, so 2047 bins give a major delta of 1023.5 and a minor
+        /// delta of 204.7. The change goes through the chart's dispatcher whatever thread calls
         /// UpdateData.
         /// </summary>
         private void xDelta(int len) // len is the number of bins (elements of the input bin array)
@@ -167,8 +167,8 @@ namespace SLTS
             sciSurface.Dispatcher.Invoke(() => {
                 if (sciSurface.XAxis is NumericAxis axis)
                 {
-                    axis.MajorDelta = len / 10.0;
-                    axis.MinorDelta = len / 2.0;
+                    axis.MajorDelta = len / 2.0;
+                    axis.MinorDelta = len / 10.0;
                 }
             });
         }
