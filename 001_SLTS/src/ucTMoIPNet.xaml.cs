@@ -140,7 +140,7 @@ namespace SLTS
 
         private void validateMask()
         {
-            string sMASK = txtMASK.Text;
+            string sMASK = txtMASK.Text.Trim();
             if (!validateIP(sMASK))
             {
                 // Unlike the address check, a failure here leaves selection and focus as they are.
