@@ -83,9 +83,9 @@ namespace SLTS.user_controls
                         data /= 32; // scale between -1 and +1
                         data /= .125; // 16 LEDs between -1 and +1 so each 1/16 away is an LED 
                         data += .5; // this swings from -7.5(MCXO way low) to 8.5(mcxo way off in the other direction), so need to swing it onto the actual LED value
-                        // The cast truncates toward zero, so 3.5 becomes 3 and -2.5 becomes -2;
+                        // Flooring rounds down, so 3.5 becomes 3 and -2.5 becomes -3;
                         // adding 8 puts zero offset on the centre light.
-                        int LEDIndex = (int)data + 8; //index into the LED List
+                        int LEDIndex = (int)Math.Floor(data) + 8; //index into the LED List
                         SolidColorBrush LEDColor;
                         // The colour band is judged on the shifted value including the +0.5, not
                         // on the raw reading.
