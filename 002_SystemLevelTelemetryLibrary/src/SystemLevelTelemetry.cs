@@ -15,10 +15,17 @@ namespace System_Level_Telemetry_Library
             {
                 foreach(String ServerAddress in ServerAddresses)
                 {
-                    string[] IP = ServerAddress.Split(':');
+                    try
+                    {
+                        string[] IP = ServerAddress.Split(':');
 
-                    RemoteSystemController RSC = new RemoteSystemController(IP[0], IP[1], IP[2], IP[3], IP[4]);
-                    mySystemControllers.Add(RSC);
+                        RemoteSystemController RSC = new RemoteSystemController(IP[0], IP[1], IP[2], IP[3], IP[4]);
+                        mySystemControllers.Add(RSC);
+                    }
+                    catch
+                    {
+
+                    }
                 }
 
             }
