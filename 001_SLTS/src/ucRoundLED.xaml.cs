@@ -81,15 +81,19 @@ namespace SLTS
 
         /// <summary>
         /// Subscribes to changes of the given property on this instance, so each new ledColor value
-        /// is pushed into setColor. The constructor makes this subscription once.
+        /// is pushed into setColor. The constructor makes this subscription, which is dropped on
+        /// Unloaded and made again on Loaded.
         /// </summary>
         private void getProperties(DependencyProperty dp)
         {
             DependencyPropertyDescriptor desc = DependencyPropertyDescriptor.FromProperty(dp, typeof(ucRoundLED));
-            desc.AddValueChanged(this, delegate (object asender, EventArgs args)
+            EventHandler handler = delegate (object asender, EventArgs args)
             {
                 setColor = (int)GetValue(ledColorProperty);
-            });
+            };
+            desc.AddValueChanged(this, handler);
+            Unloaded += delegate { desc.RemoveValueChanged(this, handler); };
+            Loaded += delegate { desc.RemoveValueChanged(this, handler); desc.AddValueChanged(this, handler); };
         }
     }
 }
