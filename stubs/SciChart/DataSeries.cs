@@ -1,5 +1,5 @@
 // Stand-in for the data side of the charting library Abt.Controls.SciChart, which no registry here
-// serves (see README.md). Only the members 001_SLTS uses: series keep their points and honour
+// serves (see README.md). Only the members SLTS uses: series keep their points and honour
 // FifoCapacity; a set of series tells its surface when to redraw or zoom.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in for the WPF side of the charting library Abt.Controls.SciChart, which no registry here
-// serves (see README.md). Only the members 001_SLTS uses: a surface control that holds its data set,
+// serves (see README.md). Only the members SLTS uses: a surface control that holds its data set,
 // axes, renderable series and chart modifier, and fits the axes to the data. It draws no chart.
 using System;
 using System.Collections;
