@@ -1243,22 +1243,22 @@ namespace SLTS
             // BTEN is a string on demodulators and a bool on bit syncs. Sending the wrong type
             // would fail inside SetValue.
             if (dmdBert)
-                setObjField(bs, "BTEN", (object)"1", 2000);
+                setObjField(bs, "BTEN", "1", 2000);
             else
-                setObjField(bs, "BTEN", (object)true, 2000);
+                setObjField(bs, "BTEN", true, 2000);
 
             // BMUX = ch*2+1, so input 0 selects 1 and input 1 selects 3, the same values BERT uses
             // for Ch1 and Ch2 PCM.
             if (!dmdBert)
-                setObjField(bs, "BMUX", (object)(ch * 2 + 1), 1000);
+                setObjField(bs, "BMUX", ch * 2 + 1, 1000);
 
             // Gives the newly enabled tester 4 s before the first counter reset.
             wait(4000);
 
             if (dmdBert)
-                setObjField(bs, "REST", (object)"1", 2000);
+                setObjField(bs, "REST", "1", 2000);
             else
-                setObjField(bs, "REST", (object)1, 2000);
+                setObjField(bs, "REST", 1, 2000);
 
             // This stopwatch times the lock search only. It is restarted later for the counting
             // window.
@@ -1313,9 +1313,9 @@ namespace SLTS
             // A second reset clears errors counted while the locks were being acquired, so BERC
             // reflects only the measurement window.
             if (dmdBert)
-                setObjField(bs, "REST", (object)"1", 3000);
+                setObjField(bs, "REST", "1", 3000);
             else
-                setObjField(bs, "REST", (object)1, 3000);
+                setObjField(bs, "REST", 1, 3000);
 
             wait(3500);
 

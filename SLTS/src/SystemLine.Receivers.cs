@@ -155,7 +155,7 @@ namespace SLTS
                 // Scans the first eight firmware-name slots of the combiner's card; more than one
                 // name can match, so a card can end up marked both DC601 and DC602 or gain the
                 // full AM control set.
-                for (int l = 0; l <= 7; l++)
+                for (int l = 0; l < CardData.MicroSlots; l++)
                 {
                     if (this.CRD[this.CD[k].xintCard].xstrFWName[l] == "DC601")
                     {
@@ -198,7 +198,7 @@ namespace SLTS
                     this.RD[m].xbisRC100 = true;
                 }
                 // Any of the first eight firmware slots named T602M marks the receiver as PCT602.
-                for (int n = 0; n <= 7; n++)
+                for (int n = 0; n < CardData.MicroSlots; n++)
                 {
                     if (this.CRD[this.RD[m].xintCard].xstrFWName[n] == "T602M")
                     {

@@ -688,7 +688,7 @@ namespace SLTS
                                 castleRockMicroVersions[microAddress].Add(
                                     Tuple.Create(micro.FirmwareName, micro.FirmwareVersion));
                             }
-                            else if (visibleMicroIndex < 8)
+                            else if (visibleMicroIndex < CardData.MicroSlots)
                             {
                                 CRD[i].xstrFWName[visibleMicroIndex] = micro.FirmwareName;
                                 CRD[i].xstrFWVer[visibleMicroIndex] = micro.FirmwareVersion;
