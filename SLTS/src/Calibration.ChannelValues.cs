@@ -4,7 +4,7 @@
  * shared table that every slider, text box and reply handler searches. A slider move goes through
  * cvalChkByte before it reaches the channel in the slider's own selector. Changing a selector
  * clears that group's text boxes and asks the channel for its stored values. Channel setting
- * changes come back through Comm1_Command, which moves to the UI thread and refreshes controls
+ * changes come back through Channel_SettingChanged, which moves to the UI thread and refreshes controls
  * only when the sending channel is the one currently selected.
  */
 using System;
@@ -207,8 +207,8 @@ namespace SLTS
             this.cboCMMCardCal_ChanSelect.Items.AddRange(new object[] { x });
 
             // update inital switch states
-            Comm1_Command(chan, new SettingChangedEventArgs("CIF1", chan.CIF1));
-            chan.SettingChanged += new Channel.SettingChangedEventHandler(Comm1_Command);
+            Channel_SettingChanged(chan, new SettingChangedEventArgs("CIF1", chan.CIF1));
+            chan.SettingChanged += new Channel.SettingChangedEventHandler(Channel_SettingChanged);
         }
 
         /// <summary>
@@ -224,10 +224,10 @@ namespace SLTS
         /// <summary>
         ///     handler for when the signals change in a channel
         /// </summary>
-        void Comm1_Command(object sender, SettingChangedEventArgs e)
+        void Channel_SettingChanged(object sender, SettingChangedEventArgs e)
         {
             // if this command came from another thread, use the
-            // form to invoke the delegate so that Comm1_Command
+            // form to invoke the delegate so that Channel_SettingChanged
             // gets executed in the threat that created the form,
             // which is required to modify the controls in this form
             if (this.InvokeRequired)
@@ -235,7 +235,7 @@ namespace SLTS
                 // BeginInvoke queues the same call with the same arguments on the UI thread and
                 // returns at once, so the rerun happens after this call has finished.
                 this.BeginInvoke(
-                    new Channel.SettingChangedEventHandler(Comm1_Command),
+                    new Channel.SettingChangedEventHandler(Channel_SettingChanged),
                     new object[] { sender, e });
 
                 // no reason to keep going because this execution will
@@ -561,7 +561,7 @@ namespace SLTS
                     // onValueChanged event
                     part.textbox.Text = "";
                     // Fresh values for these controls come back through the MVAL case in
-                    // Comm1_Command. That case fills a slider and text box only while this box
+                    // Channel_SettingChanged. That case fills a slider and text box only while this box
                     // still selects the channel that answered.
                     rx.setMVAL(part.address);
                 }

@@ -152,7 +152,7 @@ namespace SLTS
         /// <summary>
         /// Keeps the window on the screen after its lines or their heights changed. The window
         /// sizes itself to its lines until they outgrow the work area; it then keeps the work
-        /// area's height (the lines scroll) and SystemLine.lineVisiblity moves that height by 40
+        /// area's height (the lines scroll) and SystemLine.showStatusOnly moves that height by 40
         /// per collapsed or restored line. A window reaching below the work area moves up.
         /// </summary>
         public void resize()
@@ -298,7 +298,7 @@ namespace SLTS
         }
 
         /// <summary>
-        /// Shows or hides the recording lamp that loadLines2 registers by name in a system line's
+        /// Shows or hides the recording lamp that loadLines registers by name in a system line's
         /// grid (only the first system's line has them).
         /// </summary>
         private void showRecordingStatus(string name, bool bRecording)

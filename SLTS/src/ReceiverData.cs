@@ -1070,23 +1070,23 @@ namespace SLTS
             if (dd > dAGC1Max)
             {
                 dAGC1Max = dd;
-                double joke = 135 - 1;
+                double barSpan = 135 - 1;
                 // Below the meter top, the bar scales from 1 to 135 across the meter range: on
                 // -0.5 to 2.5, a sample of 1.0 gives 134*1.5/3+1 = 68. At or above the top it is
                 // fixed at 135, and Math.Max keeps it from going negative.
                 if (dd < dAGC1MeterMax)
                 {
-                    xdAGC1MaxWidth = Math.Max(0, (joke) * (dd - dAGC1MeterMin) / (dAGC1MeterMax - dAGC1MeterMin) + 1);
+                    xdAGC1MaxWidth = Math.Max(0, (barSpan) * (dd - dAGC1MeterMin) / (dAGC1MeterMax - dAGC1MeterMin) + 1);
                 }
                 else
                 {
-                    xdAGC1MaxWidth = joke + 1;
+                    xdAGC1MaxWidth = barSpan + 1;
                 }
-                double negd = dAGC1Max;
+                double maxShown = dAGC1Max;
                 // The Max text shows the value back in the received sign when polarity 1 negated
                 // it.
-                if (intPOLA == 1) { negd *= -1.0; }
-                xstrAGC1Max = "Max: " + negd.ToString("0.0");
+                if (intPOLA == 1) { maxShown *= -1.0; }
+                xstrAGC1Max = "Max: " + maxShown.ToString("0.0");
                 // The status width uses its own scale: a sample of 1.0 on -0.5 to 2.5 gives
                 // 220*1.5/3+13 = 123.
                 xdstatAGC1MaxWidth = (0.22 * 1000.0) * (dd - dAGC1MeterMin) / (dAGC1MeterMax - dAGC1MeterMin) + 13; // 0.22 
@@ -1115,8 +1115,8 @@ namespace SLTS
             }
             else
             {
-                double joke = 134;
-                xdAGC1AvgWidth = Math.Max(0.0, joke * (dAGC1Avg - dAGC1MeterMin) / (dAGC1MeterMax - dAGC1MeterMin) + 1);
+                double barSpan = 134;
+                xdAGC1AvgWidth = Math.Max(0.0, barSpan * (dAGC1Avg - dAGC1MeterMin) / (dAGC1MeterMax - dAGC1MeterMin) + 1);
                 xdstatAGC1AvgWidth = (0.22 * 1000.0) * (dAGC1Avg - dAGC1MeterMin) / (dAGC1MeterMax - dAGC1MeterMin) + 12; // 0.22 
             }
             // dAGC1Avg is flipped after the widths are set, so the widths use the stored sign and
@@ -1156,9 +1156,9 @@ namespace SLTS
             {
                 dAGC2Max = dd;
                 xdAGC2MaxWidth = Math.Max(0, 134 * (dd - dAGC2MeterMin) / (dAGC2MeterMax - dAGC2MeterMin) + 1);
-                double negd = dAGC2Max;
-                if (intPOLB == 1) { negd *= -1.0; }
-                xstrAGC2Max = "Max: " + negd.ToString("0.0");
+                double maxShown = dAGC2Max;
+                if (intPOLB == 1) { maxShown *= -1.0; }
+                xstrAGC2Max = "Max: " + maxShown.ToString("0.0");
             }
             avgAGC2Queue.Enqueue(dd);
             if (avgAGC2Queue.Count > 30)

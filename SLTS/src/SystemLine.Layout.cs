@@ -1,6 +1,6 @@
 /*
  * Lays out a grid of status rows from the configured receiver, combiner and demodulator counts.
- * loadLines2 first places one receiver row per receiver, inserting a combiner row after every
+ * loadLines first places one receiver row per receiver, inserting a combiner row after every
  * second receiver when there is one combiner per receiver pair, and adds blank rows where several
  * demodulators will share a receiver or combiner. It then places demodulator rows according to
  * whichever count pattern or input mapping applies, each with lock LEDs bound one-way to live
@@ -147,7 +147,7 @@ namespace SLTS
         /// stops the build where it is and is written to the console, and HideForDemodType still
         /// runs afterwards.
         /// </summary>
-        private void loadLines2()
+        private void loadLines()
         {
             try
             {
@@ -581,7 +581,7 @@ namespace SLTS
         /// <summary>
         /// Stops the timer and empties every binding, status and row-tracking list. It then removes
         /// all created elements and row definitions from SystemGrid on the UI thread, rebuilds
-        /// through loadLines2 and restarts the timer. The binding lists must start empty, because
+        /// through loadLines and restarts the timer. The binding lists must start empty, because
         /// the LED loaders index them by demodulator number.
         /// </summary>
         public void reLoadLines()
@@ -610,7 +610,7 @@ namespace SLTS
             iWhichRow.Clear();
             iWhichRowCmbr.Clear();
 
-            // The banner is removed and its fields are nulled, so loadLines2 builds a new one
+            // The banner is removed and its fields are nulled, so loadLines builds a new one
             // sized to the new row count.
             if (_sysLineTempBanner != null)
             {
@@ -661,7 +661,7 @@ namespace SLTS
             rowDef.Clear();
            
             // The rebuild runs on the UI thread because it creates and attaches WPF elements.
-            this.Dispatcher.Invoke(() => loadLines2());
+            this.Dispatcher.Invoke(() => loadLines());
             if (_timer != null)
             {
                 _timer.Start();
@@ -689,7 +689,7 @@ namespace SLTS
             {
                 this.rxLine.Add(new RxLine(this, intRx));
                 // iRow here is taken from iRowCount rather than the iRow argument; every call in
-                // loadLines2 passes iRowCount, so the two are equal.
+                // loadLines passes iRowCount, so the two are equal.
                 rxLine[rxLine.Count - 1].iRow = iRowCount;   //sets which row this line is in
                 Grid.SetRow(rxLine[rxLine.Count - 1], iRow);
                 Grid.SetColumn(rxLine[rxLine.Count - 1], 5);

@@ -452,7 +452,7 @@ namespace SLTS
         /// </summary>
         private void mnuStatusOnly_Click(object sender, RoutedEventArgs e)
         {
-            lineVisiblity(((MenuItem)sender).IsChecked);
+            showStatusOnly(((MenuItem)sender).IsChecked);
         }
 
         /// <summary>
@@ -519,10 +519,10 @@ namespace SLTS
         /// column and hides `cStatus2`. A false argument restores the rows to 20 and swaps the
         /// columns back. `SystemGrid` must have at least `iRowCount + 1` row definitions.
         /// </summary>
-        public void lineVisiblity(bool bVisible)
+        public void showStatusOnly(bool statusOnly)
         {
             // run through all rows and collapse or restore their height
-            if (bVisible)
+            if (statusOnly)
             {
                 // The main window shrinks by 40 on collapse and grows by 40 on restore, so calls
                 // must alternate or the height drifts.

@@ -205,7 +205,7 @@ namespace SLTS
             loadCardData();
             this.DataContext = systemData;
             olderCardSupport();
-            loadLines2();
+            loadLines();
 
 
             // Handlers are attached only after loading, so events that fire during construction

@@ -178,7 +178,7 @@ namespace SLTS
 
         /// <summary>
         /// Builds the panel for channel iTag. Order matters: dd must be set before loadComboBoxes,
-        /// the spectrum check and greyOutDemodModes, which all read it, and the PropertyChanged
+        /// the spectrum check and enableListedDemodModes, which all read it, and the PropertyChanged
         /// hook is added before the first demodDependent call. Any exception from that first layout
         /// pass is swallowed, which leaves the XAML defaults in place.
         /// </summary>
@@ -226,7 +226,7 @@ namespace SLTS
 
             // All menu items start disabled in the XAML, so this call is what makes any mode
             // selectable.
-            greyOutDemodModes();
+            enableListedDemodModes();
 
             // Reacts to dd changes. A new demod mode reruns the layout, while an LDPC rate or
             // Viterbi change only refreshes the tooltip text.
@@ -429,7 +429,7 @@ namespace SLTS
         /// and duplicates are harmless. It only ever enables, so an item enabled earlier is never
         /// disabled here.
         /// </summary>
-        private void greyOutDemodModes()
+        private void enableListedDemodModes()
         {
             
             foreach (var item in dd.xstrDMLS)

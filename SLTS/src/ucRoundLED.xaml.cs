@@ -39,7 +39,7 @@ namespace SLTS
         public ucRoundLED()
         {
             InitializeComponent();
-            getProperties(ledColorProperty);
+            watchLedColor(ledColorProperty);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace SLTS
         /// is pushed into setColor. The constructor makes this subscription, which is dropped on
         /// Unloaded and made again on Loaded.
         /// </summary>
-        private void getProperties(DependencyProperty dp)
+        private void watchLedColor(DependencyProperty dp)
         {
             DependencyPropertyDescriptor desc = DependencyPropertyDescriptor.FromProperty(dp, typeof(ucRoundLED));
             EventHandler handler = delegate (object asender, EventArgs args)

@@ -53,7 +53,7 @@ namespace SLTS
         public ucSquareLED()
         {
             InitializeComponent();
-            getProperties(ledColorProperty);
+            watchLedColor(ledColorProperty);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace SLTS
         /// is pushed into setColor. The constructor makes this subscription, which is dropped on
         /// Unloaded and made again on Loaded.
         /// </summary>
-        private void getProperties(DependencyProperty dp)
+        private void watchLedColor(DependencyProperty dp)
         {
             DependencyPropertyDescriptor desc = DependencyPropertyDescriptor.FromProperty(dp, typeof(ucSquareLED));
             EventHandler handler = delegate (object asender, EventArgs args)
@@ -161,7 +161,7 @@ namespace SLTS
         }
 
         /// <summary>
-        /// Does nothing. Color changes reach the button through the handler added in getProperties.
+        /// Does nothing. Color changes reach the button through the handler added in watchLedColor.
         /// </summary>
         private static void OnItemsPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {

@@ -326,9 +326,9 @@ namespace System_Level_Telemetry_Library
 
         public override void GetSettings()
         {
-            Type myType = typeof(BistChannel.Commands);
+            Type commandsType = typeof(BistChannel.Commands);
 
-            FieldInfo[] myCommands = myType.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+            FieldInfo[] myCommands = commandsType.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
             if (myCommands == null) return;
             foreach (FieldInfo field in myCommands)
             {

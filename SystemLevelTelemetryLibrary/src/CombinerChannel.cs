@@ -783,7 +783,7 @@ namespace System_Level_Telemetry_Library
         {
             bool SettingChanged = true;
             bool TimeLoggingEnabled = false;
-            bool aGets = false;
+            bool bGetSuccess = false;
             bool bSetSuccess = false;
             bool bSetFailure = false;
             bool SeparateLogging = (Cmd == "GCZV") ? true : false;
@@ -791,7 +791,7 @@ namespace System_Level_Telemetry_Library
             if (Type == RemoteCommand.CommandType.GET)
             {
                 if (Status == RemoteCommand.CommandStatus.ACKED)
-                    aGets = true;
+                    bGetSuccess = true;
                 else
                     return;
             }
@@ -810,7 +810,7 @@ namespace System_Level_Telemetry_Library
             switch (Cmd)
             {
                 case Commands.SLTSM:
-                    if (aGets || bSetSuccess)
+                    if (bGetSuccess || bSetSuccess)
                         ProcessSLTSM(Data);
                     break;
                 default:
@@ -834,7 +834,7 @@ namespace System_Level_Telemetry_Library
                         OnSettingFailed(new SettingFailedEventArgs(Cmd, Data, (string)CurDataValue));
                         Data = (string)CurDataValue;
                     }
-                    else if (aGets || bSetSuccess)
+                    else if (bGetSuccess || bSetSuccess)
                     {
                         // make the comparison
                         if (((string)CurDataValue) != Data)

@@ -199,29 +199,29 @@ namespace System_Level_Telemetry_Library
             else if (MyCmdGot || MyCmdSet)
             {
                 //Check type and convert if necessary
-                var myneeded = cv;
+                var newValue = cv;
                 if (fi.FieldType == typeof(bool))
                 {    
                     if(Data=="1")
                     {
-                        myneeded = true;
+                        newValue = true;
                     }
                     else
                     {
-                        myneeded = false;
+                        newValue = false;
                     }
                 }
                 else
                 {
                     try
                     {
-                        myneeded = Convert.ChangeType(Data, fi.FieldType);
+                        newValue = Convert.ChangeType(Data, fi.FieldType);
                     }
                     catch { }
                 }
-                if(cv != myneeded)
+                if(cv != newValue)
                 {
-                    fi.SetValue(this, myneeded);
+                    fi.SetValue(this, newValue);
                     NotifyPropertyChanged(Cmd);
                 }
                 else

@@ -184,17 +184,17 @@ namespace System_Level_Telemetry_Library
                 return;
             }
 
-            Type myType = typeof(TricChannel);
-            string myString = "m_" + Cmd;
-            FieldInfo fieldname = myType.GetField(myString, BindingFlags.NonPublic | BindingFlags.Instance);
+            Type channelType = typeof(TricChannel);
+            string fieldName = "m_" + Cmd;
+            FieldInfo field = channelType.GetField(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
 
-            if (fieldname == null)
+            if (field == null)
             {
                 return;
             }
             else
             {
-                dynamic x = fieldname.GetValue(this);
+                dynamic x = field.GetValue(this);
                 if (IsNack)
                 {
                     Data = (x).ToString();
@@ -203,17 +203,17 @@ namespace System_Level_Telemetry_Library
                 {
                     dynamic oldVal = x;
                     dynamic value = oldVal;
-                    if (fieldname.FieldType == typeof(bool))
+                    if (field.FieldType == typeof(bool))
                     {
                         if (Data == "1") { value = true; } else { value = false; }
                     }
                     else
                     {
-                        try { value = Convert.ChangeType(Data, fieldname.FieldType); } catch { }
+                        try { value = Convert.ChangeType(Data, field.FieldType); } catch { }
                     }
                     if (oldVal != value)
                     {
-                        fieldname.SetValue(this, value);
+                        field.SetValue(this, value);
                         NotifyPropertyChanged(Cmd);
                     }
                     else

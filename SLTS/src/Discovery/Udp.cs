@@ -23,7 +23,7 @@ namespace SLTS.Discovery
 
         private Task taskListen;
         private CancellationToken ct;
-        private CancellationTokenSource tokenSource2;
+        private CancellationTokenSource tokenSource;
 
         public event EventHandler<Packet> RaisePacketEvent;
         public event EventHandler<byte[]> RaiseByteEvent;
@@ -72,9 +72,9 @@ namespace SLTS.Discovery
         /// </summary>
         public void Dispose()
         {
-            if (tokenSource2 != null)
+            if (tokenSource != null)
             {
-                tokenSource2.Cancel();
+                tokenSource.Cancel();
             }
             if (udpListenSock != null)
             {
@@ -205,9 +205,9 @@ namespace SLTS.Discovery
 
         private void runTaskNewVersion()
         {
-            if (tokenSource2 != null)
+            if (tokenSource != null)
             {
-                tokenSource2.Cancel();
+                tokenSource.Cancel();
             }
             if (udpListenSock != null)
             {
@@ -221,8 +221,8 @@ namespace SLTS.Discovery
             // reaches the caller of StartListening.
             udpListenSock.Bind(listenEndPoint);
 
-            tokenSource2 = new CancellationTokenSource();
-            ct = tokenSource2.Token;
+            tokenSource = new CancellationTokenSource();
+            ct = tokenSource.Token;
             Socket sock = udpListenSock;
             CancellationToken token = ct;
             taskListen = Task.Run(() =>
@@ -254,9 +254,9 @@ namespace SLTS.Discovery
 
         private void runTaskOldVersion()
         {
-            if (tokenSource2 != null)
+            if (tokenSource != null)
             {
-                tokenSource2.Cancel();
+                tokenSource.Cancel();
             }
             if (udpListen != null)
             {
@@ -266,8 +266,8 @@ namespace SLTS.Discovery
             udpListen = new UdpClient(m_portListen, AddressFamily.InterNetwork);
 
             IPEndPoint listenEndPoint = new IPEndPoint(IPAddress.Any, m_portListen);
-            tokenSource2 = new CancellationTokenSource();
-            ct = tokenSource2.Token;
+            tokenSource = new CancellationTokenSource();
+            ct = tokenSource.Token;
             taskListen = Task.Run(() =>
             {
                 do
