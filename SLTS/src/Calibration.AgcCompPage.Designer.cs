@@ -14,7 +14,7 @@ namespace SLTS
 		/// <summary>
 		/// Every slider uses sldrText on value change and sldrCval on key or mouse release.
 		/// </summary>
-		private void InitializeComponentPart4()
+		private void InitializeAgcCompPage()
 		{
 			txtAtten_Comp_Upside8.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			txtAtten_Comp_Upside8.Font = new System.Drawing.Font("Microsoft Sans Serif", 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);

@@ -7,7 +7,7 @@ namespace SLTS
 {
 	public partial class Calibration : Form
 	{
-		private void InitializeComponentPart6()
+		private void InitializeAgcSlopePage()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SLTS.Calibration));
 			this.txtRSSI_CH1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;

@@ -1,7 +1,7 @@
 /*
- * Continues InitializeComponentPart4: the AGC compensation upside pairs, the IFBW calibration page,
+ * Continues InitializeAgcCompPage: the AGC compensation upside pairs, the IFBW calibration page,
  * the AFC loop stress page and the combiner page up to the first RSSI box, which
- * InitializeComponentPart6 finishes.
+ * InitializeAgcSlopePage finishes.
  */
 using System;
 using System.ComponentModel;
@@ -16,7 +16,7 @@ namespace SLTS
 		/// Lays out and wires the AGC compensation upside, IFBW calibration, AFC loop stress and combiner
 		/// controls.
 		/// </summary>
-		private void InitializeComponentPart5()
+		private void InitializeIfbwAfcCombinerPages()
 		{
 			this.panelUpside.Location = new System.Drawing.Point(8, 80);
 			this.panelUpside.Name = "panelUpside";

@@ -1006,11 +1006,11 @@ namespace SLTS
 		    // label27
 		    // 
 		    this.label27.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-		    this.InitializeComponentPart2();
-		    this.InitializeComponentPart3();
-		    this.InitializeComponentPart4();
-		    this.InitializeComponentPart5();
-		    this.InitializeComponentPart6();
+		    this.InitializeRssiPages();
+		    this.InitializeAttenCompPage();
+		    this.InitializeAgcCompPage();
+		    this.InitializeIfbwAfcCombinerPages();
+		    this.InitializeAgcSlopePage();
 		}
 	}
 }

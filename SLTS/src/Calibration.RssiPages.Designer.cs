@@ -1,7 +1,7 @@
 /*
  * Continues InitializeComponent: the rest of the CMM page, the RSSI reference page and the RSSI
  * compensation page up to the upside -20 dBm slider, whose key and mouse wiring follows in
- * InitializeComponentPart3.
+ * InitializeAttenCompPage.
  */
 using System;
 using System.ComponentModel;
@@ -16,7 +16,7 @@ namespace SLTS
 		/// Lays out and wires the RSSI reference and RSSI compensation pages; the compensation sliders
 		/// use sldrText on value change and sldrCval on key or mouse release, as on the other pages.
 		/// </summary>
-		private void InitializeComponentPart2()
+		private void InitializeRssiPages()
 		{
 			this.label27.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.label27.Location = new System.Drawing.Point(36, 76);

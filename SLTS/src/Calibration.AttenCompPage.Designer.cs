@@ -7,7 +7,7 @@ namespace SLTS
 {
 	public partial class Calibration : System.Windows.Forms.Form
 	{
-		private void InitializeComponentPart3(){
+		private void InitializeAttenCompPage(){
 		
 		// 
 		// sldrRSSI_Comp_Upside7
