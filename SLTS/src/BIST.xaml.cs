@@ -495,9 +495,9 @@ namespace SLTS
             // parseBands also appends to lblBands, so it has to run after InitializeComponent has
             // created the label.
             if (m_receiver1 != null)
-                bands1 = parseBands(((ReceiverChannel)m_receiver1).FLST);
+                bands1 = parseBands(m_receiver1.FLST);
             if (m_receiver2 != null)
-                bands2 = parseBands(((ReceiverChannel)m_receiver2).FLST);
+                bands2 = parseBands(m_receiver2.FLST);
             if (m_bsync1 != null)
                 m_bsync1.REST = 1;
             if (UnivChan != null)
@@ -2139,7 +2139,7 @@ namespace SLTS
             // Attenuator 2 is closed first, so only the source path to receiver 1 is active during
             // its run.
             setObjField(m_bist, "CATT_2", 167u, wait: 3000);
-            if (!t((ReceiverChannel)m_receiver1)) rVal = false;
+            if (!t(m_receiver1)) rVal = false;
 
             // The stored copy holds Ch1's final state. rec is then replaced for Ch2.
             testResults.Add(rec);
@@ -2159,7 +2159,7 @@ namespace SLTS
 
             setObjField(m_bist, "CATT_1", 167u, wait: 3000);
             //find Relative RSSI on ch2
-            if (!t((ReceiverChannel)m_receiver2)) rVal = false;
+            if (!t(m_receiver2)) rVal = false;
 
             if (m_backGroundWorker.CancellationPending) return;
 
@@ -2683,8 +2683,8 @@ namespace SLTS
                     {
                         sw.WriteLine("            Power({0}), SSLV({1}), DDR({2}), PRNR({3}), BSR({4}), PNEN({5})  IFBW({6})",
                             (Chan == "Ch2" ? (decimal)(m_bist.CATT_2 / 2.0) : (decimal)(m_bist.CATT_1 / 2.0)),
-                            (Chan == "Ch2" ? ((ReceiverChannel)m_receiver2).SSLV : ((ReceiverChannel)m_receiver1).SSLV),
-                            d.RATEA, m_bist.PRNR, bs == null ? d.RATEA : Chan == "Ch2" ? bs.SRT1.ToString() : bs.SRT0.ToString(), m_bist.PCEN, Chan == "Ch2" ? ((ReceiverChannel)m_receiver2).IFBW : ((ReceiverChannel)m_receiver1).IFBW);
+                            (Chan == "Ch2" ? m_receiver2.SSLV : m_receiver1.SSLV),
+                            d.RATEA, m_bist.PRNR, bs == null ? d.RATEA : Chan == "Ch2" ? bs.SRT1.ToString() : bs.SRT0.ToString(), m_bist.PCEN, Chan == "Ch2" ? m_receiver2.IFBW : m_receiver1.IFBW);
                         sw.WriteLine();
                     }
                 }
@@ -3265,7 +3265,7 @@ namespace SLTS
                                 {
                                     using (StreamWriter sw = File.AppendText(RecordPath))
                                     {
-                                        sw.WriteLine("      Power({0}) SSLV({1}) BER = {2}", name == "Ch2" ? (decimal)(m_bist.CATT_2 / 2.0) : (decimal)(m_bist.CATT_1 / 2.0), name == "Ch2" ? ((ReceiverChannel)m_receiver2).SSLV : ((ReceiverChannel)m_receiver1).SSLV, BER.ToString("0.00E0"));
+                                        sw.WriteLine("      Power({0}) SSLV({1}) BER = {2}", name == "Ch2" ? (decimal)(m_bist.CATT_2 / 2.0) : (decimal)(m_bist.CATT_1 / 2.0), name == "Ch2" ? m_receiver2.SSLV : m_receiver1.SSLV, BER.ToString("0.00E0"));
                                         sw.WriteLine("      Test Passed");
                                         sw.WriteLine();
                                     }

@@ -255,9 +255,9 @@ namespace SLTS
             {
                 return (hz / 1.0e6).ToString("0.0#####") + " Mbps";
             }
-            if (hz >= LDPC_MIN_RATE)
+            if (hz >= 1.0e3)
             {
-                return (hz / LDPC_MIN_RATE).ToString("0.0##") + " kbps";
+                return (hz / 1.0e3).ToString("0.0##") + " kbps";
             }
             return hz.ToString("0") + " bps";
         }
@@ -280,7 +280,7 @@ namespace SLTS
             }
             else if (upper.EndsWith("KBPS"))
             {
-                multiplier = LDPC_MIN_RATE;
+                multiplier = 1.0e3;
                 suffixLength = 4;
             }
             else if (upper.EndsWith("MBP"))
@@ -290,7 +290,7 @@ namespace SLTS
             }
             else if (upper.EndsWith("KBP"))
             {
-                multiplier = LDPC_MIN_RATE;
+                multiplier = 1.0e3;
                 suffixLength = 3;
             }
             else if (upper.EndsWith("BPS"))
@@ -305,7 +305,7 @@ namespace SLTS
             }
             else if (upper.EndsWith("KB"))
             {
-                multiplier = LDPC_MIN_RATE;
+                multiplier = 1.0e3;
                 suffixLength = 2;
             }
             else if (upper.EndsWith("HZ"))
@@ -320,7 +320,7 @@ namespace SLTS
             }
             else if (upper.EndsWith("K"))
             {
-                multiplier = LDPC_MIN_RATE;
+                multiplier = 1.0e3;
                 suffixLength = 1;
             }
 

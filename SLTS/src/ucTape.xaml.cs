@@ -115,11 +115,11 @@ namespace SLTS
         {
             if (dFREQ >= 1000000)
             {
-                txtFreq.Text = ((double)dFREQ / 1000000).ToString("0.###") + " M";
+                txtFreq.Text = (dFREQ / 1000000).ToString("0.###") + " M";
             }
             else
             {
-                txtFreq.Text = ((double)dFREQ / 1000).ToString("0") + " k";
+                txtFreq.Text = (dFREQ / 1000).ToString("0") + " k";
             }
         }
 

@@ -399,7 +399,7 @@ namespace System_Level_Telemetry_Library
         {
             try
             {
-                mySocket.BeginReceive(SocPacket.dataBuffer, 0, 8192, SocketFlags.None, new AsyncCallback(OnDataReceived), SocPacket);
+                mySocket.BeginReceive(SocPacket.dataBuffer, 0, SystemSocketPacket.BufferSize, SocketFlags.None, new AsyncCallback(OnDataReceived), SocPacket);
             }
             catch (SocketException)
             {
@@ -430,7 +430,7 @@ namespace System_Level_Telemetry_Library
         {
             try
             {
-                mySocketEye.BeginReceive(SocPacket.dataBuffer, 0, 8192, SocketFlags.None, new AsyncCallback(OnDataReceivedEye), SocPacket);
+                mySocketEye.BeginReceive(SocPacket.dataBuffer, 0, SystemSocketPacket.BufferSize, SocketFlags.None, new AsyncCallback(OnDataReceivedEye), SocPacket);
             }
             catch (SocketException)
             {
@@ -455,7 +455,7 @@ namespace System_Level_Telemetry_Library
         {
             try
             {
-                mySocketSpec.BeginReceive(SocPacket.dataBuffer, 0, 8192, SocketFlags.None, new AsyncCallback(OnDataReceivedSpec), SocPacket);
+                mySocketSpec.BeginReceive(SocPacket.dataBuffer, 0, SystemSocketPacket.BufferSize, SocketFlags.None, new AsyncCallback(OnDataReceivedSpec), SocPacket);
             }
             catch (SocketException)
             {
