@@ -363,7 +363,7 @@ namespace SLTS
 			sldrAGC_Comp_NoAtten.MouseUp += new System.Windows.Forms.MouseEventHandler(sldrCval);
 			lblAGC_Comp.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			lblAGC_Comp.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75f, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, 0);
-			lblAGC_Comp.ForeColor = System.Drawing.Color.FromArgb(Manual_Atten, 0, 0);
+			lblAGC_Comp.ForeColor = System.Drawing.Color.FromArgb(192, 0, 0);
 			lblAGC_Comp.Location = new System.Drawing.Point(384, 8);
 			lblAGC_Comp.Name = "lblAGC_Comp";
 			lblAGC_Comp.Size = new System.Drawing.Size(216, 24);

@@ -50,7 +50,7 @@ namespace SLTS
     "-110 dBm"});
 			this.cboRSSI.Location = new System.Drawing.Point(144, 40);
 			this.cboRSSI.Name = "cboRSSI";
-			this.cboRSSI.Size = new System.Drawing.Size(96, RSSI_COMP_UP_n55);
+			this.cboRSSI.Size = new System.Drawing.Size(96, 21);
 			this.cboRSSI.TabIndex = 174;
 			//
 			//txtRawVoltage_CH1
@@ -72,7 +72,7 @@ namespace SLTS
 			this.lblRawVoltage.Location = new System.Drawing.Point(8, 96);
 			this.lblRawVoltage.Name = "lblRawVoltage";
 			this.lblRawVoltage.Size = new System.Drawing.Size(152, 24);
-			this.lblRawVoltage.TabIndex = ATTEN_COMP_UP_n55;
+			this.lblRawVoltage.TabIndex = 19;
 			this.lblRawVoltage.Text = "Raw RSSI Voltage";
 			this.lblRawVoltage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			//
@@ -102,7 +102,7 @@ namespace SLTS
 			//
 			this.lblCmbr_Cal.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.lblCmbr_Cal.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lblCmbr_Cal.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(Manual_Atten)), ((System.Byte)(0)), ((System.Byte)(0)));
+			this.lblCmbr_Cal.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(192)), ((System.Byte)(0)), ((System.Byte)(0)));
 			this.lblCmbr_Cal.Location = new System.Drawing.Point(368, 8);
 			this.lblCmbr_Cal.Name = "lblCmbr_Cal";
 			this.lblCmbr_Cal.Size = new System.Drawing.Size(224, 24);
@@ -117,7 +117,7 @@ namespace SLTS
 			this.lblCmbr_Cal_ChanSelect.Location = new System.Drawing.Point(416, 46);
 			this.lblCmbr_Cal_ChanSelect.Name = "lblCmbr_Cal_ChanSelect";
 			this.lblCmbr_Cal_ChanSelect.Size = new System.Drawing.Size(112, 24);
-			this.lblCmbr_Cal_ChanSelect.TabIndex = ATTEN_COMP_UP_n50;
+			this.lblCmbr_Cal_ChanSelect.TabIndex = 25;
 			this.lblCmbr_Cal_ChanSelect.Text = "Chan. Select";
 			this.lblCmbr_Cal_ChanSelect.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			//
@@ -142,7 +142,7 @@ namespace SLTS
 			this.panel10.Location = new System.Drawing.Point(232, 104);
 			this.panel10.Name = "panel10";
 			this.panel10.Size = new System.Drawing.Size(472, 88);
-			this.panel10.TabIndex = AGC_COMP_UP_n55;
+			this.panel10.TabIndex = 23;
 			//
 			//sldrOffset
 			//
@@ -202,7 +202,7 @@ namespace SLTS
 			//
 			this.lblAGC.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			this.lblAGC.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lblAGC.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(Manual_Atten)), ((System.Byte)(0)), ((System.Byte)(0)));
+			this.lblAGC.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(192)), ((System.Byte)(0)), ((System.Byte)(0)));
 			this.lblAGC.Location = new System.Drawing.Point(360, 8);
 			this.lblAGC.Name = "lblAGC";
 			this.lblAGC.Size = new System.Drawing.Size(216, 24);
@@ -217,7 +217,7 @@ namespace SLTS
 			this.lblAGC_Offset.Location = new System.Drawing.Point(408, 495);
 			this.lblAGC_Offset.Name = "lblAGC_Offset";
 			this.lblAGC_Offset.Size = new System.Drawing.Size(120, 24);
-			this.lblAGC_Offset.TabIndex = ATTEN_COMP_UP_n55;
+			this.lblAGC_Offset.TabIndex = 19;
 			this.lblAGC_Offset.Text = "Offset Adjust";
 			this.lblAGC_Offset.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			//
@@ -696,7 +696,7 @@ namespace SLTS
 			this.tabControl1.Controls.Add(this.tabRSSI_Reference);
 			this.tabControl1.Controls.Add(this.tabCMM);
 			this.tabControl1.Controls.Add(this.tab2ndLOFilter);
-			this.tabControl1.ItemSize = new System.Drawing.Size(ATTEN_COMP_DOWN_n60, 18);
+			this.tabControl1.ItemSize = new System.Drawing.Size(97, 18);
 			this.tabControl1.Location = new System.Drawing.Point(-1, 3);
 			this.tabControl1.Name = "tabControl1";
 			this.tabControl1.SelectedIndex = 0;
@@ -712,8 +712,8 @@ namespace SLTS
 			this.textBox1.Multiline = true;
 			this.textBox1.Name = "textBox1";
 			this.textBox1.ReadOnly = true;
-			this.textBox1.Size = new System.Drawing.Size(439, AGC_COMP_No_Atten);
-			this.textBox1.TabIndex = RSSI_COMP_UP_n55;
+			this.textBox1.Size = new System.Drawing.Size(439, 83);
+			this.textBox1.TabIndex = 21;
 			this.textBox1.Text = resources.GetString("textBox1.Text");
 			//
 			//textBox2

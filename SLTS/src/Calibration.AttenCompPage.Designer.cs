@@ -342,7 +342,7 @@ namespace SLTS
 			groupBox60.Location = new System.Drawing.Point(380, 525);
 			groupBox60.Name = "groupBox60";
 			groupBox60.Size = new System.Drawing.Size(224, 72);
-			groupBox60.TabIndex = RSSI_COMP_UP_n55;
+			groupBox60.TabIndex = 21;
 			groupBox60.TabStop = false;
 			groupBox60.Text = "Manual Attenuation";
 			// 
@@ -382,11 +382,11 @@ namespace SLTS
 			// 
 			lblAtten_Comp.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 			lblAtten_Comp.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			lblAtten_Comp.ForeColor = System.Drawing.Color.FromArgb(Manual_Atten,0,0);
+			lblAtten_Comp.ForeColor = System.Drawing.Color.FromArgb(192,0,0);
 			lblAtten_Comp.Location = new System.Drawing.Point(352, 8);
 			lblAtten_Comp.Name = "lblAtten_Comp";
 			lblAtten_Comp.Size = new System.Drawing.Size(264, 24);
-			lblAtten_Comp.TabIndex = ATTEN_COMP_UP_n55;
+			lblAtten_Comp.TabIndex = 19;
 			lblAtten_Comp.Text = "Attenuator Compensation";
 			lblAtten_Comp.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 

@@ -597,11 +597,11 @@ namespace SLTS
 		    // 
 		    this.label14.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 		    this.label14.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.label14.ForeColor = System.Drawing.Color.FromArgb(Manual_Atten, 0, 0);
+		    this.label14.ForeColor = System.Drawing.Color.FromArgb(192, 0, 0);
 		    this.label14.Location = new System.Drawing.Point(358, 20);
 		    this.label14.Name = "label14";
 		    this.label14.Size = new System.Drawing.Size(216, 24);
-		    this.label14.TabIndex = AGC_COMP_UP_n50;
+		    this.label14.TabIndex = 29;
 		    this.label14.Text = "2nd LO Filter";
 		    this.label14.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		    // 
@@ -612,7 +612,7 @@ namespace SLTS
 		    this.grpboxCH4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		    this.grpboxCH4.Location = new System.Drawing.Point(471, 120);
 		    this.grpboxCH4.Name = "grpboxCH4";
-		    this.grpboxCH4.Size = new System.Drawing.Size(RSSI_COMP_Up_n15, ATTEN_COMP_UP_n15);
+		    this.grpboxCH4.Size = new System.Drawing.Size(69, 67);
 		    this.grpboxCH4.TabIndex = 10;
 		    this.grpboxCH4.TabStop = false;
 		    this.grpboxCH4.Text = "CH.4";
@@ -624,7 +624,7 @@ namespace SLTS
 		    this.rBtnHIGH_CH4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		    this.rBtnHIGH_CH4.Location = new System.Drawing.Point(6, 42);
 		    this.rBtnHIGH_CH4.Name = "rBtnHIGH_CH4";
-		    this.rBtnHIGH_CH4.Size = new System.Drawing.Size(AGC_COMP_UP_n25, 17);
+		    this.rBtnHIGH_CH4.Size = new System.Drawing.Size(59, 17);
 		    this.rBtnHIGH_CH4.TabIndex = 3;
 		    this.rBtnHIGH_CH4.Text = "Narrow";
 		    this.rBtnHIGH_CH4.UseVisualStyleBackColor = true;
@@ -634,7 +634,7 @@ namespace SLTS
 		    this.rBtnLOW_CH4.AutoSize = true;
 		    this.rBtnLOW_CH4.Enabled = false;
 		    this.rBtnLOW_CH4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.rBtnLOW_CH4.Location = new System.Drawing.Point(6, ATTEN_COMP_UP_n55);
+		    this.rBtnLOW_CH4.Location = new System.Drawing.Point(6, 19);
 		    this.rBtnLOW_CH4.Name = "rBtnLOW_CH4";
 		    this.rBtnLOW_CH4.Size = new System.Drawing.Size(50, 17);
 		    this.rBtnLOW_CH4.TabIndex = 2;
@@ -649,7 +649,7 @@ namespace SLTS
 		    this.grpboxCH3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		    this.grpboxCH3.Location = new System.Drawing.Point(385, 120);
 		    this.grpboxCH3.Name = "grpboxCH3";
-		    this.grpboxCH3.Size = new System.Drawing.Size(RSSI_COMP_Up_n15, ATTEN_COMP_UP_n15);
+		    this.grpboxCH3.Size = new System.Drawing.Size(69, 67);
 		    this.grpboxCH3.TabIndex = 9;
 		    this.grpboxCH3.TabStop = false;
 		    this.grpboxCH3.Text = "CH.3";
@@ -661,7 +661,7 @@ namespace SLTS
 		    this.rBtnHIGH_CH3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		    this.rBtnHIGH_CH3.Location = new System.Drawing.Point(6, 42);
 		    this.rBtnHIGH_CH3.Name = "rBtnHIGH_CH3";
-		    this.rBtnHIGH_CH3.Size = new System.Drawing.Size(AGC_COMP_UP_n25, 17);
+		    this.rBtnHIGH_CH3.Size = new System.Drawing.Size(59, 17);
 		    this.rBtnHIGH_CH3.TabIndex = 3;
 		    this.rBtnHIGH_CH3.Text = "Narrow";
 		    this.rBtnHIGH_CH3.UseVisualStyleBackColor = true;
@@ -671,7 +671,7 @@ namespace SLTS
 		    this.rBtnLOW_CH3.AutoSize = true;
 		    this.rBtnLOW_CH3.Enabled = false;
 		    this.rBtnLOW_CH3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.rBtnLOW_CH3.Location = new System.Drawing.Point(6, ATTEN_COMP_UP_n55);
+		    this.rBtnLOW_CH3.Location = new System.Drawing.Point(6, 19);
 		    this.rBtnLOW_CH3.Name = "rBtnLOW_CH3";
 		    this.rBtnLOW_CH3.Size = new System.Drawing.Size(50, 17);
 		    this.rBtnLOW_CH3.TabIndex = 2;
@@ -684,9 +684,9 @@ namespace SLTS
 		    this.grpboxCH2.Controls.Add(this.rBtnHIGH_CH2);
 		    this.grpboxCH2.Controls.Add(this.rBtnLOW_CH2);
 		    this.grpboxCH2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.grpboxCH2.Location = new System.Drawing.Point(471, AGC_COMP_UP_n35);
+		    this.grpboxCH2.Location = new System.Drawing.Point(471, 47);
 		    this.grpboxCH2.Name = "grpboxCH2";
-		    this.grpboxCH2.Size = new System.Drawing.Size(RSSI_COMP_Up_n15, ATTEN_COMP_UP_n15);
+		    this.grpboxCH2.Size = new System.Drawing.Size(69, 67);
 		    this.grpboxCH2.TabIndex = 8;
 		    this.grpboxCH2.TabStop = false;
 		    this.grpboxCH2.Text = "CH.2";
@@ -698,7 +698,7 @@ namespace SLTS
 		    this.rBtnHIGH_CH2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		    this.rBtnHIGH_CH2.Location = new System.Drawing.Point(6, 42);
 		    this.rBtnHIGH_CH2.Name = "rBtnHIGH_CH2";
-		    this.rBtnHIGH_CH2.Size = new System.Drawing.Size(AGC_COMP_UP_n25, 17);
+		    this.rBtnHIGH_CH2.Size = new System.Drawing.Size(59, 17);
 		    this.rBtnHIGH_CH2.TabIndex = 3;
 		    this.rBtnHIGH_CH2.Text = "Narrow";
 		    this.rBtnHIGH_CH2.UseVisualStyleBackColor = true;
@@ -708,7 +708,7 @@ namespace SLTS
 		    this.rBtnLOW_CH2.AutoSize = true;
 		    this.rBtnLOW_CH2.Enabled = false;
 		    this.rBtnLOW_CH2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.rBtnLOW_CH2.Location = new System.Drawing.Point(6, ATTEN_COMP_UP_n55);
+		    this.rBtnLOW_CH2.Location = new System.Drawing.Point(6, 19);
 		    this.rBtnLOW_CH2.Name = "rBtnLOW_CH2";
 		    this.rBtnLOW_CH2.Size = new System.Drawing.Size(50, 17);
 		    this.rBtnLOW_CH2.TabIndex = 2;
@@ -721,9 +721,9 @@ namespace SLTS
 		    this.grpboxCH1.Controls.Add(this.rBtnHIGH_CH1);
 		    this.grpboxCH1.Controls.Add(this.rBtnLOW_CH1);
 		    this.grpboxCH1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.grpboxCH1.Location = new System.Drawing.Point(385, AGC_COMP_UP_n35);
+		    this.grpboxCH1.Location = new System.Drawing.Point(385, 47);
 		    this.grpboxCH1.Name = "grpboxCH1";
-		    this.grpboxCH1.Size = new System.Drawing.Size(RSSI_COMP_Up_n15, ATTEN_COMP_UP_n15);
+		    this.grpboxCH1.Size = new System.Drawing.Size(69, 67);
 		    this.grpboxCH1.TabIndex = 7;
 		    this.grpboxCH1.TabStop = false;
 		    this.grpboxCH1.Text = "CH.1";
@@ -735,7 +735,7 @@ namespace SLTS
 		    this.rBtnHIGH_CH1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 		    this.rBtnHIGH_CH1.Location = new System.Drawing.Point(6, 42);
 		    this.rBtnHIGH_CH1.Name = "rBtnHIGH_CH1";
-		    this.rBtnHIGH_CH1.Size = new System.Drawing.Size(AGC_COMP_UP_n25, 17);
+		    this.rBtnHIGH_CH1.Size = new System.Drawing.Size(59, 17);
 		    this.rBtnHIGH_CH1.TabIndex = 3;
 		    this.rBtnHIGH_CH1.Text = "Narrow";
 		    this.rBtnHIGH_CH1.UseVisualStyleBackColor = true;
@@ -745,7 +745,7 @@ namespace SLTS
 		    this.rBtnLOW_CH1.AutoSize = true;
 		    this.rBtnLOW_CH1.Enabled = false;
 		    this.rBtnLOW_CH1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.rBtnLOW_CH1.Location = new System.Drawing.Point(6, ATTEN_COMP_UP_n55);
+		    this.rBtnLOW_CH1.Location = new System.Drawing.Point(6, 19);
 		    this.rBtnLOW_CH1.Name = "rBtnLOW_CH1";
 		    this.rBtnLOW_CH1.Size = new System.Drawing.Size(50, 17);
 		    this.rBtnLOW_CH1.TabIndex = 2;
@@ -772,11 +772,11 @@ namespace SLTS
 		    // 
 		    this.lblCMMCardCal.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
 		    this.lblCMMCardCal.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, ((System.Drawing.FontStyle)((System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Underline))), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-		    this.lblCMMCardCal.ForeColor = System.Drawing.Color.FromArgb(Manual_Atten, 0, 0);
+		    this.lblCMMCardCal.ForeColor = System.Drawing.Color.FromArgb(192, 0, 0);
 		    this.lblCMMCardCal.Location = new System.Drawing.Point(352, 8);
 		    this.lblCMMCardCal.Name = "lblCMMCardCal";
 		    this.lblCMMCardCal.Size = new System.Drawing.Size(264, 48);
-		    this.lblCMMCardCal.TabIndex = RSSI_COMP_UP_n35;
+		    this.lblCMMCardCal.TabIndex = 45;
 		    this.lblCMMCardCal.Text = "Comm. + Measurement Module Cal";
 		    this.lblCMMCardCal.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		    // 
@@ -799,7 +799,7 @@ namespace SLTS
 		    this.cboCMMCardCal_ChanSelect.Location = new System.Drawing.Point(432, 88);
 		    this.cboCMMCardCal_ChanSelect.Name = "cboCMMCardCal_ChanSelect";
 		    this.cboCMMCardCal_ChanSelect.Size = new System.Drawing.Size(96, 24);
-		    this.cboCMMCardCal_ChanSelect.TabIndex = ATTEN_COMP_UP_n35;
+		    this.cboCMMCardCal_ChanSelect.TabIndex = 43;
 		    // 
 		    // panel17
 		    // 
@@ -814,7 +814,7 @@ namespace SLTS
 		    this.panel17.Controls.Add(this.label30);
 		    this.panel17.Controls.Add(this.label31);
 		    this.panel17.Controls.Add(this.btnSetFO);
-		    this.panel17.Location = new System.Drawing.Point(612, Manual_Atten);
+		    this.panel17.Location = new System.Drawing.Point(612, 192);
 		    this.panel17.Name = "panel17";
 		    this.panel17.Size = new System.Drawing.Size(200, 248);
 		    this.panel17.TabIndex = 42;
@@ -883,7 +883,7 @@ namespace SLTS
 		            "+500 KHz"});
 		    this.cboFO.Location = new System.Drawing.Point(96, 32);
 		    this.cboFO.Name = "cboFO";
-		    this.cboFO.Size = new System.Drawing.Size(96, RSSI_COMP_UP_n55);
+		    this.cboFO.Size = new System.Drawing.Size(96, 21);
 		    this.cboFO.TabIndex = 174;
 		    // 
 		    // txtFOVolts
@@ -905,7 +905,7 @@ namespace SLTS
 		    this.label30.Location = new System.Drawing.Point(36, 76);
 		    this.label30.Name = "label30";
 		    this.label30.Size = new System.Drawing.Size(124, 24);
-		    this.label30.TabIndex = ATTEN_COMP_UP_n55;
+		    this.label30.TabIndex = 19;
 		    this.label30.Text = "Freq. Offset (V)";
 		    this.label30.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 		    // 
@@ -943,10 +943,10 @@ namespace SLTS
 		    this.panel16.Controls.Add(this.label27);
 		    this.panel16.Controls.Add(this.label28);
 		    this.panel16.Controls.Add(this.btnSetFMVid);
-		    this.panel16.Location = new System.Drawing.Point(388, Manual_Atten);
+		    this.panel16.Location = new System.Drawing.Point(388, 192);
 		    this.panel16.Name = "panel16";
-		    this.panel16.Size = new System.Drawing.Size(200, Manual_Atten);
-		    this.panel16.TabIndex = AGC_COMP_UP_n40;
+		    this.panel16.Size = new System.Drawing.Size(200, 192);
+		    this.panel16.TabIndex = 41;
 		    // 
 		    // label26
 		    // 
@@ -988,7 +988,7 @@ namespace SLTS
 		            "0.0 V"});
 		    this.cboFMVidVolt.Location = new System.Drawing.Point(96, 32);
 		    this.cboFMVidVolt.Name = "cboFMVidVolt";
-		    this.cboFMVidVolt.Size = new System.Drawing.Size(96, RSSI_COMP_UP_n55);
+		    this.cboFMVidVolt.Size = new System.Drawing.Size(96, 21);
 		    this.cboFMVidVolt.TabIndex = 174;
 		    // 
 		    // txtFMVidVolt
