@@ -44,8 +44,7 @@ namespace SLTS
                     ledBrd.Width = 20;
                     // FindResource throws if the style key is missing; the exception reaches
                     // placeDemod's catch, which logs it to the console.
-                    Style style = Application.Current.FindResource("ONOFFToggleButton") as Style;
-                    ledBrd.Style = style;
+                    ledBrd.Style = Application.Current.FindResource("ONOFFToggleButton") as Style;
                     ledBrd.FontSize = 9;
                     ledBrd.Content = "B" + dispNum.ToString();
                     ToolTip tt = new ToolTip();
@@ -103,8 +102,7 @@ namespace SLTS
                 {
                     ToggleButton ledBrd = new ToggleButton();
                     ledBrd.Width = 20;
-                    Style style = Application.Current.FindResource("ToggleButtonOFFONStyle") as Style;
-                    ledBrd.Style = style;
+                    ledBrd.Style = Application.Current.FindResource("ToggleButtonOFFONStyle") as Style;
                     ledBrd.FontSize = 9;
                     ledBrd.Content = "F" + dispNum.ToString();
                     ToolTip tt = new ToolTip();

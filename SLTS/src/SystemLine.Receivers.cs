@@ -869,8 +869,7 @@ namespace SLTS
                 // instead.
                 if (this.rxChannel[i].CAMF != "Unknown")
                 {
-                    string txt = Convert.ToInt32(this.rxChannel[i].CAMF).ToString();
-                    this.RD[i].xstrCAMF = txt;
+                    this.RD[i].xstrCAMF = Convert.ToInt32(this.rxChannel[i].CAMF).ToString();
                 }
                 else
                 {
@@ -992,8 +991,7 @@ namespace SLTS
                     string designator = ((ReceiverChannel)sender).Designator;
                     index = Convert.ToInt32(designator.Substring(1)) - 1;
                 }
-                string cmd = e.Cmd;
-                switch (cmd)
+                switch (e.Cmd)
                 {
                     case "NAME":
                         if (!(sender is ReceiverChannel))

@@ -645,8 +645,7 @@ namespace SLTS
                 ToggleButton customToggleButton = new ToggleButton();
                 customToggleButton.Width = 20;
                 // FindResource throws if "ONOFFToggleButton" isn't in the application resources.
-                Style customStyle = Application.Current.FindResource("ONOFFToggleButton") as Style;
-                customToggleButton.Style = customStyle;
+                customToggleButton.Style = Application.Current.FindResource("ONOFFToggleButton") as Style;
                 customToggleButton.FontSize = 9;
                 customToggleButton.Content = "S" + (i + 1);
                 System.Windows.Controls.ToolTip ttx = new System.Windows.Controls.ToolTip();
@@ -693,8 +692,7 @@ namespace SLTS
             {
                 ToggleButton customToggleButton = new ToggleButton();
                 customToggleButton.Width = 20;
-                Style customStyle = Application.Current.FindResource("ONOFFToggleButton") as Style;
-                customToggleButton.Style = customStyle;
+                customToggleButton.Style = Application.Current.FindResource("ONOFFToggleButton") as Style;
                 customToggleButton.FontSize = 9;
                 customToggleButton.Content = "C" + (i + 1);
                 System.Windows.Controls.ToolTip ttx = new System.Windows.Controls.ToolTip();
@@ -740,8 +738,7 @@ namespace SLTS
         {
             ToggleButton customToggleButton = new ToggleButton();
             customToggleButton.Width = 20;
-            Style customStyle = Application.Current.FindResource("ONOFFToggleButton") as Style;
-            customToggleButton.Style = customStyle;
+            customToggleButton.Style = Application.Current.FindResource("ONOFFToggleButton") as Style;
             customToggleButton.FontSize = 9;
             customToggleButton.Content = "";
             System.Windows.Controls.ToolTip ttx = new System.Windows.Controls.ToolTip();
@@ -773,8 +770,7 @@ namespace SLTS
                 {
                     ToggleButton customToggleButton = new ToggleButton();
                     customToggleButton.Width = 20;
-                    Style customStyle = Application.Current.FindResource("ONOFFToggleButton") as Style;
-                    customToggleButton.Style = customStyle;
+                    customToggleButton.Style = Application.Current.FindResource("ONOFFToggleButton") as Style;
                     customToggleButton.FontSize = 9;
                     customToggleButton.Content = "D" + (dispNum);
                     System.Windows.Controls.ToolTip ttx = new System.Windows.Controls.ToolTip();

@@ -1021,11 +1021,9 @@ namespace SLTS
         {
             // The command name selects the field; the new value arrives as text in
             // e.CurrentSetting.
-            var cmd = e.Cmd;
-
             // The match is exact and case-sensitive, so "flow" matches no case. Any command
             // without a case changes nothing.
-            switch (cmd)
+            switch (e.Cmd)
             {
                 case "FLOW":
                     {

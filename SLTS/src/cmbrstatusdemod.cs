@@ -25,8 +25,7 @@ namespace SLTS
 
 		private void txtDemod_TextChanged(object sender, TextChangedEventArgs e)
 		{
-			string text = this.txtDemod.Text;
-			switch (text)
+			switch (this.txtDemod.Text)
 			{
 			case "FM":
 			case "PCM-FM":

@@ -27,8 +27,7 @@ namespace SLTS
 			{
 				try
 				{
-					uint tASW = Convert.ToUInt32(e.Text, 16);
-					this.bitSync.TASW = tASW;
+					this.bitSync.TASW = Convert.ToUInt32(e.Text, 16);
 				}
 				catch
 				{

@@ -433,11 +433,8 @@ namespace System_Level_Telemetry_Library
             else return;
 
             //Cmd received was a query or a set that was ACKED or Received--> Update parameter
-            Type tmpType;
-            tmpType = typeof(BistChannel);
             string varName = "m_" + Cmd;
-            FieldInfo myField;
-            myField = tmpType.GetField(varName, BindingFlags.NonPublic | BindingFlags.Instance);
+            FieldInfo myField = typeof(BistChannel).GetField(varName, BindingFlags.NonPublic | BindingFlags.Instance);
             if (myField == null) return;
             dynamic value = myField.GetValue(this);
             if (doSetNAK)
