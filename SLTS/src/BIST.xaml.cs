@@ -3202,7 +3202,7 @@ namespace SLTS
                         }
                         // Ch1 opens attenuator 1. Ch2 and the combined path open attenuator 2, and
                         // the combined path also opens attenuator 1 below.
-                        string catting = rx == m_receiver1 ? "CATT_1" : "CATT_2";
+                        string cattCmd = rx == m_receiver1 ? "CATT_1" : "CATT_2";
                         // 50 units is 25 dB on the half-unit scale, so every BER measurement runs
                         // at this fixed level rather than sweeping.
                         uint attenP = 50;
@@ -3216,7 +3216,7 @@ namespace SLTS
                         {
                             setObjField(m_bist, "CATT_1", attenP, wait: 3000);
                         }
-                        setObjField(m_bist, catting, attenP, wait: 3000);
+                        setObjField(m_bist, cattCmd, attenP, wait: 3000);
 
                         if (m_backGroundWorker.CancellationPending) return false;
                         #endregion
@@ -3248,18 +3248,18 @@ namespace SLTS
                             }
                             if (m_backGroundWorker.CancellationPending) return false;
                             /* BER Tests */
-                            long stb = 0;
+                            long errorCount = 0;
                             // The error count comes from the demodulator's BTCE text when there is
                             // no bit sync. Text that does not parse leaves 0, which passes the
                             // count test.
                             if (bs == null)
-                                Int64.TryParse(d.BTCE, out stb);
+                                Int64.TryParse(d.BTCE, out errorCount);
                             else
-                                stb = bs.BTCE;
+                                errorCount = bs.BTCE;
                             // A completed measurement passes with BER 0 or with fewer than 3
                             // counted errors. BER 2E-7 with 2 errors passes, while BER 5E-7 with 5
                             // errors retries.
-                            if ((BER == 0 || stb < 3) && BERFix)//test was successful break
+                            if ((BER == 0 || errorCount < 3) && BERFix)//test was successful break
                             {
                                 if (File.Exists(RecordPath))
                                 {

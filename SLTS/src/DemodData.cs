@@ -1622,7 +1622,7 @@ namespace SLTS
 
         int intCPT0 = 0;
         /// <summary>
-        /// Each of the eight CPT values passes through setCPT before it is stored, so the stored
+        /// Each of the eight CPT values passes through cptCodeToIndex before it is stored, so the stored
         /// values lie in 0 to 5.
         /// </summary>
         public int xintCPT0
@@ -1630,7 +1630,7 @@ namespace SLTS
             get { return intCPT0; }
             set
             {
-                intCPT0 = setCPT(value);
+                intCPT0 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT0");
             }
         }
@@ -1641,7 +1641,7 @@ namespace SLTS
             get { return intCPT1; }
             set
             {
-                intCPT1 = setCPT(value);
+                intCPT1 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT1");
             }
         }
@@ -1652,7 +1652,7 @@ namespace SLTS
             get { return intCPT2; }
             set
             {
-                intCPT2 = setCPT(value);
+                intCPT2 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT2");
             }
         }
@@ -1663,7 +1663,7 @@ namespace SLTS
             get { return intCPT3; }
             set
             {
-                intCPT3 = setCPT(value);
+                intCPT3 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT3");
             }
         }
@@ -1674,7 +1674,7 @@ namespace SLTS
             get { return intCPT4; }
             set
             {
-                intCPT4 = setCPT(value);
+                intCPT4 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT4");
             }
         }
@@ -1685,7 +1685,7 @@ namespace SLTS
             get { return intCPT5; }
             set
             {
-                intCPT5 = setCPT(value);
+                intCPT5 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT5");
             }
         }
@@ -1696,7 +1696,7 @@ namespace SLTS
             get { return intCPT6; }
             set
             {
-                intCPT6 = setCPT(value);
+                intCPT6 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT6");
             }
         }
@@ -1707,7 +1707,7 @@ namespace SLTS
             get { return intCPT7; }
             set
             {
-                intCPT7 = setCPT(value);
+                intCPT7 = cptCodeToIndex(value);
                 OnPropertyChanged("xintCPT7");
             }
         }
@@ -1716,7 +1716,7 @@ namespace SLTS
         /// Maps the codes 0 to 3 onto themselves and 6 and 7 onto 4 and 5, closing the gap. The
         /// codes 4 and 5 and anything else collapse to 0.
         /// </summary>
-        private int setCPT(int i)
+        private int cptCodeToIndex(int i)
         {
             int outVal;
 

@@ -121,8 +121,8 @@ namespace SLTS
 
             SystemLine systemLine = new SystemLine(this, rsc, systemTags[rsc]);
             systemLines.Add(systemLine);
-            // The line called HideForDemodType while it was built, before it was in the list.
-            HideForDemodType();
+            // The line called updateDemodHeaderVisibility while it was built, before it was in the list.
+            updateDemodHeaderVisibility();
 
             int index = stkSystems.Children.Count;
             ConnectingToLine connectingLine;
@@ -175,7 +175,7 @@ namespace SLTS
         /// Called by each SystemLine after it laid out its rows: the demodulator column titles are
         /// shown only while some system has a demodulator.
         /// </summary>
-        public void HideForDemodType()
+        public void updateDemodHeaderVisibility()
         {
             pnlDemodHeader.Visibility = systemLines.Any(s => s.intDemodCount > 0) ? Visibility.Visible : Visibility.Collapsed;
         }

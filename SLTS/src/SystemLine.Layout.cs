@@ -142,7 +142,7 @@ namespace SLTS
         /// <summary>
         /// Builds the layout in three phases: receiver and combiner rows with any blank rows, then
         /// demodulator rows, then the hidden recording LEDs and the alert banner. Any exception
-        /// stops the build where it is and is written to the console, and HideForDemodType still
+        /// stops the build where it is and is written to the console, and updateDemodHeaderVisibility still
         /// runs afterwards.
         /// </summary>
         private void loadLines()
@@ -574,7 +574,7 @@ namespace SLTS
 
             // This runs even after a failed build, because the catch above lets execution
             // continue.
-            MainCreator.HideForDemodType();
+            MainCreator.updateDemodHeaderVisibility();
         }
         /// <summary>
         /// Stops the timer and empties every binding, status and row-tracking list. It then removes

@@ -486,10 +486,10 @@ namespace System_Level_Telemetry_Library
             SystemSocketPacket theSockId = (SystemSocketPacket)asyn.AsyncState;
             try
             {
-                int iRx = theSockId.workingSocket.EndReceive(asyn);
-                if (iRx == 0) // the remote system closed the connection
+                int bytesLeft = theSockId.workingSocket.EndReceive(asyn);
+                if (bytesLeft == 0) // the remote system closed the connection
                     throw new SocketException((int)SocketError.ConnectionReset);
-                if (iRx > 0)
+                if (bytesLeft > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
                     {
@@ -673,8 +673,8 @@ namespace System_Level_Telemetry_Library
                         { //must be part of the command so add it to the data received
                             myDataRcvd.Add(theByte);
                         }
-                        iRx--; //decrement count of bytes
-                        if (iRx == 0)
+                        bytesLeft--; //decrement count of bytes
+                        if (bytesLeft == 0)
                             break;
                     }
                 }
@@ -729,10 +729,10 @@ namespace System_Level_Telemetry_Library
             SystemSocketPacket theSockId = (SystemSocketPacket)asyn.AsyncState;
             try
             {
-                int iRx = theSockId.workingSocket.EndReceive(asyn);
-                if (iRx == 0) // the remote system closed the connection
+                int bytesLeft = theSockId.workingSocket.EndReceive(asyn);
+                if (bytesLeft == 0) // the remote system closed the connection
                     throw new SocketException((int)SocketError.ConnectionReset);
-                if (iRx > 0)
+                if (bytesLeft > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
                     {
@@ -949,8 +949,8 @@ namespace System_Level_Telemetry_Library
                             if (isRawDataEye && RawDataCountEye > 0)
                                 RawDataCountEye--;
                         }
-                        iRx--; //decrement count of bytes
-                        if (iRx == 0)
+                        bytesLeft--; //decrement count of bytes
+                        if (bytesLeft == 0)
                             break;
                     }
                 }
@@ -995,10 +995,10 @@ namespace System_Level_Telemetry_Library
             SystemSocketPacket theSockId = (SystemSocketPacket)asyn.AsyncState;
             try
             {
-                int iRx = theSockId.workingSocket.EndReceive(asyn);
-                if (iRx == 0) // the remote system closed the connection
+                int bytesLeft = theSockId.workingSocket.EndReceive(asyn);
+                if (bytesLeft == 0) // the remote system closed the connection
                     throw new SocketException((int)SocketError.ConnectionReset);
-                if (iRx > 0)
+                if (bytesLeft > 0)
                 {
                     foreach (byte theByte in theSockId.dataBuffer)
                     {
@@ -1103,8 +1103,8 @@ namespace System_Level_Telemetry_Library
                             }
                             if (!myCommand.Contains("DATA") && !myCommand.Contains("SPAN"))
                             {
-                                iRx--; //decrement count of bytes
-                                if (iRx == 0)
+                                bytesLeft--; //decrement count of bytes
+                                if (bytesLeft == 0)
                                     break;
                                 myDataRcvdSpec.Clear();
                                 continue;
@@ -1267,8 +1267,8 @@ namespace System_Level_Telemetry_Library
                                 RawDataCountSpec--;
                             myDataRcvdSpec.Add(theByte);
                         }
-                        iRx--; //decrement count of bytes
-                        if (iRx == 0)
+                        bytesLeft--; //decrement count of bytes
+                        if (bytesLeft == 0)
                             break;
                     }
                 }
