@@ -16,14 +16,14 @@ namespace SLTS
         /// value.
         /// </summary>
         int iDemodTag = -1;
-        SystemLine SystemCreater;
+        SystemLine SystemCreator;
         int iRow = -1;
 
 
         public BlankLine(SystemLine myCreator, int intTag)
         {
             InitializeComponent();
-            SystemCreater = myCreator;
+            SystemCreator = myCreator;
             iTag = intTag;
         }
 

@@ -22,7 +22,7 @@ namespace SLTS
         public int iRow;
 
         private ReceiverData rd = new ReceiverData();
-        private SystemLine SystemCreater;
+        private SystemLine SystemCreator;
         /// <summary>
         /// Stays at -1 until xiDemodTag is set.
         /// </summary>
@@ -31,19 +31,19 @@ namespace SLTS
         public RxLine(SystemLine myCreator, int intTag)
         {
             InitializeComponent();
-            SystemCreater = myCreator;
+            SystemCreator = myCreator;
 
             iTag = intTag;
-            // intTag must be a valid index into SystemCreater.RD, and the shared entry becomes the
+            // intTag must be a valid index into SystemCreator.RD, and the shared entry becomes the
             // DataContext so the bindings follow its live values.
-            rd = SystemCreater.RD[iTag];
+            rd = SystemCreator.RD[iTag];
             this.DataContext = rd;
         }
 
         private void UserControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // iRow is assigned by the owner, and stays 0 if it never sets it.
-            SystemCreater.intRow = iRow;
+            SystemCreator.intRow = iRow;
         }
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)

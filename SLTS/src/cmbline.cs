@@ -14,14 +14,14 @@ namespace SLTS
 		public CmbLine(SystemLine myCreator, int intTag)
 		{
 			this.InitializeComponent();
-			this.SystemCreater = myCreator;
+			this.SystemCreator = myCreator;
 		}
 
 		public event MouseButtonEventHandler CmbMouseDblClick;
 
 		private void UserControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
 		{
-			this.SystemCreater.intRow = this.iRow;
+			this.SystemCreator.intRow = this.iRow;
 		}
 
 		public int xiDemodTag
@@ -74,7 +74,7 @@ namespace SLTS
 
 		private int iDemodTag = -1;
 
-		private SystemLine SystemCreater;
+		private SystemLine SystemCreator;
 
 		internal Grid cmbStatusGrid;
 
