@@ -128,7 +128,7 @@ namespace SLTS
         /// code.
         /// </summary>
         private string strFSST = "";
-        private string strBBPK = "0";
+        private string strBPPK = "0";
         private bool bFsVisibility = true;
         /// <summary>
         /// Because the field is readonly, only the constructor can clear it. It stays fixed for the
@@ -737,8 +737,8 @@ namespace SLTS
         /// </summary>
         public string xstrBPPK
         {
-            get { return strBBPK; }
-            set { strBBPK = value; OnPropertyChanged("xstrBPPK"); }
+            get { return strBPPK; }
+            set { strBPPK = value; OnPropertyChanged("xstrBPPK"); }
         }
 
         /// <summary>
