@@ -354,48 +354,18 @@ namespace SLTS.forms
 
         /// <summary>
         /// Called from the MainScreen after returning from a PB_START command with a 'Status-1 value, i.e. PB is running.
-        /// Moves the playback gain slider to the saved gain (or 0 when playback is off) and enables the playback gain controls
+        /// Sets and commits the playback gain text and slider to the saved gain (or 0 when playback is off) and enables the playback gain controls
         /// only while playback is on.
         /// </summary>
         public void UpdatePlaybackGainBasedOnPlaybackStatus(int chIdx, bool plybOn)
         {
-            // When called from another thread, the method re-posts itself onto the UI thread and
-            // returns at once, so the controls are not yet updated when it returns.
-            if (!this.Dispatcher.CheckAccess())
-            { 
-                this.Dispatcher.BeginInvoke((Action)(() =>
-                {
-                    UpdatePlaybackGainBasedOnPlaybackStatus(chIdx, plybOn);   
-                }
-                ));
-                return;
-            }
-
-            // Guards the index against the tape count. Past that check only indices 0 and 1 find
-            // controls, so index 2 fails the null check and does nothing.
-            if (chIdx > m_systemCreator.intTapeCount)
-            {
-                return;
-            }
-
-            TextBox tbox = chIdx == 0? txtCh1PlaybackOutGain : (chIdx == 1? txtCh2PlaybackOutGain : null);
-            Slider sldr = chIdx == 0 ? sldrCh1PlaybackOutGain : (chIdx == 1 ? sldrCh2PlaybackOutGain : null);
-            if (tbox != null && sldr != null)
-            {
-                // Like SetupPlaybackGainBasedOnPlaybackStatus, this fills and commits the text,
-                // moves the slider and enables or disables both controls.
-                tbox.Text = plybOn ? tric.savedPlybGains[chIdx] + "%" : "0%";
-                validateGain(chIdx, true);
-                dispatchSafeUpdateSlider(sldr, plybOn ? tric.savedPlybGains[chIdx] : 0);
-                
-                tbox.IsEnabled = sldr.IsEnabled = plybOn;
-            }
-
+            SetupPlaybackGainBasedOnPlaybackStatus(chIdx, plybOn);
         }
 
         /// <summary>
-        /// Start-up variant of UpdatePlaybackGainBasedOnPlaybackStatus, with the same thread
-        /// hand-off and index checks, that also fills and commits the text.
+        /// Used at start-up and on each playback change. Off the UI thread it re-posts itself and
+        /// returns at once; it then fills and commits the text, moves the slider and enables or
+        /// disables both controls.
         /// </summary>
         private void SetupPlaybackGainBasedOnPlaybackStatus(int chIdx, bool plybOn)
         {
