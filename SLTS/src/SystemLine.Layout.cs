@@ -274,7 +274,6 @@ namespace SLTS
                         if (intDemodCount == intRcvrCount)
                         {
                             int iCount = 0;
-                            int jCount = 1;
 
                             while (iCount < intDemodCount)
                             {
@@ -288,7 +287,6 @@ namespace SLTS
                                         // as 1.
                                         placeDemod(iCount, iWhichRow[ii], DD_indexToDmdNum.Count > iCount ? DD_indexToDmdNum[iCount] : iCount + 1);
                                         iCount++;
-                                        jCount++;
                                         rxLine[ii].xiDemodTag = ii;
                                         rxStatus[ii].xiDemodTag = ii;
                                     }
