@@ -170,6 +170,10 @@ namespace SLTS
                         MessageBox.Show("Invalid IP Address", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
+                else
+                {
+                    MessageBox.Show("Invalid IP Address", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                }
 
             }
             // The style is reset and the flag cleared whether or not the address was accepted.
@@ -315,7 +319,7 @@ namespace SLTS
 
         private void btnReset_Click(object sender, RoutedEventArgs e)
         {
-            tmd.getTmoipChannel.ICLR_set();
+            tmd.getTmoipChannel?.ICLR_set();
         }
         private void txtPORT_KeyDown(object sender, KeyEventArgs e)
         {
@@ -331,7 +335,10 @@ namespace SLTS
             // is rejected.
             if(int.TryParse(txtPORT.Text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out int iPORT) && iPORT >= 1500 && iPORT <= 65535)
             {
-                tmd.getTmoipChannel.PORT = iPORT.ToString();
+                if (tmd.getTmoipChannel != null)
+                {
+                    tmd.getTmoipChannel.PORT = iPORT.ToString();
+                }
             }
             else
             {
