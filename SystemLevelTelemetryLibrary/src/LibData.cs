@@ -417,15 +417,15 @@ namespace System_Level_Telemetry_Library
         }
 
         /// <summary>
-        /// SET and RESPONSE share the colon form here, and GET puts any data after '?'. INTERNAL
-        /// and UNKNOWN match no branch, so FormattedCmd stays null.
+        /// SET, INTERNAL and RESPONSE share the colon form here, and GET puts any data after '?'.
+        /// UNKNOWN matches no branch, so FormattedCmd stays null.
         /// </summary>
         public RemoteCommand(string Designator, string Cmd, string CmdData, CommandType CmdType, bool Queued)
             : base(Designator, Cmd, CmdData)
         {
             this.CmdType = CmdType;
             TimeOut = 3000;
-            if (CmdType == CommandType.SET || CmdType == CommandType.RESPONSE)
+            if (CmdType == CommandType.SET || CmdType == CommandType.INTERNAL || CmdType == CommandType.RESPONSE)
             {
                 FormattedCmd = STX + Designator + ':' + Cmd + ':' + CmdData + '\r';
             }

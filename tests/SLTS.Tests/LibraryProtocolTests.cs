@@ -64,6 +64,9 @@ namespace SLTS.Tests
             byte[] remote = new UniversalChannel(rsc).REMOTE_Cmd("ON").GetFormattedCommand();
             Assert.Equal(new byte[] { 2, (byte)'U', (byte)'0', (byte)':', (byte)'R', (byte)'E', (byte)'M', (byte)'O', (byte)'T', (byte)'E',
                 (byte)':', (byte)'O', (byte)'N', 6, 13 }, remote);
+            // An INTERNAL command is framed like a SET by either typed constructor.
+            byte[] internalFrame = new RemoteCommand("U0", "UPDTD", "", RemoteCommand.CommandType.INTERNAL, true).GetFormattedCommand();
+            Assert.Equal(STX + "U0:UPDTD:" + CR, new string(internalFrame.Select(b => (char)b).ToArray()));
         }
 
         [Fact]
