@@ -156,7 +156,7 @@ namespace System_Level_Telemetry_Library
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -753,7 +753,7 @@ namespace System_Level_Telemetry_Library
                             boolRECEIVINGeye = true;
 
                         }
-                        else if(myDataRcvdEye.Count() == 7 && isRawDataEye == false)
+                        else if(myDataRcvdEye.Count() == 7 && isRawDataEye == false && theByte != 0x0D)
                         {
                             string g = "";
                             foreach (byte b in myDataRcvdEye)
@@ -1011,7 +1011,7 @@ namespace System_Level_Telemetry_Library
                             isRawDataSpec = false;
                             BytesFromStart = 0;
                         }
-                        else if (BytesFromStart == 14 && !isRawDataSpec)
+                        else if (BytesFromStart == 14 && !isRawDataSpec && theByte != 0x0D)
                         {
                             string g = "";
                             foreach (byte b in myDataRcvdSpec)
@@ -1042,6 +1042,8 @@ namespace System_Level_Telemetry_Library
                             else
                             {
                                 isRawDataSpec = false;
+                                BytesFromStart++;
+                                myDataRcvdSpec.Add(theByte);
                             }
                         }
                         else if (isRawDataSpec && RawDataCountSpec == -1)

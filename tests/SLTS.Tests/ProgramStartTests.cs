@@ -145,6 +145,18 @@ namespace SLTS.Tests
             }
         }
 
+        // MainWindow skips an entry that CreateRemoteSystemController gives no controller for.
+        [Fact]
+        public void ServerAddressThatIsNoAddress_GivesNoController()
+        {
+            lock (SystemLevelTelemetry.mySystemControllers)
+            {
+                int count = SystemLevelTelemetry.mySystemControllers.Count;
+                Assert.Null(SystemLevelTelemetry.CreateRemoteSystemController("9:not-an-address:5000:5001:5002"));
+                Assert.Equal(count, SystemLevelTelemetry.mySystemControllers.Count);
+            }
+        }
+
         // RxStatus1 and RxLine: the signal bar's max and average marks, the tag text, and the
         // "Reset Max" menu (RSSI_Click sets xdRSSIMax to -100).
         [Fact]
