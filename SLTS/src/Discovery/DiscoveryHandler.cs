@@ -382,9 +382,9 @@ namespace SLTS.Discovery
         }
 
         /// <summary>
-        /// Sends one request from every IPv4 address of the current adapter. It then rearms the
-        /// timer for the next adapter, or, after Stop, resets the search state so a later Start
-        /// begins fresh. Each broadcast blocks for 50 ms, so an adapter with two addresses takes
+        /// Sends one request from each IPv4 address of the current adapter whose text contains
+        /// neither "7.2" nor "7.1". It then rearms the timer for the next adapter, or, after Stop,
+        /// resets the search state so a later Start begins fresh. Each broadcast blocks for 50 ms, so an adapter with two addresses takes
         /// about 100 ms before the 250 ms wait starts.
         /// </summary>
         private void HandleInterfaceForSearch()
