@@ -384,8 +384,8 @@ namespace SLTS.Discovery
         /// <summary>
         /// Sends one request from each IPv4 address of the current adapter whose text contains
         /// neither "7.2" nor "7.1". It then rearms the timer for the next adapter, or, after Stop,
-        /// resets the search state so a later Start begins fresh. Each broadcast blocks for 50 ms, so an adapter with two addresses takes
-        /// about 100 ms before the 250 ms wait starts.
+        /// resets the search state so a later Start begins fresh. Each broadcast blocks for 50 ms,
+        /// so an adapter with two addresses takes about 100 ms before the 250 ms wait starts.
         /// </summary>
         private void HandleInterfaceForSearch()
         {
